@@ -10,47 +10,29 @@ public static class ConnectionConfig
 
     public static string Server
     {
-        get => GetSetting("DbServer", "");
-        set => SetSetting("DbServer", value);
+        get => GetSetting("ServerName", "");
+        set => SetSetting("ServerName", value);
     }
 
     public static string User
     {
-        get => GetSetting("DbUser", "");
-        set => SetSetting("DbUser", value);
+        get => GetSetting("Server_User", "");
+        set => SetSetting("Server_User", value);
     }
 
     public static string Database
     {
-        get => GetSetting("DbName", "");
-        set => SetSetting("DbName", value);
+        get => GetSetting("DB_Name", "");
+        set => SetSetting("DB_Name", value);
     }
 
+    /// <summary>
+    /// Kept as DB reads it for its connection string, the one password that DbLoginForm saves.
+    /// </summary>
     public static string Password
     {
-        get
-        {
-            string enc = GetSetting("DbPwdEnc", "");
-            if (string.IsNullOrEmpty(enc)) return "";
-            // Any failure, such as bad Base64 or data protected for another Windows user, returns
-            // an empty password instead of throwing.
-            try
-            {
-                byte[] data = Convert.FromBase64String(enc);
-                // CurrentUser scope means only the same Windows user account can decrypt this
-                // value.
-                byte[] raw = ProtectedData.Unprotect(data, null, DataProtectionScope.CurrentUser);
-                return Encoding.UTF8.GetString(raw);
-            }
-            catch { return ""; }
-        }
-        set
-        {
-            // A null password is stored as the protected form of an empty string.
-            byte[] raw = Encoding.UTF8.GetBytes(value ?? "");
-            byte[] data = ProtectedData.Protect(raw, null, DataProtectionScope.CurrentUser);
-            SetSetting("DbPwdEnc", Convert.ToBase64String(data));
-        }
+        get => GetSetting("Server_Pass", "");
+        set => SetSetting("Server_Pass", value ?? "");
     }
 
     public static string BuildConnString(string initialCatalog)
@@ -66,12 +48,14 @@ public static class ConnectionConfig
 
     private static string GetSetting(string key, string def)
     {
-        // A missing key and an empty value both fall back to def.
-        string v = ConfigurationManager.AppSettings[key];
+        // The same settings that DbLoginForm saves and DB reads; an empty value falls back to def.
+        string v = (string)DorbeRio.Properties.Settings.Default[key];
         return string.IsNullOrEmpty(v) ? def : v;
     }
 
     private static void SetSetting(string key, string value)
     {
+        DorbeRio.Properties.Settings.Default[key] = value;
+        DorbeRio.Properties.Settings.Default.Save();
     }
 }

@@ -10,8 +10,6 @@ using System.Security.Cryptography;
 using System.Data.SqlClient;
 using System.Drawing;
 using Controls;
-using MetroFramework.Drawing;
-using MetroFramework;
 
 namespace DorbeRio
 {

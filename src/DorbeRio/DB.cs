@@ -61,7 +61,7 @@ namespace DorbeRio
             catch (Exception ex)
             {
                 MessageBox.Show("لايمكن الاتصال بقاعدة البيانات", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                new Server.frmSetServer(ex).ShowDialog();
+                new DbLoginForm().ShowDialog();
                 Application.Exit();
             }
         }
@@ -87,8 +87,8 @@ namespace DorbeRio
         }
 
         /// <summary>
-        /// Parameters are cleared before use because the command is shared, and cleared again
-        /// afterwards so a later call without parameters does not send them.
+        /// Runs on a command of its own, so parameters that a caller has set on the shared command
+        /// for its next statement (as Run's permission check comes between) still reach it.
         /// </summary>
         public static DataTable GetData(string select, params SqlParameter[] parameters)
         {
@@ -96,11 +96,9 @@ namespace DorbeRio
             open();
 
             DataTable dt = new DataTable();
-            com.CommandText = select;
-            com.Parameters.Clear();
-            com.Parameters.AddRange(parameters);
-            dt.Load(com.ExecuteReader());
-            com.Parameters.Clear();
+            SqlCommand cmd = new SqlCommand(select, con);
+            cmd.Parameters.AddRange(parameters);
+            dt.Load(cmd.ExecuteReader());
             return dt;
         }
 
@@ -396,10 +394,13 @@ namespace DorbeRio
 
         /// <summary>
         /// A separate OLE DB connection to a local Jet database file under the application's data
-        /// directory, with its own command object.
+        /// directory, with its own command object. Both are made when first used, so DB itself
+        /// works where OLE DB is not available.
         /// </summary>
-        public static OleDbConnection con2 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\hasabati.mm ;jet oledb:database password=YOUR_DB_PASSWORD");
-        public static OleDbCommand com2 = new OleDbCommand("", con2);
+        private static OleDbConnection jet;
+        private static OleDbCommand jetCommand;
+        public static OleDbConnection con2 => jet ?? (jet = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\hasabati.mm ;jet oledb:database password=YOUR_DB_PASSWORD"));
+        public static OleDbCommand com2 => jetCommand ?? (jetCommand = new OleDbCommand("", con2));
         public static void open2()
         {
 

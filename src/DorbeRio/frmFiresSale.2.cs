@@ -1,4 +1,3 @@
-using MetroFramework;
 using System;
 using System.Data;
 using System.Drawing;

@@ -1,4 +1,3 @@
-using MetroFramework.Forms;
 using System;
 using System.Data;
 using System.Drawing;
@@ -10,12 +9,9 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Management;
 using System.Data.SqlClient;
-using MetroFramework;
 using CrystalDecisions.CrystalReports.Engine;
 using DorbeRio.Properties;
 using System.Drawing.Text;
-using ExtensionMethods;
-using MetroFramework.Components;
 using Microsoft.Reporting.WinForms;
 
 namespace DorbeRio

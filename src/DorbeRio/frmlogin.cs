@@ -7,7 +7,6 @@ using System.Management;
 using System.Security.AccessControl;
 using System.Windows.Forms;
 using DorbeRio.Properties;
-using DorbeRio.Server;
 
 namespace DorbeRio
 {
@@ -90,6 +89,7 @@ namespace DorbeRio
                 Settings.Default.Save();
                 branch = int.Parse(t4.SelectedValue.ToString());
                 num = int.Parse(DB.GetData("select employee_cod from login_program where username = '" + Form1.username2.Replace("'", "''") + "' ").Rows[0][0].ToString());
+                Form1.username = num;
                 Form1.shift = int.Parse(DB.GetData("select max(id) from shift where cod = '" + num + "' ").Rows[0][0].ToString());
                 Form1.kzna_code = int.Parse(DB.GetData("select Kz_Code from shift where id = '" + Form1.shift + "' ").Rows[0][0].ToString());
                 Close();
@@ -124,7 +124,7 @@ namespace DorbeRio
 			catch (Exception ex)
 			{
 				MessageBox.Show("لا يمكن الاتصال بقاعدة البيانات");
-				new frmSetServer(ex).ShowDialog();
+				new DbLoginForm().ShowDialog();
 				Application.Exit();
 				throw;
 			}

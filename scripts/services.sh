@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Starts what DorbeRio talks to on this machine, each only if it is not running yet:
+# the SQL Server stand-in on 127.0.0.1,14330 (data in $DORBERIO_DATA, default ~/.dorberio/sql),
+# the receipt printer XP-80C (CUPS with cups-pdf, PDFs in ~/PDF) and the display :99 (Xvfb).
+top=$(cd "$(dirname "$0")/.." && pwd)
+data=${DORBERIO_DATA:-$HOME/.dorberio/sql}
+if ! (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null; then
+  dotnet build -v q -nologo "$top/stubs/SqlServer/SqlServer.csproj" >/dev/null || exit 1
+  nohup dotnet "$top/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll" 14330 "$data" sa 'DorbeRio#2026' >/tmp/dorberio-sql.log 2>&1 &
+  for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null && break; sleep 0.2; done
+fi
+if ! pgrep -x cupsd >/dev/null; then /usr/sbin/cupsd; sleep 1; fi
+lpstat -p XP-80C >/dev/null 2>&1 || lpadmin -p XP-80C -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd -E
+if [ -z "$DISPLAY" ]; then
+  pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 & sleep 1; }
+  export DISPLAY=:99
+fi

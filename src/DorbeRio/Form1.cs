@@ -1,0 +1,88 @@
+using System;
+using System.Windows.Forms;
+using DorbeRio.Properties;
+
+namespace DorbeRio
+{
+    /// <summary>
+    /// The main MDI window. DB.addAction, DB.prmission and DB2 find it by the name "Form1" and log
+    /// the caption of its active child; it holds the logged-in session's values.
+    /// </summary>
+    public class Form1 : Form
+    {
+        public static string username2;
+        public static int username;
+        public static int shift;
+        public static int kzna_code;
+        public static string kzna_name;
+        public static string rep;
+
+        private MenuStrip menuStrip1;
+
+        public Form1()
+        {
+            InitializeComponent();
+        }
+
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            new frmlogin().ShowDialog(this);
+            if (username2 == null || shift == 0)
+                return;
+            kzna_name = DB.GetKznaName(kzna_code.ToString());
+            DB.Do_DB_Changes("v2.3");
+            Text = "DorbeRio - " + username2;
+        }
+
+        private void OpenChild(Form frm)
+        {
+            frm.MdiParent = this;
+            frm.Show();
+        }
+
+        /// <summary>
+        /// The licence check in front of paying an invoice: the key saved in the settings must be
+        /// the hash of this machine's board serial.
+        /// </summary>
+        public static bool checkLiscens()
+        {
+            try
+            {
+                string serial = Class1.GetMotherboardSerialNumber();
+                string key = Settings.Default.LicenseKey;
+                if (!string.IsNullOrEmpty(key) && serial != string.Empty && Class1.MacAddress() != string.Empty
+                    && key == Class1.HashPassword(serial))
+                    return true;
+            }
+            catch
+            {
+            }
+            MessageBox.Show("البرنامج غير مرخص على هذا الجهاز");
+            return false;
+        }
+
+        private void InitializeComponent()
+        {
+            menuStrip1 = new MenuStrip();
+            menuStrip1.SuspendLayout();
+            SuspendLayout();
+            menuStrip1.Items.Add("الأصناف", null, (s, e) => OpenChild(new frmcategory()));
+            menuStrip1.Items.Add("صيانة البيانات", null, (s, e) => OpenChild(new frmclear_data()));
+            menuStrip1.Name = "menuStrip1";
+            menuStrip1.RightToLeft = RightToLeft.Yes;
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new System.Drawing.Size(1024, 700);
+            Controls.Add(menuStrip1);
+            IsMdiContainer = true;
+            MainMenuStrip = menuStrip1;
+            Name = "Form1";
+            RightToLeft = RightToLeft.Yes;
+            Text = "DorbeRio";
+            WindowState = FormWindowState.Maximized;
+            Load += new EventHandler(Form1_Load);
+            menuStrip1.ResumeLayout(false);
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DorbeRio.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void SplitBatches_splits_on_GO_lines_of_any_case_and_drops_empty_batches()
+        {
+            var batches = SqlScriptRunner.SplitBatches("CREATE TABLE a(x int)\r\nGO\r\n  go  \nINSERT INTO a VALUES (1)\nGo\nSELECT 'GO here'\nSELECT 2");
+            Assert.Equal(3, batches.Length);
+            Assert.Contains("CREATE TABLE a", batches[0]);
+            Assert.Contains("INSERT INTO a", batches[1]);
+            Assert.Contains("SELECT 'GO here'", batches[2]);
+            Assert.Contains("SELECT 2", batches[2]);
+        }
+
+        [Fact]
+        public void Start_opens_the_MDI_window_Form1_which_shows_the_login_and_sets_the_session()
+        {
+            TestDb.Fresh();
+            Form1.username2 = null;
+            Form1.shift = 0;
+            using (var ui = new Ui(f =>
+            {
+                var login = (frmlogin)f;
+                var user = Ui.Get<ComboBox>(login, "cb_User");
+                user.SelectedIndex = user.FindStringExact("admin");
+                Ui.Get<TextBox>(login, "txt_Pass").Text = "1234";
+                Ui.Click(login, "button1_Click");
+            }))
+            {
+                var main = new Form1();
+                main.Show();
+                Assert.IsType<frmlogin>(ui.Dialogs.Single());
+                Assert.Same(main, Application.OpenForms["Form1"]);
+                Assert.True(main.IsMdiContainer);
+                Assert.Equal("admin", Form1.username2);
+                Assert.Equal(1, Form1.username);
+                Assert.Equal(1, Form1.shift);
+                Assert.Equal("الخزنه الرئيسية", Form1.kzna_name);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Login_checks_password_permission_and_opens_a_shift_for_a_user_without_one()
+        {
+            TestDb.Fresh();
+            TestDb.Exec(Properties.Settings.Default.DB_Name,
+                "INSERT INTO login_program VALUES (5, N'blocked', 'False', N'1', N'b', 1, 1, 1), (6, N'cashier', 'True', N'2', N'c', 1, 1, 1);" +
+                "INSERT INTO kzna VALUES (2, N'خزنة الكاشير', N'0', 1, 1)");
+            Properties.Settings.Default.LastUser = "cashier";
+            var main = Ui.MainWindow();
+            Ui ui = null;
+            using (ui = new Ui(f =>
+            {
+                var open = (frm_shift2)f;
+                var box = Ui.Get<ComboBox>(open, "kz");
+                box.SelectedValue = 2;
+                Ui.Click(open, "button1_Click");
+                Assert.Equal("ادخل الرصيد الافتتاحي", ui.Messages.Last());
+                Ui.Get<TextBox>(open, "balance").Text = "150";
+                Ui.Click(open, "button1_Click");
+            }))
+            {
+                var login = new frmlogin();
+                login.Show();
+                var user = Ui.Get<ComboBox>(login, "cb_User");
+                var pass = Ui.Get<TextBox>(login, "txt_Pass");
+                Assert.Equal(new[] { "الفرع الرئيسي" }, Ui.Get<ComboBox>(login, "t4").Items.Cast<object>().Select(i => Ui.Get<ComboBox>(login, "t4").GetItemText(i)));
+                Assert.Equal("cashier", user.Text);
+
+                pass.Text = "wrong";
+                Ui.Click(login, "button1_Click");
+                Assert.Equal("كلمة المرور غير صحيحة", ui.Messages.Last());
+
+                user.SelectedIndex = user.FindStringExact("blocked");
+                pass.Text = "b";
+                Ui.Click(login, "button1_Click");
+                Assert.Equal("غير مسموح بدخول هذا الموظف", ui.Messages.Last());
+
+                user.SelectedIndex = user.FindStringExact("cashier");
+                pass.Text = "c";
+                Ui.Click(login, "button1_Click");
+                Assert.IsType<frm_shift2>(ui.Dialogs.Single());
+                Assert.False(login.Visible);
+                Assert.Equal("cashier", Form1.username2);
+                Assert.Equal(6, Form1.username);
+                Assert.Equal(2, Form1.kzna_code);
+                Assert.Equal(Convert.ToInt32(TestDb.Scalar("select max(id) from shift")), Form1.shift);
+                var shift = TestDb.Query("select cod, end_w, kz, Kz_Code from shift where id = " + Form1.shift).Rows[0];
+                Assert.Equal(new object[] { 6, "0", 150.0, 2 }, shift.ItemArray);
+                Assert.Equal("cashier", Properties.Settings.Default.LastUser);
+            }
+            main.Close();
+        }
+
+        [Fact]
+        public void Login_without_a_reachable_database_server_opens_the_connection_dialog()
+        {
+            TestDb.Fresh();
+            DB.close();
+            DB.con.ConnectionString = "Data Source=127.0.0.1,1;Initial Catalog=x;User ID=sa;Password=x;Connect Timeout=2;";
+            Type[] dialogs = null;
+            string[] messages = null;
+            // Application.Exit, which this path calls, ends the message loops of its own thread only.
+            var thread = new Thread(() =>
+            {
+                using (var ui = new Ui())
+                {
+                    try { new frmlogin().ShowDialog(); } catch (Exception) { }
+                    dialogs = ui.Dialogs.Select(d => d.GetType()).ToArray();
+                    messages = ui.Messages.ToArray();
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(60000));
+            Assert.Contains("لا يمكن الاتصال بقاعدة البيانات", messages);
+            Assert.Contains(typeof(DbLoginForm), dialogs);
+        }
+
+        [Fact]
+        public void The_licence_check_refuses_on_this_machine()
+        {
+            Properties.Settings.Default.LicenseKey = Class1.HashPassword("");
+            using (var ui = new Ui())
+            {
+                Assert.False(Form1.checkLiscens());
+                Assert.Single(ui.Messages);
+            }
+        }
+    }
+}
