@@ -452,18 +452,18 @@ BEGIN
         categorey_cod int NOT NULL PRIMARY KEY,
         categorey_name nvarchar(100) NULL,
         categorey_detail nvarchar(250) NULL,
-        Main_Cat_ID int NULL
+        Main_Cat_ID nvarchar(10) NULL
     );
-    INSERT INTO dbo.categorey VALUES (1, N'خدمة', N'None', 1);
+    INSERT INTO dbo.categorey VALUES (1, N'خدمة', N'None', N'1');
 END;
 
 IF OBJECT_ID('dbo.categorey_Main','U') IS NULL
 BEGIN
     CREATE TABLE dbo.categorey_Main(
-        Cat_ID int NOT NULL PRIMARY KEY,
+        Cat_ID nvarchar(10) NOT NULL PRIMARY KEY,
         Name nvarchar(100) NULL
     );
-    INSERT INTO dbo.categorey_Main VALUES (0, N'المطبخ'), (1, N'بدون مطبخ');
+    INSERT INTO dbo.categorey_Main VALUES (N'0', N'المطبخ'), (N'1', N'بدون مطبخ');
 END;
 
 IF OBJECT_ID('dbo.tawelh','U') IS NULL
