@@ -66,8 +66,9 @@ namespace DorbeRio
             menuStrip1 = new MenuStrip();
             menuStrip1.SuspendLayout();
             SuspendLayout();
-            menuStrip1.Items.Add("الأصناف", null, (s, e) => OpenChild(new frmcategory()));
-            menuStrip1.Items.Add("صيانة البيانات", null, (s, e) => OpenChild(new frmclear_data()));
+            menuStrip1.Items.Add("حسابات الموظفين", null, (s, e) => OpenChild(new frmMortb()));
+            menuStrip1.Items.Add("التصنيفات", null, (s, e) => OpenChild(new frmcategory()));
+            menuStrip1.Items.Add("مسح الداتا", null, (s, e) => OpenChild(new frmclear_data()));
             menuStrip1.Name = "menuStrip1";
             menuStrip1.RightToLeft = RightToLeft.Yes;
             AutoScaleMode = AutoScaleMode.Font;

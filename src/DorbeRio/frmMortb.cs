@@ -54,8 +54,8 @@ namespace DorbeRio
 
     private void frmMortb_Load(object sender, EventArgs e)
     {
-      DB.fillcomp("select kz_cod,kz_name from kzna", this.kz, (object) 1);
-      DB.fillcomp("select employee_cod,employee_name from employee where branch_cod= " + (object) frmlogin.branch + "  ", this.cb_Employee, (object) 1);
+      DB.fillcomp("select kz_cod,kz_name from kzna", this.kz, 1);
+      DB.fillcomp("select employee_cod,employee_name from employee where branch_cod= " + (object) frmlogin.branch + "  ", this.cb_Employee, 1);
     }
 
     private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
