@@ -9,7 +9,10 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null; then
   nohup dotnet "$top/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll" 14330 "$data" sa 'DorbeRio#2026' >/tmp/dorberio-sql.log 2>&1 &
   for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/14330) 2>/dev/null && break; sleep 0.2; done
 fi
-if ! pgrep -x cupsd >/dev/null; then /usr/sbin/cupsd; sleep 1; fi
+# Each print gets its own PDF, named with its job number.
+grep -q '^Label 1' /etc/cups/cups-pdf.conf || { sed -i 's/^#*Label .*/Label 1/' /etc/cups/cups-pdf.conf; pkill -x cupsd; sleep 1; }
+if ! pgrep -x cupsd >/dev/null; then /usr/sbin/cupsd; fi
+for i in $(seq 50); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 0.2; done
 lpstat -p XP-80C >/dev/null 2>&1 || lpadmin -p XP-80C -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd -E
 if [ -z "$DISPLAY" ]; then
   pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 & sleep 1; }

@@ -100,7 +100,7 @@ END;
 IF OBJECT_ID('dbo.login_program','U') IS NULL
 BEGIN
     CREATE TABLE dbo.login_program(
-        employee_cod int NOT NULL,
+        employee_cod nvarchar(10) NOT NULL,
         username nvarchar(100) NOT NULL,
         allowed bit NULL,
         user_type nvarchar(10) NULL,
@@ -109,7 +109,7 @@ BEGIN
         kz int NULL,
         mk int NULL
     );
-    INSERT INTO dbo.login_program VALUES (1, N'admin', 1, N'1', N'1234', 1, 1, 1);
+    INSERT INTO dbo.login_program VALUES (N'1', N'admin', 1, N'1', N'1234', 1, 1, 1);
 END;
 
 IF OBJECT_ID('dbo.employee','U') IS NULL

@@ -102,6 +102,35 @@ namespace DorbeRio.Tests
         public static void Click(object form, string handler) => Call(form, handler, null, EventArgs.Empty);
     }
 
+    /// <summary>What the receipt printer XP-80C (CUPS with cups-pdf) wrote, read back as text.</summary>
+    public static class Printed
+    {
+        private static readonly string Folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+
+        public static HashSet<string> Before() =>
+            new HashSet<string>(System.IO.Directory.Exists(Folder) ? System.IO.Directory.GetFiles(Folder, "*.pdf") : new string[0]);
+
+        /// <summary>The text of each PDF printed since <paramref name="before"/>, oldest first, once there are <paramref name="count"/>.</summary>
+        public static string[] Since(HashSet<string> before, int count)
+        {
+            var until = DateTime.Now.AddSeconds(30);
+            List<string> added;
+            do
+            {
+                System.Threading.Thread.Sleep(300);
+                added = Before().Where(f => !before.Contains(f)).OrderBy(System.IO.File.GetLastWriteTime).ToList();
+            } while (added.Count < count && DateTime.Now < until);
+            System.Threading.Thread.Sleep(500);
+            return added.Select(f =>
+            {
+                var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + f + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+                string text = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return text.Normalize(System.Text.NormalizationForm.FormKC);
+            }).ToArray();
+        }
+    }
+
     /// <summary>
     /// A fresh database on the SQL Server stand-in (started by the test command), created with
     /// CreateDbForm's schema and first data, with DB and the settings pointed at it.

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Management;
 
 namespace DorbeRio.PrintReports
@@ -32,6 +33,34 @@ namespace DorbeRio.PrintReports
         private readonly string _cashAccount;
         private readonly string _shiftStart;
         private readonly string _shiftEnd;
+
+        /// <summary>
+        /// A column of the report's table: its heading, its share of the printable width, and the
+        /// data columns it reads, the first of those names that the table has, else column 0.
+        /// The first column is the row's text; the others are numbers, totalled at the bottom.
+        /// </summary>
+        protected class ReportColumn
+        {
+            public string Heading;
+            public float Share;
+            public string[] Names;
+
+            public ReportColumn(string heading, float share, params string[] names)
+            {
+                Heading = heading;
+                Share = share;
+                Names = names;
+            }
+        }
+
+        protected virtual string Title => "تقرير مبيعات أصناف الوردية رقم ";
+
+        protected virtual ReportColumn[] Columns => new[]
+        {
+            new ReportColumn("الصنف", 0.58f, "item_name", "الصنف"),
+            new ReportColumn("الكمية", 0.2f, "ad", "الكمية"),
+            new ReportColumn("القيمة", 0.22f, "ser", "القيمة")
+        };
 
         public ShiftReportPrinter(DataTable data, bool preview = true, string printerName = null,
             string shiftNumber = "", string cashierName = "", string cashAccount = "", string shiftStart = "", string shiftEnd = "")
@@ -141,7 +170,7 @@ namespace DorbeRio.PrintReports
             float y = top;
 
             // عنوان التقرير مع رقم الوردية
-            g.DrawString("تقرير مبيعات أصناف الوردية رقم " + _shiftNumber, titleFont, Brushes.Black, left + printableWidth / 2f, y, rtlCenter);
+            g.DrawString(Title + _shiftNumber, titleFont, Brushes.Black, left + printableWidth / 2f, y, rtlCenter);
             y += titleFont.GetHeight(g) + 3f;
 
             // خط فاصل
@@ -159,51 +188,43 @@ namespace DorbeRio.PrintReports
             y += 6f;
 
             // عرض الأعمدة
-            float colItem = printableWidth * 0.58f;
-            float colQty = printableWidth * 0.2f;
-            float colVal = printableWidth - colItem - colQty;
+            var columns = Columns;
+            float[] widths = columns.Select(c => printableWidth * c.Share).ToArray();
+            float[] xs = widths.Select((w, i) => left + widths.Take(i).Sum()).ToArray();
+            StringFormat Align(int i) => i == 0 ? rtlLeft : i == columns.Length - 1 ? rtlRight : rtlCenter;
 
             // رأس الجدول
             float headerH = Math.Max(infoFont.GetHeight(g) + 6f, 22f);
-            g.DrawRectangle(Pens.Black, left, y, colItem, headerH);
-            g.DrawRectangle(Pens.Black, left + colItem, y, colQty, headerH);
-            g.DrawRectangle(Pens.Black, left + colItem + colQty, y, colVal, headerH);
-
-            g.DrawString("الصنف", infoFont, Brushes.Black,
-                new RectangleF(left + 4f, y, colItem - 8f, headerH), rtlLeft);
-            g.DrawString("الكمية", infoFont, Brushes.Black,
-                new RectangleF(left + colItem + 2f, y, colQty - 4f, headerH), rtlCenter);
-            g.DrawString("القيمة", infoFont, Brushes.Black,
-                new RectangleF(left + colItem + colQty + 2f, y, colVal - 4f, headerH), rtlRight);
+            for (int c = 0; c < columns.Length; c++)
+            {
+                g.DrawRectangle(Pens.Black, xs[c], y, widths[c], headerH);
+                g.DrawString(columns[c].Heading, infoFont, Brushes.Black,
+                    new RectangleF(xs[c] + (c == 0 ? 4f : 2f), y, widths[c] - (c == 0 ? 8f : 4f), headerH), Align(c));
+            }
 
             y += headerH;
 
             // صفوف الجدول
             float rowGap = 3f;
 
-            decimal totalQty = 0m;
-            decimal totalVal = 0m;
+            decimal[] totals = new decimal[columns.Length];
 
             for (int i = 0; i < _data.Rows.Count; i++)
             {
                 var r = _data.Rows[i];
 
-                // The name column is looked up by name in this order: "item_name", then "الصنف",
-                // then the first column.
-                string itemName = _data.Columns.Contains("item_name")
-                    ? Convert.ToString(r["item_name"])
-                    : (_data.Columns.Contains("الصنف") ? Convert.ToString(r["الصنف"]) : Convert.ToString(r[0]));
+                // The text column is looked up by its names in order, then falls back to the
+                // first column.
+                string name = columns[0].Names.Where(n => _data.Columns.Contains(n)).Select(n => Convert.ToString(r[n])).DefaultIfEmpty(Convert.ToString(r[0])).First();
 
                 // نحاول أسماء الأعمدة الظاهرة في الاستعلام
-                decimal qty = TryDec(r, "ad", "الكمية");
-                decimal val = TryDec(r, "ser", "القيمة");
-
-                totalQty += qty;
-                totalVal += val;
+                decimal[] values = columns.Select(c => TryDec(r, c.Names)).ToArray();
+                for (int c = 1; c < columns.Length; c++)
+                    totals[c] += values[c];
 
                 // The measurement uses the same width as the drawing rectangle (column minus 8 px
                 // padding), so a wrapped name gets enough row height.
-                var nameSize = g.MeasureString(itemName ?? "", cellFont, (int)colItem - 8, rtlLeft);
+                var nameSize = g.MeasureString(name ?? "", cellFont, (int)widths[0] - 8, rtlLeft);
                 float rowH = Math.Max(nameSize.Height + 6f, cellFont.GetHeight(g) + 6f);
 
                 // Space for the totals line plus 24 px is reserved below each row. When the next
@@ -214,30 +235,23 @@ namespace DorbeRio.PrintReports
                     return;
                 }
 
-                g.DrawRectangle(Pens.Black, left, y, colItem, rowH);
-                g.DrawRectangle(Pens.Black, left + colItem, y, colQty, rowH);
-                g.DrawRectangle(Pens.Black, left + colItem + colQty, y, colVal, rowH);
-
-                g.DrawString(itemName ?? "", cellFont, Brushes.Black,
-                    new RectangleF(left + 4f, y + 2f, colItem - 8f, rowH - 4f), rtlLeft);
-                // The "0.###" format shows at most three decimals and drops trailing zeros, so
-                // 2.500 prints as "2.5" and 3 as "3".
-                g.DrawString(qty.ToString("0.###"), cellFont, Brushes.Black,
-                    new RectangleF(left + colItem + 2f, y + 2f, colQty - 4f, rowH - 4f), rtlCenter);
-                g.DrawString(val.ToString("0.###"), cellFont, Brushes.Black,
-                    new RectangleF(left + colItem + colQty + 2f, y + 2f, colVal - 4f, rowH - 4f), rtlRight);
+                for (int c = 0; c < columns.Length; c++)
+                {
+                    g.DrawRectangle(Pens.Black, xs[c], y, widths[c], rowH);
+                    // The "0.###" format shows at most three decimals and drops trailing zeros,
+                    // so 2.500 prints as "2.5" and 3 as "3".
+                    g.DrawString(c == 0 ? name ?? "" : values[c].ToString("0.###"), cellFont, Brushes.Black,
+                        new RectangleF(xs[c] + (c == 0 ? 4f : 2f), y + 2f, widths[c] - (c == 0 ? 8f : 4f), rowH - 4f), Align(c));
+                }
 
                 y += rowH + rowGap;
             }
 
             // الإجمالي
             y += 8f;
-            g.DrawString("الإجمالي", totalFont, Brushes.Black,
-                new RectangleF(left + 4f, y, colItem - 8f, totalFont.GetHeight(g) + 4f), rtlLeft);
-            g.DrawString(totalQty.ToString("0.###"), totalFont, Brushes.Black,
-                new RectangleF(left + colItem + 2f, y, colQty - 4f, totalFont.GetHeight(g) + 4f), rtlCenter);
-            g.DrawString(totalVal.ToString("0.###"), totalFont, Brushes.Black,
-                new RectangleF(left + colItem + colQty + 2f, y, colVal - 4f, totalFont.GetHeight(g) + 4f), rtlRight);
+            for (int c = 0; c < columns.Length; c++)
+                g.DrawString(c == 0 ? "الإجمالي" : totals[c].ToString("0.###"), totalFont, Brushes.Black,
+                    new RectangleF(xs[c] + (c == 0 ? 4f : 2f), y, widths[c] - (c == 0 ? 8f : 4f), totalFont.GetHeight(g) + 4f), Align(c));
 
             // صفحة واحدة
             e.HasMorePages = false;
@@ -255,14 +269,14 @@ namespace DorbeRio.PrintReports
         }
 
         /// <summary>
-        /// Returns column a's value if it parses, else column b's, else 0. Parsing follows the
-        /// current culture.
+        /// Returns the value of the first of the named columns that parses, else 0. Parsing
+        /// follows the current culture.
         /// </summary>
-        private static decimal TryDec(DataRow r, string a, string b)
+        private static decimal TryDec(DataRow r, string[] names)
         {
             decimal d;
-            if (r.Table.Columns.Contains(a) && decimal.TryParse(Convert.ToString(r[a]), out d)) return d;
-            if (r.Table.Columns.Contains(b) && decimal.TryParse(Convert.ToString(r[b]), out d)) return d;
+            foreach (string n in names)
+                if (r.Table.Columns.Contains(n) && decimal.TryParse(Convert.ToString(r[n]), out d)) return d;
             return 0m;
         }
     }
