@@ -277,7 +277,7 @@ END;
 IF OBJECT_ID('dbo.customers','U') IS NULL
 BEGIN
     CREATE TABLE dbo.customers(
-        customers_cod int NOT NULL,
+        customers_cod nvarchar(10) NOT NULL,
         customers_name nvarchar(150) NULL,
         customers_address nvarchar(max) NULL,
         customers_phone nvarchar(100) NULL,
@@ -288,7 +288,7 @@ BEGIN
         customers_notes nvarchar(max) NULL,
         branch_cod int NULL
     );
-    INSERT INTO dbo.customers VALUES (1, N'عميل نقدي', N'', N'', N'', N'3', N'0', N'', N'', 1);
+    INSERT INTO dbo.customers VALUES (N'1', N'عميل نقدي', N'', N'', N'', N'3', N'0', N'', N'', 1);
 END;
 
 IF OBJECT_ID('dbo.cust_address','U') IS NULL

@@ -66,6 +66,7 @@ namespace DorbeRio
             menuStrip1 = new MenuStrip();
             menuStrip1.SuspendLayout();
             SuspendLayout();
+            menuStrip1.Items.Add("المبيعات", null, (s, e) => OpenChild(new frmFiresSale()));
             menuStrip1.Items.Add("اغلاق وردية", null, (s, e) => OpenChild(new frm_shift()));
             menuStrip1.Items.Add("حسابات الموظفين", null, (s, e) => OpenChild(new frmMortb()));
             menuStrip1.Items.Add("التصنيفات", null, (s, e) => OpenChild(new frmcategory()));

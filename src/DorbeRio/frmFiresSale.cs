@@ -340,6 +340,12 @@ namespace DorbeRio
         private void snf_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (snf.Focused)
+                snf_Choose();
+        }
+
+        /// <summary>The chosen item's price for this order type, its buying price and size, and a quantity of one.</summary>
+        private void snf_Choose()
+        {
             {
                 item_co = snf.SelectedValue.ToString();
                 item_name = snf.Text;

@@ -81,6 +81,14 @@ namespace DorbeRio.Tests
             if (failure != null) throw new Exception("in a dialog: " + failure.Message, failure);
         }
 
+        /// <summary>Gives the control the focus, as a user's click does; some handlers act only then.</summary>
+        public static void Focus(Control c)
+        {
+            c.Focus();
+            Application.DoEvents();
+            Assert.True(c.Focused);
+        }
+
         /// <summary>The main window, open as the program has it after logging in.</summary>
         public static Form1 MainWindow()
         {
@@ -151,6 +159,7 @@ namespace DorbeRio.Tests
             DB.close();
             DB.con.ConnectionString = DB.connectionString = ConnectionString(name);
             var s = Properties.Settings.Default;
+            s.Reset();
             s.ServerName = Server; s.DB_Name = name; s.Server_User = User; s.Server_Pass = Password;
             frmlogin.branch = 1;
             Form1.username2 = "admin"; Form1.username = 1; Form1.shift = 1; Form1.kzna_code = 1;

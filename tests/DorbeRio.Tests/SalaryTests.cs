@@ -26,15 +26,8 @@ namespace DorbeRio.Tests
         {
             var box = Ui.Get<ComboBox>(frm, "cb_Employee");
             box.SelectedIndex = -1;
-            Focus(box);
+            Ui.Focus(box);
             box.SelectedIndex = box.FindStringExact(employee);
-        }
-
-        private static void Focus(Control c)
-        {
-            c.Focus();
-            Application.DoEvents();
-            Assert.True(c.Focused);
         }
 
         /// <summary>
@@ -106,13 +99,13 @@ namespace DorbeRio.Tests
             var dgv = Ui.Get<DataGridView>(frm, "dgv");
             using (var ui = new Ui(answer: text => DialogResult.No))
             {
-                Focus(dgv);
+                Ui.Focus(dgv);
                 Ui.Click(frm, "حذفToolStripMenuItem_Click");
             }
             Assert.Equal(3, TestDb.Scalar("select count(*) from solf"));
             using (var ui = new Ui(answer: text => { KeepFocused(dgv); return DialogResult.Yes; }))
             {
-                Focus(dgv);
+                Ui.Focus(dgv);
                 dgv.CurrentCell = dgv.Rows[0].Cells[0];
                 Ui.Click(frm, "حذفToolStripMenuItem_Click");
                 Assert.Equal("تم حذف المبلغ", ui.Messages.Last());

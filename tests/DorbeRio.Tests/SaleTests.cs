@@ -1,0 +1,205 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DorbeRio.Tests
+{
+    public class SaleTests
+    {
+        /// <summary>
+        /// A grill category that goes to the kitchen and a drinks one that does not, an item in
+        /// each with its price for each order type, tax 10%, hall service 10%, delivery 12.
+        /// </summary>
+        private static (Form1, frmFiresSale) Open()
+        {
+            string db = TestDb.Fresh();
+            TestDb.Exec(db, "INSERT INTO categorey VALUES (2, N'مشويات', N'XP-80C', N'0'), (3, N'مشروبات', N'None', N'1');" +
+                "INSERT INTO list VALUES (10, N'شاورما', 2, N'كبير', 5, N'XP-80C'), (11, N'بيبسي', 3, N'عادي', 1, N'None');" +
+                "INSERT INTO Price (ItemID, SaleTypeID, PriceS) VALUES (10, 1, 25), (10, 2, 27), (10, 3, 30), (11, 1, 5), (11, 2, 5), (11, 3, 6);" +
+                "INSERT INTO customers VALUES (N'2', N'سامي', N'شارع النيل', N'0123', N'', N'3', N'0', N'', N'', 1);" +
+                "UPDATE setting SET value = N'10' WHERE name = N'Tax'; UPDATE setting SET value = N'15' WHERE name = N'MaxDisc';" +
+                "UPDATE setting SET value = N'12' WHERE name = N'DeliveryFee'; UPDATE item SET item_t14 = N'10' WHERE item_name = N'خدمة'");
+            var main = Ui.MainWindow();
+            var frm = new frmFiresSale { MdiParent = main };
+            frm.Show();
+            return (main, frm);
+        }
+
+        /// <summary>Closes the program's windows; the sale screen refuses to close with lines, so they are let go first.</summary>
+        private static void Close(Form1 main, frmFiresSale frm)
+        {
+            C<DataGridView>(frm, "dgv").DataSource = null;
+            main.Close();
+        }
+
+        private static T C<T>(frmFiresSale frm, string name) => Ui.Get<T>(frm, name);
+
+        private static string Text(frmFiresSale frm, string name) => Ui.Get<Control>(frm, name).Text;
+
+        private static void AddFromCombo(frmFiresSale frm, string item, string quantity, string notes = "")
+        {
+            var snf = C<ComboBox>(frm, "snf");
+            snf.SelectedIndex = -1;
+            Ui.Focus(snf);
+            snf.SelectedIndex = snf.FindStringExact(item);
+            Ui.Focus(C<TextBox>(frm, "ad"));
+            C<TextBox>(frm, "ad").Text = quantity;
+            C<TextBox>(frm, "txt_item_notes").Text = notes;
+            Ui.Click(frm, "button15_Click");
+        }
+
+        private static void ItemButton(frmFiresSale frm, string category, string item)
+        {
+            var page = C<TabControl>(frm, "tabControl1").TabPages.Cast<TabPage>().Single(p => p.Text == category);
+            var button = page.Controls[0].Controls.OfType<Button>().Single(b => b.Text == item);
+            Ui.Call(frm, "item_Click", button, EventArgs.Empty);
+        }
+
+        private static string[] Lines(frmFiresSale frm) =>
+            C<DataGridView>(frm, "dgv").Rows.Cast<DataGridViewRow>()
+                .Select(r => string.Join("|", new[] { 2, 3, 4, 5, 6, 8 }.Select(i => r.Cells[i].Value?.ToString()))).ToArray();
+
+        private static string[] Totals(frmFiresSale frm) =>
+            new[] { "total1", "q_ksm", "drebh", "txt_delivery_service", "invoice_total" }.Select(n => Text(frm, n)).ToArray();
+
+        [Fact]
+        public void Lines_are_added_from_the_combo_and_the_item_buttons_with_tax_discount_and_its_limit()
+        {
+            var (main, frm) = Open();
+            using (var ui = new Ui())
+            {
+                C<TextBox>(frm, "ad").Text = "0";
+                Ui.Click(frm, "button15_Click");
+                C<TextBox>(frm, "ad").Text = "1";
+                Ui.Click(frm, "button15_Click");
+                Assert.Equal(new[] { "تأكد من العدد", "تأكد من وجود السعر" }, ui.Messages);
+                Assert.Empty(Lines(frm));
+
+                AddFromCombo(frm, "شاورما", "2", "بدون بصل");
+                ItemButton(frm, "مشروبات", "بيبسي");
+                Assert.Equal(new[] { "شاورما|كبير|2|25|50|بدون بصل", "بيبسي|عادي|1|5|5|" }, Lines(frm));
+                Assert.Equal(new[] { "55", "0", "5.5", "0", "60.5" }, Totals(frm));
+                Assert.False(C<Button>(frm, "t2").Enabled);
+                var head = TestDb.Query("select invoice_number, invoice_number2, nots, shift, status, tim2 from invoice_sale where invoice_type = 'sale'").Rows.Cast<DataRow>().Single();
+                Assert.Equal(new object[] { 1, 1, "تيك اواي", 1, "فاتورة بيع رقم 1" }, head.ItemArray.Take(5));
+                Assert.Equal(new object[] { "مشويات", 2.0 }, TestDb.Query("select item_categorey, item_oute from invoice where item_cod = N'10'").Rows[0].ItemArray);
+
+                var discount = C<TextBox>(frm, "q_ksm");
+                Ui.Focus(discount);
+                discount.Text = "5";
+                Assert.Equal(new[] { "55", "5", "5", "0", "55" }, Totals(frm));
+                Assert.Equal(new object[] { "5", "55" }, TestDb.Query("select invoice_discount, invoice_total from invoice_sale where invoice_number = 1").Rows[0].ItemArray);
+                discount.Text = "20";
+                Ui.Click(frm, "q_ksm_Leave");
+                Assert.Equal("لا تستطيع تجاوز حد الخصم المسموح 15", ui.Messages.Last());
+                Assert.Equal("15", discount.Text);
+
+                frm.Close();
+                Assert.Equal("لايمكن اغلاق الشاشه قبل انهاء الفاتورة !", ui.Messages.Last());
+                Assert.True(frm.Visible);
+            }
+            Close(main, frm);
+        }
+
+        [Fact]
+        public void A_delivery_order_takes_the_fee_the_customer_by_code_and_a_delivery_person()
+        {
+            var (main, frm) = Open();
+            Ui.Click(frm, "t2_Click");
+            var code = C<TextBox>(frm, "cooode");
+            code.Text = "2";
+            Ui.Call(frm, "cooode_KeyDown", null, new KeyEventArgs(Keys.Return));
+            Assert.Equal(("سامي", "شارع النيل", "0123"), (Text(frm, "customer_cod"), Text(frm, "t5"), Text(frm, "txtFon")));
+
+            string[] listed = null;
+            using (var ui = new Ui(f =>
+            {
+                var grid = Ui.Get<DataGridView>(f, "dgv");
+                listed = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Ui.Call(f, "dgv_CellDoubleClick", null, null);
+            }))
+                Ui.Click(frm, "Gb_Delivery_Click");
+            Assert.Equal(new[] { "2|دليفري|0" }, listed);
+            Assert.Equal("دليفري", Text(frm, "cb_Delivery"));
+
+            AddFromCombo(frm, "شاورما", "1");
+            Assert.Equal(new[] { "27", "0", "2.7", "12", "41.7" }, Totals(frm));
+            Assert.Equal(new object[] { "دليفري", 2, 2 }, TestDb.Query("select nots, delegate_cod, customer_cod from invoice_sale where invoice_number = 1").Rows[0].ItemArray);
+            Close(main, frm);
+        }
+
+        [Fact]
+        public void A_hall_table_holds_its_invoice_and_the_receipt_waits_for_the_kitchen()
+        {
+            var (main, frm) = Open();
+            var tables = C<Panel>(frm, "panl1");
+            Ui.Call(frm, "table_Click", tables.Controls["tb2"], EventArgs.Empty);
+            Assert.Equal("2", Text(frm, "lbl_Table_no"));
+            AddFromCombo(frm, "شاورما", "1");
+            ItemButton(frm, "مشروبات", "بيبسي");
+            Assert.Equal(new[] { "36", "0", "3.6", "3.6", "43.2" }, Totals(frm));
+            Assert.Equal(new object[] { true, "1" }, TestDb.Query("select stat, fatora from tawelh where num = 2").Rows[0].ItemArray);
+            Assert.Equal(System.Drawing.Color.IndianRed, tables.Controls["tb2"].BackColor);
+            Ui.Click(frm, "tim_tbl_Tick");
+            Assert.Matches(@"^\d\d:\d\d$", tables.Controls["tl2"].Text);
+            Assert.Equal("", tables.Controls["tl1"].Text);
+
+            using (var ui = new Ui())
+            {
+                var before = Printed.Before();
+                Ui.Click(frm, "btn_PrintRcpt_Click");
+                Assert.Equal("لا يمكن طباعة الوصل قبل ارسال الطلب للمطبخ!", ui.Messages.Single());
+                Ui.Click(frm, "BtnKitchen_Click");
+                Assert.Single(Printed.Since(before, 1));
+                Assert.Equal(0, TestDb.Scalar("select count(*) from invoice where wazn = 0"));
+                before = Printed.Before();
+                Ui.Click(frm, "btn_PrintRcpt_Click");
+                Assert.Single(Printed.Since(before, 1));
+                Assert.Single(ui.Messages);
+            }
+
+            Ui.Call(frm, "newfatora");
+            Assert.Empty(Lines(frm));
+            Ui.Call(frm, "table_Click", tables.Controls["tb2"], EventArgs.Empty);
+            Assert.Equal(("1", 2), (Text(frm, "invoice_number"), Lines(frm).Length));
+            Close(main, frm);
+        }
+
+        [Fact]
+        public void Each_dialog_opens_with_its_data_and_new_items_get_their_buttons()
+        {
+            var (main, frm) = Open();
+            Ui.Click(frm, "t2_Click");
+            AddFromCombo(frm, "شاورما", "1");
+            var shown = new System.Collections.Generic.Dictionary<string, string[]>();
+            using (var ui = new Ui(f =>
+            {
+                var grid = Ui.Get<DataGridView>(f, "dgv");
+                shown[f.GetType().Name] = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+                if (f is frmlist)
+                {
+                    Ui.Get<TextBox>(f, "list_name").Text = "كباب";
+                    Ui.Get<ComboBox>(f, "list_group").SelectedValue = 2;
+                    Ui.Get<TextBox>(f, "list_tk").Text = "12";
+                    Ui.Click(f, "button1_Click");
+                }
+                f.Close();
+            }))
+            {
+                foreach (var b in new[] { "button11_Click", "button12_Click", "button13_Click", "button14_Click" })
+                    Ui.Click(frm, b);
+            }
+            Assert.Equal(new[] { "1|عميل نقدي||دليفري|0" }, shown["delevary"]);
+            Assert.Equal(new[] { "1|دليفري|0|0" }, shown["fatora"]);
+            Assert.Equal(new[] { "10|شاورما|مشويات|كبير|5|XP-80C", "11|بيبسي|مشروبات|عادي|1|None" }, shown["frmlist"]);
+            Assert.Equal(new[] { "بيبسي|5|5|6", "شاورما|25|27|30", "كباب|||" }, shown["frm_chekd"]);
+            Assert.Equal("كباب", TestDb.Scalar("select list_name from list where list_cod = 12"));
+            var page = C<TabControl>(frm, "tabControl1").TabPages.Cast<TabPage>().Single(p => p.Text == "مشويات");
+            Assert.Equal(new[] { "شاورما", "كباب" }, page.Controls[0].Controls.OfType<Button>().Select(b => b.Text));
+            Close(main, frm);
+        }
+    }
+}
