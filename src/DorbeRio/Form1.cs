@@ -68,6 +68,7 @@ namespace DorbeRio
             SuspendLayout();
             menuStrip1.Items.Add("المبيعات", null, (s, e) => OpenChild(new frmFiresSale()));
             menuStrip1.Items.Add("اغلاق وردية", null, (s, e) => OpenChild(new frm_shift()));
+            menuStrip1.Items.Add("كشف حساب عميل", null, (s, e) => OpenChild(new frmCustomerRreport()));
             menuStrip1.Items.Add("حسابات الموظفين", null, (s, e) => OpenChild(new frmMortb()));
             menuStrip1.Items.Add("التصنيفات", null, (s, e) => OpenChild(new frmcategory()));
             menuStrip1.Items.Add("مسح الداتا", null, (s, e) => OpenChild(new frmclear_data()));

@@ -113,12 +113,12 @@ namespace DorbeRio
             this.dgv.ColumnHeadersDefaultCellStyle = columnHeaderStyle;
             this.dgv.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgv.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.rsed,
             this.invoice_date,
             this.Creditor,
             this.debtor,
             this.status,
             this.qty,
-            this.rsed,
             this.notes});
             this.dgv.Location = new System.Drawing.Point(7, 25);
             this.dgv.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);

@@ -266,7 +266,7 @@ namespace DorbeRio
             {
                 string invNum = DB.GetData("select invoice_number   from invoice_sale  where status = N'" + dgv.CurrentRow.Cells[4].Value.ToString().Replace("'", "''") + "'").Rows[0][0].ToString();
                 frmAllSale.invoice_number_sender = invNum;
-                new frmSaleinvoice().ShowDialog();
+                new frmFiresSale().ShowDialog();
                 frmAllSale.invoice_number_sender = null;
             }
 
