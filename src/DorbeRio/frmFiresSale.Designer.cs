@@ -532,7 +532,7 @@ namespace DorbeRio
             // 
             // btn_delivery_service
             // 
-            this.btn_delivery_service.Location = new System.Drawing.Point(680, 518);
+            this.btn_delivery_service.Location = new System.Drawing.Point(430, 518);
             this.btn_delivery_service.Size = new System.Drawing.Size(85, 30);
             this.btn_delivery_service.Text = "خدمة";
             this.btn_delivery_service.UseVisualStyleBackColor = true;

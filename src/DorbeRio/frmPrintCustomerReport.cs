@@ -4,12 +4,19 @@ using Microsoft.Reporting.WinForms;
 
 namespace DorbeRio
 {
-    /// <summary>Shows the customer statement's report that frmCustomerRreport sets up.</summary>
+    /// <summary>
+    /// A window holding a report viewer that its caller fills; it shows the report when it opens.
+    /// frmCustomerRreport opens it for the customer statement.
+    /// </summary>
     public class frmPrintCustomerReport : Form
     {
         public ReportViewer reportViewer1;
 
-        public frmPrintCustomerReport()
+        public frmPrintCustomerReport() : this("كشف حساب عميل")
+        {
+        }
+
+        protected frmPrintCustomerReport(string title)
         {
             reportViewer1 = new ReportViewer();
             SuspendLayout();
@@ -17,11 +24,16 @@ namespace DorbeRio
             reportViewer1.Name = "reportViewer1";
             ClientSize = new System.Drawing.Size(900, 600);
             Controls.Add(reportViewer1);
-            Name = "frmPrintCustomerReport";
+            Name = GetType().Name;
             RightToLeft = RightToLeft.Yes;
-            Text = "كشف حساب عميل";
-            Load += (sender, e) => reportViewer1.RefreshReport();
+            Text = title;
+            Load += (sender, e) => ShowReport();
             ResumeLayout(false);
+        }
+
+        protected virtual void ShowReport()
+        {
+            reportViewer1.RefreshReport();
         }
     }
 }

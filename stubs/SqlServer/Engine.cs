@@ -58,6 +58,12 @@ namespace SqlServerStandIn
 
         public void Dispose() => conn?.Dispose();
 
+        /// <summary>A pooled connection's reset: back to the login's database.</summary>
+        public void Reset(string name)
+        {
+            if (!name.Equals(database, StringComparison.OrdinalIgnoreCase)) UseDatabase(name);
+        }
+
         public void UseDatabase(string name)
         {
             conn?.Dispose();

@@ -31,7 +31,7 @@ namespace SqlServerStandIn
                 {
                     var (type, status, data) = ReadMessage();
                     if (type < 0) break;
-                    if ((status & 0x08) != 0 && engine != null) engine.UseDatabase(loginDatabase);
+                    if ((status & 0x08) != 0 && engine != null) engine.Reset(loginDatabase);
                     switch (type)
                     {
                         case 0x12: Prelogin(); break;
