@@ -147,10 +147,7 @@ namespace SqlServerStandIn
                     if (server.DbExists(s.DatabaseName.Value))
                         throw new SqlError(1801, "Database '" + s.DatabaseName.Value + "' already exists. Choose a different database name.");
                     using (var c = new SqliteConnection("Data Source=" + server.DbPath(s.DatabaseName.Value) + ";Pooling=False"))
-                    {
                         c.Open();
-                        new SqliteCommand("CREATE TABLE IF NOT EXISTS init_placeholder (x); DROP TABLE init_placeholder;", c).ExecuteNonQuery();
-                    }
                     break;
                 case UseStatement s:
                     if (!server.DbExists(s.DatabaseName.Value))

@@ -43,6 +43,11 @@ namespace DorbeRio.Tests
                 Assert.Equal(1, Form1.username);
                 Assert.Equal(1, Form1.shift);
                 Assert.Equal("الخزنه الرئيسية", Form1.kzna_name);
+
+                foreach (ToolStripItem item in main.MainMenuStrip.Items)
+                    item.PerformClick();
+                Assert.Equal(new[] { typeof(frmFiresSale), typeof(frm_shift), typeof(frmCustomerRreport), typeof(frmMortb), typeof(frmcategory), typeof(frmclear_data) },
+                    main.MdiChildren.Select(c => c.GetType()));
                 main.Close();
             }
         }
