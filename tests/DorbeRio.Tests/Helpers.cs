@@ -85,7 +85,7 @@ namespace DorbeRio.Tests
         public static void Focus(Control c)
         {
             c.Focus();
-            Application.DoEvents();
+            for (int i = 0; i < 100 && !c.Focused; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
             Assert.True(c.Focused);
         }
 
