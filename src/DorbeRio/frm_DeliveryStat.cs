@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Windows.Forms;
 
 namespace DorbeRio
@@ -12,18 +11,12 @@ namespace DorbeRio
     {
         public static object selectDeliveryID;
 
-        public frm_DeliveryStat() : base("الدليفري")
+        public frm_DeliveryStat() : base("الدليفري",
+            "select e.employee_cod as [الكود], e.employee_name as [الدليفري], " +
+            "(select count(*) from invoice_sale s where s.delegate_cod = e.employee_cod and s.shift = @shift and s.invoice_type = 'sale' and s.nots = N'دليفري') as [عدد الفواتير] " +
+            "from employee e where e.jop = N'دليفري' and e.branch_cod = @branch order by e.employee_name", ShiftAndBranch)
         {
-            Load += new EventHandler(frm_DeliveryStat_Load);
             dgv.CellDoubleClick += new DataGridViewCellEventHandler(dgv_CellDoubleClick);
-        }
-
-        private void frm_DeliveryStat_Load(object sender, EventArgs e)
-        {
-            dgv.DataSource = DB.GetData("select e.employee_cod as [الكود], e.employee_name as [الدليفري], " +
-                "(select count(*) from invoice_sale s where s.delegate_cod = e.employee_cod and s.shift = @shift and s.invoice_type = 'sale' and s.nots = N'دليفري') as [عدد الفواتير] " +
-                "from employee e where e.jop = N'دليفري' and e.branch_cod = @branch order by e.employee_name",
-                new SqlParameter("@shift", Form1.shift), new SqlParameter("@branch", frmlogin.branch));
         }
 
         private void dgv_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

@@ -140,12 +140,12 @@ namespace DorbeRio.Tests
     }
 
     /// <summary>
-    /// A fresh database on the SQL Server stand-in (started by the test command), created with
+    /// A fresh database on the tests' own SQL Server stand-in (started by the test command), created with
     /// CreateDbForm's schema and first data, with DB and the settings pointed at it.
     /// </summary>
     public static class TestDb
     {
-        public const string Server = "127.0.0.1,14330", User = "sa", Password = "DorbeRio#2026";
+        public const string Server = "127.0.0.1,14331", User = "sa", Password = "DorbeRio#2026";
 
         public static string ConnectionString(string db, string password = Password) =>
             $"Data Source={Server};Initial Catalog={db};User ID={User};Password={password};Connect Timeout=5;";

@@ -92,6 +92,7 @@ namespace DorbeRio.Tests
                     try { Ui.Click(frm, "button1_Click"); }
                     catch (System.Reflection.TargetInvocationException e) { restart = e.InnerException.GetType().Name + " " + e.InnerException.StackTrace; }
                     var printed = Printed.Since(before, 3);
+                    main.Close();
                     return new[] { string.Join("\n", ui.Messages), restart, string.Join("|", TestDb.Query("select end_w, wared, TotalBalance from shift where id = 1").Rows[0].ItemArray),
                         string.Join("|", TestDb.Query("select mplg, men, ela, Shift_ID from kz_tahweel").Rows[0].ItemArray),
                         string.Join("|", TestDb.Query("select name, mplg, kz, Shift_Id from solf where byan like N'خصم%'").Rows[0].ItemArray) }
@@ -103,7 +104,9 @@ namespace DorbeRio.Tests
         [Fact]
         public void Closing_asks_for_the_count_then_closes_prints_transfers_records_the_shortfall_and_restarts()
         {
-            var domain = AppDomain.CreateDomain("close-shift", null, AppDomain.CurrentDomain.SetupInformation);
+            string tests = typeof(CloseRunner).Assembly.Location;
+            var domain = AppDomain.CreateDomain("close-shift", null,
+                new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(tests), ConfigurationFile = tests + ".config" });
             try
             {
                 var runner = (CloseRunner)domain.CreateInstanceAndUnwrap(typeof(CloseRunner).Assembly.FullName, typeof(CloseRunner).FullName);
