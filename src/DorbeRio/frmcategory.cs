@@ -88,7 +88,7 @@ namespace DorbeRio
                 // "تعديل" on double-click) updates the loaded code.
                 if (button1.Text == "حفظ")
                 {
-                    DB.Run(" insert into categorey ( categorey_cod, categorey_name, categorey_detail, Main_Cat_ID) values (" + categorey_cod.Text + ", N'" + sqlText(categorey_name.Text) + "', N'" + sqlText(categorey_detail.Text) + "', N'" + cb_Main_Cat.SelectedValue.ToString() + "')", true);
+                    DB.Run(" insert into categorey ( categorey_cod, categorey_name, categorey_detail, Main_Cat_ID) values (" + categorey_cod.Text + ", N'" + sqlText(categorey_name.Text) + "', N'" + sqlText(printer_name.Text) + "', N'" + cb_Main_Cat.SelectedValue.ToString() + "')", true);
 
                     // When DB.prm is false, the form keeps its mode and inputs so the user can
                     // retry.

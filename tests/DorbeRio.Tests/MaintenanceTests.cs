@@ -37,7 +37,7 @@ namespace DorbeRio.Tests
         public void Categories_are_added_edited_with_their_items_printer_and_deleted()
         {
             string db = TestDb.Fresh();
-            TestDb.Exec(db, "INSERT INTO list VALUES (10, N'شاورما', 2, N'عادي', 5, N'None')");
+            TestDb.Exec(db, "INSERT INTO list VALUES (10, N'شاورما', 2, N'عادي', 5, N'XP-80C')");
             var main = Ui.MainWindow();
             var frm = Open<frmcategory>(main);
             var save = Ui.Get<Button>(frm, "button1");
@@ -53,18 +53,19 @@ namespace DorbeRio.Tests
                 Ui.Click(frm, "button1_Click");
                 Assert.Equal("تأكد من المجموعة الرئيسية", ui.Messages.Single());
                 group.SelectedIndex = 0;
+                Ui.Get<ComboBox>(frm, "printer_name").SelectedItem = "XP-80C";
                 Ui.Click(frm, "button1_Click");
-                Assert.Contains("2|مشويات||المطبخ", Rows(dgv));
+                Assert.Contains("2|مشويات|XP-80C|المطبخ", Rows(dgv));
                 Assert.Equal("3", Ui.Get<TextBox>(frm, "categorey_cod").Text);
 
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "2").Cells[0];
                 Ui.Call(frm, "dataGridView1_CellDoubleClick", null, null);
                 Assert.Equal(("2", "مشويات", "تعديل"), (Ui.Get<TextBox>(frm, "categorey_cod").Text, name.Text, save.Text));
-                Ui.Get<ComboBox>(frm, "printer_name").SelectedItem = "XP-80C";
+                Ui.Get<ComboBox>(frm, "printer_name").SelectedItem = "None";
                 group.SelectedValue = "1";
                 Ui.Click(frm, "button1_Click");
-                Assert.Contains("2|مشويات|XP-80C|بدون مطبخ", Rows(dgv));
-                Assert.Equal("XP-80C", TestDb.Scalar("select printer_name from list where list_cod = 10"));
+                Assert.Contains("2|مشويات|None|بدون مطبخ", Rows(dgv));
+                Assert.Equal("None", TestDb.Scalar("select printer_name from list where list_cod = 10"));
                 Assert.Equal("حفظ", save.Text);
 
                 dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "2").Cells[0];
