@@ -19,19 +19,29 @@ namespace DorbeRio
 
         private MenuStrip menuStrip1;
 
+        /// <summary>
+        /// The login comes before the window is shown, so that its exit button (Application.Exit)
+        /// finds no main window to dispose of while it loads.
+        /// </summary>
         public Form1()
         {
             InitializeComponent();
+            new frmlogin().ShowDialog();
         }
 
         private void Form1_Load(object sender, EventArgs e)
         {
-            new frmlogin().ShowDialog(this);
+            // A login closed without a user ends the program.
             if (username2 == null || shift == 0)
+            {
+                Close();
                 return;
+            }
             kzna_name = DB.GetKznaName(kzna_code.ToString());
             DB.Do_DB_Changes("v2.3");
             Text = "DorbeRio - " + username2;
+            // Set here, not at creation: Mono maximizes a window after its Load, even one closed there.
+            WindowState = FormWindowState.Maximized;
         }
 
         private void OpenChild(Form frm)
@@ -82,7 +92,6 @@ namespace DorbeRio
             Name = "Form1";
             RightToLeft = RightToLeft.Yes;
             Text = "DorbeRio";
-            WindowState = FormWindowState.Maximized;
             Load += new EventHandler(Form1_Load);
             menuStrip1.ResumeLayout(false);
             ResumeLayout(false);

@@ -4,13 +4,13 @@ namespace DorbeRio.Properties
     {
         public Settings()
         {
-            // Mono's settings provider saves a setting that was never read as empty; reading each
-            // one first keeps the values of those that this run did not use.
+            // Mono's settings provider saves a setting that still holds its default value as
+            // empty; setting each one to its own value first saves the value it has.
             SettingsSaving += (sender, e) =>
             {
                 foreach (System.Configuration.SettingsProperty property in Properties)
                 {
-                    object value = this[property.Name];
+                    this[property.Name] = this[property.Name];
                 }
             };
         }

@@ -100,6 +100,7 @@ namespace DorbeRio.Tests
                 Assert.Equal(Convert.ToInt32(TestDb.Scalar("select max(id) from shift")), Form1.shift);
                 var shift = TestDb.Query("select cod, end_w, kz, Kz_Code from shift where id = " + Form1.shift).Rows[0];
                 Assert.Equal(new object[] { 6, "0", 150.0, 2 }, shift.ItemArray);
+                Properties.Settings.Default.Reload();
                 Assert.Equal("cashier", Properties.Settings.Default.LastUser);
             }
             main.Close();
@@ -130,14 +131,40 @@ namespace DorbeRio.Tests
             Assert.Contains(typeof(DbLoginForm), dialogs);
         }
 
+        [Theory]
+        [InlineData("button2_Click")]
+        [InlineData(null)]
+        public void The_login_exit_button_or_a_login_closed_without_a_user_ends_the_program(string handler)
+        {
+            TestDb.Fresh();
+            Form1.username2 = null;
+            Form1.shift = 0;
+            Exception failure = null;
+            Form1 main = null;
+            // As Program.Main runs it, on a thread of its own: Application.Exit ends that thread's loops.
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    using (new Ui(login => { if (handler != null) Ui.Click(login, handler); else login.Close(); }))
+                        Application.Run(main = new Form1());
+                }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(30000), "the main window stayed open");
+            Assert.Null(failure);
+            Assert.True(main.IsDisposed);
+        }
+
         [Fact]
         public void The_licence_check_refuses_on_this_machine()
         {
-            Properties.Settings.Default.LicenseKey = Class1.HashPassword("");
             using (var ui = new Ui())
             {
                 Assert.False(Form1.checkLiscens());
-                Assert.Single(ui.Messages);
+                Assert.Equal("البرنامج غير مرخص على هذا الجهاز", ui.Messages.Single());
             }
         }
     }
