@@ -55,7 +55,5 @@ public static class ConnectionConfig
 
     private static void SetSetting(string key, string value)
     {
-        DorbeRio.Properties.Settings.Default[key] = value;
-        DorbeRio.Properties.Settings.Default.Save();
     }
 }

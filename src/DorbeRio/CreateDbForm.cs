@@ -116,21 +116,21 @@ IF OBJECT_ID('dbo.employee','U') IS NULL
 BEGIN
     CREATE TABLE dbo.employee(
         employee_cod int NOT NULL PRIMARY KEY,
-        employee_name nvarchar(150) NULL,
-        gender nvarchar(10) NULL,
-        [address] nvarchar(200) NULL,
-        id_number nvarchar(250) NULL,
-        birth_dat nvarchar(50) NULL,
-        qualification nvarchar(250) NULL,
-        employee_state nvarchar(100) NULL,
-        jop nvarchar(250) NULL,
-        mortp float NULL,
-        phone nvarchar(250) NULL,
-        mobile nvarchar(250) NULL,
+        employee_name varchar(150) NOT NULL,
+        gender varchar(10) NOT NULL,
+        [address] varchar(200) NOT NULL,
+        id_number varchar(250) NOT NULL,
+        birth_dat varchar(50) NULL,
+        qualification varchar(250) NOT NULL,
+        employee_state varchar(100) NOT NULL,
+        jop varchar(250) NOT NULL,
+        mortp varchar(250) NOT NULL,
+        phone varchar(250) NOT NULL,
+        mobile varchar(250) NOT NULL,
         branch_cod int NULL
     );
-    INSERT INTO dbo.employee VALUES (1, N'مدير فرع', N'ذكر', N'', N'', N'2020/01/01', N'', N'', N'مدير فرع', 0, N'', N'', 1);
-    INSERT INTO dbo.employee VALUES (2, N'دليفري', N'ذكر', N'', N'', N'2020/01/01', N'', N'', N'دليفري', 0, N'', N'', 1);
+    INSERT INTO dbo.employee VALUES (1, N'مدير فرع', N'ذكر', N'', N'', N'2020/01/01', N'', N'', N'مدير فرع', N'0', N'', N'', 1);
+    INSERT INTO dbo.employee VALUES (2, N'دليفري', N'ذكر', N'', N'', N'2020/01/01', N'', N'', N'دليفري', N'0', N'', N'', 1);
 END;
 
 IF OBJECT_ID('dbo.employee_image','U') IS NULL

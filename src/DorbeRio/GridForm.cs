@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
@@ -37,7 +36,5 @@ namespace DorbeRio
         /// <summary>The current shift and branch, as @shift and @branch.</summary>
         protected static SqlParameter[] ShiftAndBranch() =>
             new[] { new SqlParameter("@shift", Form1.shift), new SqlParameter("@branch", frmlogin.branch) };
-
-        public DataTable Data => (DataTable)dgv.DataSource;
     }
 }

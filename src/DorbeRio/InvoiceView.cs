@@ -39,8 +39,6 @@ namespace DorbeRio
             dgv.DataSource = DB.GetData("select item_name as [الصنف], size as [الحجم], item_quantity as [الكمية], item_price as [السعر], item_total as [الاجمالي] from invoice where invoice_number = @n and invoice_type = @type order by invoice_id",
                 new SqlParameter("@n", n), new SqlParameter("@type", type));
         }
-
-        public string Header => header.Text;
     }
 
     public class frmSalebackinvoice : InvoiceView

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Data.SqlClient;
 using System.Windows.Forms;
 
 namespace DorbeRio
@@ -22,7 +23,9 @@ namespace DorbeRio
 
         private void frmCustomersPayment_Load(object sender, EventArgs e)
         {
-            DB.fillcomp("select customers_cod,customers_name from customers where branch_cod=" + frmlogin.branch, customer_name, 1);
+            customer_name.DataSource = DB.GetData("select customers_cod,customers_name from customers where branch_cod = @branch", new SqlParameter("@branch", frmlogin.branch));
+            customer_name.DisplayMember = "customers_name";
+            customer_name.ValueMember = "customers_cod";
         }
 
         private void button1_Click(object sender, EventArgs e)

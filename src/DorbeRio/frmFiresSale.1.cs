@@ -56,12 +56,10 @@ namespace DorbeRio
 
         private void frmFiresSale_Load(object sender, EventArgs e)
         {
-            DB.fillcomp("select list_cod,list_name from list order by list_name", snf, 1);
-            DB.fillcomp("select customers_cod,customers_name from customers where branch_cod=" + frmlogin.branch, customer_cod, 1);
+            customer_cod.DataSource = DB.GetData("select customers_cod,customers_name from customers where branch_cod = @branch", new SqlParameter("@branch", frmlogin.branch));
+            customer_cod.DisplayMember = "customers_name";
+            customer_cod.ValueMember = "customers_cod";
             DB.fillcomp("select employee_cod,employee_name from employee where jop = N'دليفري'", cb_Delivery, 1);
-            frmPrint.check_Setting_exist("Tax", "0");
-            frmPrint.check_Setting_exist("MaxDisc", "10");
-            frmPrint.check_Setting_exist("DeliveryFee", "10");
             Tax = Setting("Tax");
             MaxDisc = int.Parse(Setting("MaxDisc"));
             kashear = Settings.Default.CasherPr;
@@ -277,8 +275,10 @@ namespace DorbeRio
         }
 
         /// <summary>On each category's page a button for each of its items; a click adds one of that item.</summary>
+        /// <summary>The item list snf and, on each category's page, its item buttons.</summary>
         private void createbutton_Items()
         {
+            DB.fillcomp("select list_cod,list_name from list order by list_name", snf, 1);
             foreach (TabPage page in tabControl1.TabPages)
             {
                 var items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };

@@ -6,8 +6,9 @@ using System.Windows.Forms;
 namespace DorbeRio
 {
     /// <summary>
-    /// The items sold (list): name, category, size, buying price and printer. A double-click on
-    /// the grid loads an item; Save adds a new one or updates the loaded one; Delete removes it.
+    /// The items sold (list): name, category, size, buying price, printer and the selling prices
+    /// (Price) for takeaway, delivery and hall, sale types 1, 2 and 3. A double-click on the grid
+    /// loads an item; Save adds a new one or updates the loaded one; Delete removes it.
     /// </summary>
     public class frmlist : Form
     {
@@ -18,6 +19,9 @@ namespace DorbeRio
         private TextBox n1;
         private TextBox list_tk;
         private ComboBox printer_name;
+        private TextBox takeaway_price;
+        private TextBox delivery_price;
+        private TextBox hall_price;
         private Button button1;
         private Button button2;
         private Button button3;
@@ -41,7 +45,7 @@ namespace DorbeRio
             dgv.DataSource = DB.GetData("select l.list_cod as [الكود], l.list_name as [الصنف], c.categorey_name as [التصنيف], l.n1 as [الحجم], l.list_tk as [سعر الشراء], l.printer_name as [الطابعة] " +
                 "from list l left join categorey c on c.categorey_cod = l.list_group order by l.list_cod");
             list_cod.Text = DB.GetData("select isnull(max(list_cod), 0) + 1 from list").Rows[0][0].ToString();
-            list_name.Text = n1.Text = list_tk.Text = "";
+            list_name.Text = n1.Text = list_tk.Text = takeaway_price.Text = delivery_price.Text = hall_price.Text = "";
             button1.Text = "حفظ";
         }
 
@@ -57,21 +61,30 @@ namespace DorbeRio
             DB.com.Parameters.AddWithValue("@name", list_name.Text.Trim());
             DB.com.Parameters.AddWithValue("@group", list_group.SelectedValue);
             DB.com.Parameters.AddWithValue("@size", n1.Text.Trim());
-            DB.com.Parameters.AddWithValue("@price", list_tk.Text.Trim() == "" ? 0 : double.Parse(list_tk.Text));
+            DB.com.Parameters.AddWithValue("@price", Price(list_tk));
             DB.com.Parameters.AddWithValue("@printer", printer_name.Text);
+            DB.com.Parameters.AddWithValue("@takeaway", Price(takeaway_price));
+            DB.com.Parameters.AddWithValue("@delivery", Price(delivery_price));
+            DB.com.Parameters.AddWithValue("@hall", Price(hall_price));
+            string prices = "; delete from Price where ItemID = @cod; insert into Price (ItemID, SaleTypeID, PriceS) values (@cod, 1, @takeaway), (@cod, 2, @delivery), (@cod, 3, @hall)";
             if (button1.Text == "حفظ")
-                DB.Run("insert into list (list_cod, list_name, list_group, n1, list_tk, printer_name) values (@cod, @name, @group, @size, @price, @printer)");
+                DB.Run("insert into list (list_cod, list_name, list_group, n1, list_tk, printer_name) values (@cod, @name, @group, @size, @price, @printer)" + prices);
             else
-                DB.Run("update list set list_name = @name, list_group = @group, n1 = @size, list_tk = @price, printer_name = @printer where list_cod = @cod");
+                DB.Run("update list set list_name = @name, list_group = @group, n1 = @size, list_tk = @price, printer_name = @printer where list_cod = @cod" + prices);
             if (DB.prm)
                 fill();
         }
+
+        /// <summary>A price left empty is 0.</summary>
+        private static double Price(TextBox box) => box.Text.Trim() == "" ? 0 : double.Parse(box.Text);
 
         private void dgv_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (dgv.CurrentRow == null)
                 return;
-            var row = DB.GetData("select list_cod, list_name, list_group, n1, list_tk, printer_name from list where list_cod = @cod",
+            var row = DB.GetData("select list_cod, list_name, list_group, n1, list_tk, printer_name, " +
+                "(select PriceS from Price where ItemID = list_cod and SaleTypeID = 1), (select PriceS from Price where ItemID = list_cod and SaleTypeID = 2), " +
+                "(select PriceS from Price where ItemID = list_cod and SaleTypeID = 3) from list where list_cod = @cod",
                 new SqlParameter("@cod", dgv.CurrentRow.Cells[0].Value)).Rows[0];
             list_cod.Text = row[0].ToString();
             list_name.Text = row[1].ToString();
@@ -79,6 +92,9 @@ namespace DorbeRio
             n1.Text = row[3].ToString();
             list_tk.Text = row[4].ToString();
             printer_name.Text = row[5].ToString();
+            takeaway_price.Text = row[6].ToString();
+            delivery_price.Text = row[7].ToString();
+            hall_price.Text = row[8].ToString();
             button1.Text = "تعديل";
         }
 
@@ -88,7 +104,7 @@ namespace DorbeRio
                 return;
             DB.com.Parameters.Clear();
             DB.com.Parameters.AddWithValue("@cod", int.Parse(list_cod.Text));
-            DB.Run("delete from list where list_cod = @cod");
+            DB.Run("delete from list where list_cod = @cod; delete from Price where ItemID = @cod");
             if (DB.prm)
                 fill();
         }
@@ -107,12 +123,15 @@ namespace DorbeRio
             n1 = new TextBox();
             list_tk = new TextBox();
             printer_name = new ComboBox();
+            takeaway_price = new TextBox();
+            delivery_price = new TextBox();
+            hall_price = new TextBox();
             button1 = new Button();
             button2 = new Button();
             button3 = new Button();
             SuspendLayout();
-            var captions = new[] { "الكود", "اسم الصنف", "التصنيف", "الحجم", "سعر الشراء", "الطابعة" };
-            var boxes = new Control[] { list_cod, list_name, list_group, n1, list_tk, printer_name };
+            var captions = new[] { "الكود", "اسم الصنف", "التصنيف", "الحجم", "سعر الشراء", "الطابعة", "تيك اواي", "دليفري", "صالة" };
+            var boxes = new Control[] { list_cod, list_name, list_group, n1, list_tk, printer_name, takeaway_price, delivery_price, hall_price };
             for (int i = 0; i < boxes.Length; i++)
             {
                 Controls.Add(new Label { Text = captions[i], Location = new Point(560, 15 + i * 32), Size = new Size(100, 23) });
@@ -129,6 +148,9 @@ namespace DorbeRio
             list_tk.Name = "list_tk";
             printer_name.DropDownStyle = ComboBoxStyle.DropDownList;
             printer_name.Name = "printer_name";
+            takeaway_price.Name = "takeaway_price";
+            delivery_price.Name = "delivery_price";
+            hall_price.Name = "hall_price";
             button1.Location = new Point(230, 15);
             button1.Name = "button1";
             button1.Size = new Size(100, 30);
@@ -146,13 +168,13 @@ namespace DorbeRio
             button3.Click += new EventHandler(button3_Click);
             dgv.AllowUserToAddRows = false;
             dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            dgv.Location = new Point(12, 215);
+            dgv.Location = new Point(12, 311);
             dgv.Name = "dgv";
             dgv.ReadOnly = true;
             dgv.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             dgv.Size = new Size(650, 250);
             dgv.CellDoubleClick += new DataGridViewCellEventHandler(dgv_CellDoubleClick);
-            ClientSize = new Size(675, 480);
+            ClientSize = new Size(675, 576);
             Controls.Add(button1);
             Controls.Add(button2);
             Controls.Add(button3);

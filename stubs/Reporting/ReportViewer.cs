@@ -56,9 +56,6 @@ namespace Microsoft.Reporting.WinForms
 
         public LocalReport LocalReport { get; private set; }
 
-        /// <summary>The text the viewer shows now.</summary>
-        public string ReportText => text.Text;
-
         public void Reset() => LocalReport = new LocalReport { Owner = this };
 
         public void RefreshReport()

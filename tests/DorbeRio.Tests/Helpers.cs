@@ -134,7 +134,8 @@ namespace DorbeRio.Tests
                 var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + f + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
                 string text = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
-                return text.Normalize(System.Text.NormalizationForm.FormKC);
+                // Without the bidi marks that pdftotext puts around each run of text.
+                return new string(text.Normalize(System.Text.NormalizationForm.FormKC).Where(c => c < '\u202a' || c > '\u202e').ToArray());
             }).ToArray();
         }
     }

@@ -116,7 +116,7 @@ namespace DorbeRio.Tests
             TestDb.Exec(Properties.Settings.Default.DB_Name, $"INSERT INTO solf (name, mplg, dat, branch_cod) VALUES (N'مدير فرع', 400, '{ThisMonth}/05', 1)");
             Ui.Click(frm, "button2_Click");
             var report = Application.OpenForms.OfType<frmRep_print>().Single();
-            var text = report.reportViewer1.ReportText;
+            var text = report.reportViewer1.Controls[0].Text;
             Assert.Contains("DorbeRio.Report20.rdlc", text);
             Assert.Contains($"دليفري | 2000 | 300 | 1700 | {ThisMonth}", text);
             Assert.Contains($"مدير فرع | 3000 | 400 | 2600 | {ThisMonth}", text);

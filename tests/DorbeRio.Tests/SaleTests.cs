@@ -9,22 +9,49 @@ namespace DorbeRio.Tests
     public class SaleTests
     {
         /// <summary>
-        /// A grill category that goes to the kitchen and a drinks one that does not, an item in
-        /// each with its price for each order type, tax 10%, hall service 10%, delivery 12.
+        /// Made through the program's screens: a grill category that goes to the kitchen and a drinks
+        /// one that does not (التصنيفات), an item in each with its price for each order type
+        /// (الاصناف, from the sale screen); tax 10%, hall service 10%, delivery 12.
         /// </summary>
         private static (Form1, frmFiresSale) Open()
         {
             string db = TestDb.Fresh();
-            TestDb.Exec(db, "INSERT INTO categorey VALUES (2, N'مشويات', N'XP-80C', N'0'), (3, N'مشروبات', N'None', N'1');" +
-                "INSERT INTO list VALUES (10, N'شاورما', 2, N'كبير', 5, N'XP-80C'), (11, N'بيبسي', 3, N'عادي', 1, N'None');" +
-                "INSERT INTO Price (ItemID, SaleTypeID, PriceS) VALUES (10, 1, 25), (10, 2, 27), (10, 3, 30), (11, 1, 5), (11, 2, 5), (11, 3, 6);" +
-                "INSERT INTO customers VALUES (N'2', N'سامي', N'شارع النيل', N'0123', N'', N'3', N'0', N'', N'', 1);" +
+            TestDb.Exec(db, "INSERT INTO customers VALUES (N'2', N'سامي', N'شارع النيل', N'0123', N'', N'3', N'0', N'', N'', 1);" +
                 "UPDATE setting SET value = N'10' WHERE name = N'Tax'; UPDATE setting SET value = N'15' WHERE name = N'MaxDisc';" +
                 "UPDATE setting SET value = N'12' WHERE name = N'DeliveryFee'; UPDATE item SET item_t14 = N'10' WHERE item_name = N'خدمة'");
             var main = Ui.MainWindow();
+            var categories = new frmcategory { MdiParent = main };
+            categories.Show();
+            foreach (var (name, printer, group) in new[] { ("مشويات", "XP-80C", "0"), ("مشروبات", "None", "1") })
+            {
+                Ui.Get<TextBox>(categories, "categorey_name").Text = name;
+                Ui.Get<ComboBox>(categories, "printer_name").SelectedItem = printer;
+                Ui.Get<ComboBox>(categories, "cb_Main_Cat").SelectedValue = group;
+                Ui.Click(categories, "button1_Click");
+            }
+            categories.Close();
             var frm = new frmFiresSale { MdiParent = main };
             frm.Show();
+            using (new Ui(f =>
+            {
+                AddItem(f, "شاورما", 2, "كبير", "5", "XP-80C", "25", "27", "30");
+                AddItem(f, "بيبسي", 3, "عادي", "1", "None", "5", "5", "6");
+                f.Close();
+            }))
+                Ui.Click(frm, "button13_Click");
             return (main, frm);
+        }
+
+        /// <summary>Saves an item on the items screen frmlist.</summary>
+        private static void AddItem(Form list, string name, int category, string size, string buying, string printer, params string[] prices)
+        {
+            var boxes = new[] { "list_name", "n1", "list_tk", "takeaway_price", "delivery_price", "hall_price" };
+            var values = new[] { name, size, buying }.Concat(prices).ToArray();
+            for (int i = 0; i < boxes.Length; i++)
+                Ui.Get<TextBox>(list, boxes[i]).Text = values[i];
+            Ui.Get<ComboBox>(list, "list_group").SelectedValue = category;
+            Ui.Get<ComboBox>(list, "printer_name").SelectedItem = printer;
+            Ui.Click(list, "button1_Click");
         }
 
         /// <summary>Closes the program's windows; the sale screen refuses to close with lines, so they are let go first.</summary>
@@ -64,6 +91,14 @@ namespace DorbeRio.Tests
         private static string[] Totals(frmFiresSale frm) =>
             new[] { "total1", "q_ksm", "drebh", "txt_delivery_service", "invoice_total" }.Select(n => Text(frm, n)).ToArray();
 
+        /// <summary>
+        /// The quantities on a printed ticket, one per line. The right-aligned item names and sizes
+        /// reach the page only in part under Mono (see the README) and come back from the PDF in
+        /// pieces; the header and the quantities come back whole.
+        /// </summary>
+        private static string[] Quantities(string page) =>
+            page.Split('\n').Where(l => l != "" && l.All(char.IsDigit)).ToArray();
+
         [Fact]
         public void Lines_are_added_from_the_combo_and_the_item_buttons_with_tax_discount_and_its_limit()
         {
@@ -84,7 +119,7 @@ namespace DorbeRio.Tests
                 Assert.False(C<Button>(frm, "t2").Enabled);
                 var head = TestDb.Query("select invoice_number, invoice_number2, nots, shift, status, tim2 from invoice_sale where invoice_type = 'sale'").Rows.Cast<DataRow>().Single();
                 Assert.Equal(new object[] { 1, 1, "تيك اواي", 1, "فاتورة بيع رقم 1" }, head.ItemArray.Take(5));
-                Assert.Equal(new object[] { "مشويات", 2.0 }, TestDb.Query("select item_categorey, item_oute from invoice where item_cod = N'10'").Rows[0].ItemArray);
+                Assert.Equal(new object[] { "مشويات", 2.0 }, TestDb.Query("select item_categorey, item_oute from invoice where item_cod = N'1'").Rows[0].ItemArray);
 
                 var discount = C<TextBox>(frm, "q_ksm");
                 Ui.Focus(discount);
@@ -138,9 +173,9 @@ namespace DorbeRio.Tests
             var tables = C<Panel>(frm, "panl1");
             Ui.Call(frm, "table_Click", tables.Controls["tb2"], EventArgs.Empty);
             Assert.Equal("2", Text(frm, "lbl_Table_no"));
-            AddFromCombo(frm, "شاورما", "1");
+            AddFromCombo(frm, "شاورما", "2");
             ItemButton(frm, "مشروبات", "بيبسي");
-            Assert.Equal(new[] { "36", "0", "3.6", "3.6", "43.2" }, Totals(frm));
+            Assert.Equal(new[] { "66", "0", "6.6", "6.6", "79.2" }, Totals(frm));
             Assert.Equal(new object[] { true, "1" }, TestDb.Query("select stat, fatora from tawelh where num = 2").Rows[0].ItemArray);
             Assert.Equal(System.Drawing.Color.IndianRed, tables.Controls["tb2"].BackColor);
             Ui.Click(frm, "tim_tbl_Tick");
@@ -153,12 +188,19 @@ namespace DorbeRio.Tests
                 Ui.Click(frm, "btn_PrintRcpt_Click");
                 Assert.Equal("لا يمكن طباعة الوصل قبل ارسال الطلب للمطبخ!", ui.Messages.Single());
                 Ui.Click(frm, "BtnKitchen_Click");
-                Assert.Single(Printed.Since(before, 1));
+                string kitchen = Printed.Since(before, 1).Single();
+                Assert.Equal(new[] { "2" }, Quantities(kitchen));
                 Assert.Equal(0, TestDb.Scalar("select count(*) from invoice where wazn = 0"));
                 before = Printed.Before();
                 Ui.Click(frm, "btn_PrintRcpt_Click");
-                Assert.Single(Printed.Since(before, 1));
+                string receipt = Printed.Since(before, 1).Single();
+                Assert.Equal(new[] { "2", "1" }, Quantities(receipt));
+                foreach (string page in new[] { kitchen, receipt })
+                    Assert.Contains("DorbeRio\nرقم ا ل ف ت ورة 1 :", page);
                 Assert.Single(ui.Messages);
+
+                Ui.Click(frm, "btn_Pay_Click");
+                Assert.Equal("البرنامج غير مرخص على هذا الجهاز", ui.Messages.Last());
             }
 
             Ui.Call(frm, "newfatora");
@@ -194,9 +236,9 @@ namespace DorbeRio.Tests
             }
             Assert.Equal(new[] { "1|عميل نقدي||دليفري|0" }, shown["delevary"]);
             Assert.Equal(new[] { "1|دليفري|0|0" }, shown["fatora"]);
-            Assert.Equal(new[] { "10|شاورما|مشويات|كبير|5|XP-80C", "11|بيبسي|مشروبات|عادي|1|None" }, shown["frmlist"]);
-            Assert.Equal(new[] { "بيبسي|5|5|6", "شاورما|25|27|30", "كباب|||" }, shown["frm_chekd"]);
-            Assert.Equal("كباب", TestDb.Scalar("select list_name from list where list_cod = 12"));
+            Assert.Equal(new[] { "1|شاورما|مشويات|كبير|5|XP-80C", "2|بيبسي|مشروبات|عادي|1|None" }, shown["frmlist"]);
+            Assert.Equal(new[] { "بيبسي|5|5|6", "شاورما|25|27|30", "كباب|0|0|0" }, shown["frm_chekd"]);
+            Assert.Equal("كباب", TestDb.Scalar("select list_name from list where list_cod = 3"));
             var page = C<TabControl>(frm, "tabControl1").TabPages.Cast<TabPage>().Single(p => p.Text == "مشويات");
             Assert.Equal(new[] { "شاورما", "كباب" }, page.Controls[0].Controls.OfType<Button>().Select(b => b.Text));
             Close(main, frm);

@@ -83,7 +83,7 @@ namespace DorbeRio.Tests
 
             Ui.Click(frm, "button6_Click");
             var report = Application.OpenForms.OfType<frmPrintCustomerReport>().Single();
-            var text = report.reportViewer1.ReportText;
+            var text = report.reportViewer1.Controls[0].Text;
             Assert.Contains("DorbeRio.Report18.rdlc", text);
             Assert.Contains("DateFrom: " + Day(-20), text);
             Assert.Contains("DateTo: " + Day(0), text);
@@ -105,7 +105,7 @@ namespace DorbeRio.Tests
                 if (f is frmFiresSale s)
                     sale = new[] { Ui.Get<TextBox>(s, "invoice_number").Text, Ui.Get<DataGridView>(s, "dgv").Rows.Count.ToString() };
                 else
-                    saleback = new[] { ((InvoiceView)f).Header, ((InvoiceView)f).Data.Rows[0][0].ToString() };
+                    saleback = new[] { f.Controls["header"].Text, ((DataGridView)f.Controls["dgv"]).Rows[0].Cells[0].Value.ToString() };
                 f.Close();
             }))
             {
