@@ -31,17 +31,16 @@ namespace DorbeRio
 
         private void Form1_Load(object sender, EventArgs e)
         {
-            // A login closed without a user ends the program.
+            // A login closed without a user ends the program; the window closes once it is up, as
+            // Mono can't close a window in its Load.
             if (username2 == null || shift == 0)
             {
-                Close();
+                BeginInvoke(new Action(Close));
                 return;
             }
             kzna_name = DB.GetKznaName(kzna_code.ToString());
             DB.Do_DB_Changes("v2.3");
             Text = "DorbeRio - " + username2;
-            // Set here, not at creation: Mono maximizes a window after its Load, even one closed there.
-            WindowState = FormWindowState.Maximized;
         }
 
         private void OpenChild(Form frm)
@@ -92,6 +91,7 @@ namespace DorbeRio
             Name = "Form1";
             RightToLeft = RightToLeft.Yes;
             Text = "DorbeRio";
+            WindowState = FormWindowState.Maximized;
             Load += new EventHandler(Form1_Load);
             menuStrip1.ResumeLayout(false);
             ResumeLayout(false);

@@ -81,10 +81,10 @@ namespace DorbeRio.Tests
                     Assert.Equal(fails, ui.Messages.Contains("Connection failed. Check credentials or database."));
                     Assert.Equal(fails ? DialogResult.None : DialogResult.OK, dlg.DialogResult);
                 }
-                // What the next start of the program reads, the settings that the dialog leaves included.
+                // What was saved, as the next start of the program reads it.
                 var s = Properties.Settings.Default;
                 s.Reload();
-                Assert.Equal((TestDb.Server, name, TestDb.User, password, "XP-80C"), (s.ServerName, s.DB_Name, s.Server_User, s.Server_Pass, s.KitchenPr));
+                Assert.Equal((TestDb.Server, name, TestDb.User, password), (s.ServerName, s.DB_Name, s.Server_User, s.Server_Pass));
             }
         }
 

@@ -156,6 +156,76 @@ namespace DorbeRio.Tests
             Assert.True(thread.Join(30000), "the main window stayed open");
             Assert.Null(failure);
             Assert.True(main.IsDisposed);
+            Assert.DoesNotContain(main, Application.OpenForms.Cast<Form>());
+        }
+
+        /// <summary>
+        /// One start of the program, Program.Main, in a domain of its own where DorbeRio.exe is the
+        /// entry assembly, so that its settings are read from and saved to the program's own files.
+        /// </summary>
+        public class ProgramStart : MarshalByRefObject
+        {
+            /// <param name="server">the server that the connection dialog saves, on the first start</param>
+            /// <returns>the messages shown, the user that the login showed first, and the kitchen printer, a setting that no screen changes</returns>
+            public string[] Run(string server, string database)
+            {
+                string user = null;
+                var closeMain = new System.Windows.Forms.Timer { Interval = 100 };
+                closeMain.Tick += (s, e) => { if (Application.OpenForms["Form1"] is Form1 main && main.Visible) main.Close(); };
+                closeMain.Start();
+                using (var ui = new Ui(f =>
+                {
+                    if (server != null)
+                    {
+                        if (!(f is DbLoginForm))
+                            return;
+                        Ui.Get<TextBox>(f, "txtServer").Text = server;
+                        Ui.Get<TextBox>(f, "txtPwd").Text = TestDb.Password;
+                        Ui.Get<ComboBox>(f, "cboDb").Items.Add(database);
+                        Ui.Get<ComboBox>(f, "cboDb").SelectedIndex = 0;
+                        Ui.Get<Button>(f, "btnOK").PerformClick();
+                        return;
+                    }
+                    var login = Ui.Get<ComboBox>(f, "cb_User");
+                    user = login.Text;
+                    if (user == "cashier")
+                        f.Close();
+                    else
+                    {
+                        login.SelectedIndex = login.FindStringExact("cashier");
+                        Ui.Get<TextBox>(f, "txt_Pass").Text = "c";
+                        Ui.Click(f, "button1_Click");
+                    }
+                }))
+                {
+                    // The first start ends in the exception that frmlogin_Load throws again after the
+                    // connection dialog.
+                    try { AppDomain.CurrentDomain.ExecuteAssembly(typeof(Form1).Assembly.Location); }
+                    catch (Exception) when (server != null) { }
+                    closeMain.Stop();
+                    return ui.Messages.Concat(new[] { user, Properties.Settings.Default.KitchenPr }).ToArray();
+                }
+            }
+        }
+
+        [Fact]
+        public void The_program_starts_with_the_server_and_the_last_user_that_it_saved()
+        {
+            string db = TestDb.Fresh();
+            TestDb.Exec(db, "INSERT INTO login_program VALUES (6, N'cashier', 'True', N'2', N'c', 1, 1, 1);" +
+                "INSERT INTO shift (cod, [start], end_w, kz, Kz_Code) VALUES (6, N'2026/01/01 08:00 AM', '0', 0, 1)");
+            string[] Start(string server = null)
+            {
+                string tests = typeof(ProgramStart).Assembly.Location;
+                var domain = AppDomain.CreateDomain("program", null,
+                    new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(tests), ConfigurationFile = typeof(Form1).Assembly.Location + ".config" });
+                try { return ((ProgramStart)domain.CreateInstanceAndUnwrap(typeof(ProgramStart).Assembly.FullName, typeof(ProgramStart).FullName)).Run(server, db); }
+                finally { AppDomain.Unload(domain); }
+            }
+            // A new install can't reach its server: the connection dialog saves the test's.
+            Assert.Equal(new[] { "لا يمكن الاتصال بقاعدة البيانات", "تم ضبط اعدادات المخدم", null, "XP-80C" }, Start(TestDb.Server));
+            Assert.Equal(new[] { "admin", "XP-80C" }, Start());
+            Assert.Equal(new[] { "cashier", "XP-80C" }, Start());
         }
 
         [Fact]
