@@ -274,8 +274,7 @@ namespace DorbeRio
             lbl_Table_no.Text = num;
         }
 
-        /// <summary>On each category's page a button for each of its items; a click adds one of that item.</summary>
-        /// <summary>The item list snf and, on each category's page, its item buttons.</summary>
+        /// <summary>The item list snf and, on each category's page, a button for each of its items; a click adds one of that item.</summary>
         private void createbutton_Items()
         {
             DB.fillcomp("select list_cod,list_name from list order by list_name", snf, 1);

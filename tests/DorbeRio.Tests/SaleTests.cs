@@ -243,5 +243,32 @@ namespace DorbeRio.Tests
             Assert.Equal(new[] { "شاورما", "كباب" }, page.Controls[0].Controls.OfType<Button>().Select(b => b.Text));
             Close(main, frm);
         }
+
+        [Fact]
+        public void The_items_screen_changes_an_items_selling_prices_and_deletes_them_with_it()
+        {
+            var (main, frm) = Open();
+            string Prices() => string.Join("|", TestDb.Query("select SaleTypeID, PriceS from Price where ItemID = 1 order by SaleTypeID").Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]));
+            Assert.Equal("1:25|2:27|3:30", Prices());
+            var list = new frmlist();
+            list.Show();
+            var dgv = Ui.Get<DataGridView>(list, "dgv");
+            dgv.CurrentCell = dgv.Rows[0].Cells[0];
+            Ui.Call(list, "dgv_CellDoubleClick", null, null);
+            Assert.Equal(new[] { "25", "27", "30" }, new[] { "takeaway_price", "delivery_price", "hall_price" }.Select(n => Ui.Get<TextBox>(list, n).Text));
+            Ui.Get<TextBox>(list, "delivery_price").Text = "";
+            Ui.Get<TextBox>(list, "hall_price").Text = "32";
+            Ui.Click(list, "button1_Click");
+            Assert.Equal("1:25|2:0|3:32", Prices());
+
+            dgv.CurrentCell = dgv.Rows[0].Cells[0];
+            Ui.Call(list, "dgv_CellDoubleClick", null, null);
+            using (new Ui())
+                Ui.Click(list, "button2_Click");
+            Assert.Equal("", Prices());
+            Assert.Equal(0, TestDb.Scalar("select count(*) from list where list_cod = 1"));
+            list.Close();
+            Close(main, frm);
+        }
     }
 }
