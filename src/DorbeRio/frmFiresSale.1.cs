@@ -259,11 +259,12 @@ namespace DorbeRio
             DataRow table = DB.GetData("select stat,fatora from tawelh where num = @num", new SqlParameter("@num", num)).Rows[0];
             if (bool.Parse(table["stat"].ToString()))
             {
-                DataRow head = DB.GetData("select invoice_number2 from invoice_sale where invoice_number = @n and invoice_type = 'sale'", new SqlParameter("@n", table["fatora"].ToString())).Rows[0];
+                DataRow head = DB.GetData("select invoice_number2, invoice_discount from invoice_sale where invoice_number = @n and invoice_type = 'sale'", new SqlParameter("@n", table["fatora"].ToString())).Rows[0];
                 OrderType("2");
                 lbl_Table_no.Text = num;
                 invoice_number.Text = table["fatora"].ToString();
                 invoice_number2.Text = head[0].ToString();
+                q_ksm.Text = head[1].ToString() == "" ? "0" : head[1].ToString();
                 fill_dgv();
                 t1.Enabled = t2.Enabled = t3.Enabled = false;
                 return;

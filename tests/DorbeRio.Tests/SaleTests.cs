@@ -176,6 +176,10 @@ namespace DorbeRio.Tests
             AddFromCombo(frm, "شاورما", "2");
             ItemButton(frm, "مشروبات", "بيبسي");
             Assert.Equal(new[] { "66", "0", "6.6", "6.6", "79.2" }, Totals(frm));
+            var discount = C<TextBox>(frm, "q_ksm");
+            Ui.Focus(discount);
+            discount.Text = "6";
+            var totals = Totals(frm);
             Assert.Equal(new object[] { true, "1" }, TestDb.Query("select stat, fatora from tawelh where num = 2").Rows[0].ItemArray);
             Assert.Equal(System.Drawing.Color.IndianRed, tables.Controls["tb2"].BackColor);
             Ui.Click(frm, "tim_tbl_Tick");
@@ -207,6 +211,7 @@ namespace DorbeRio.Tests
             Assert.Empty(Lines(frm));
             Ui.Call(frm, "table_Click", tables.Controls["tb2"], EventArgs.Empty);
             Assert.Equal(("1", 2), (Text(frm, "invoice_number"), Lines(frm).Length));
+            Assert.Equal(totals, Totals(frm));
             Close(main, frm);
         }
 
