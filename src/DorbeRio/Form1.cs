@@ -18,21 +18,24 @@ namespace DorbeRio
         public static string rep;
 
         private MenuStrip menuStrip1;
+        private frmlogin login;
 
-        /// <summary>
-        /// The login comes before the window is shown, so that its exit button (Application.Exit)
-        /// finds no main window to dispose of while it loads.
-        /// </summary>
         public Form1()
         {
             InitializeComponent();
-            new frmlogin().ShowDialog();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        /// <summary>
+        /// The login comes once the window is shown, so that it is open (Application.OpenForms["Form1"])
+        /// while the login writes through DB, which logs each statement with the window's active child.
+        /// </summary>
+        private void Form1_Shown(object sender, EventArgs e)
         {
-            // A login closed without a user ends the program; the window closes once it is up, as
-            // Mono can't close a window in its Load.
+            login = new frmlogin();
+            login.ShowDialog();
+            login = null;
+            // A login closed without a user, or by its exit button, ends the program; the window
+            // closes once the message loop runs, as Mono can't close it while it is being shown.
             if (username2 == null || shift == 0)
             {
                 BeginInvoke(new Action(Close));
@@ -41,6 +44,20 @@ namespace DorbeRio
             kzna_name = DB.GetKznaName(kzna_code.ToString());
             DB.Do_DB_Changes("v2.3");
             Text = "DorbeRio - " + username2;
+        }
+
+        /// <summary>
+        /// The login's exit button (Application.Exit) closes the login, and the login this window:
+        /// under Mono, a main window that Application.Exit disposes of inside the login's message
+        /// loop leaves the program's loop waiting.
+        /// </summary>
+        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (login != null && e.CloseReason == CloseReason.ApplicationExitCall)
+            {
+                e.Cancel = true;
+                login.Close();
+            }
         }
 
         private void OpenChild(Form frm)
@@ -92,7 +109,8 @@ namespace DorbeRio
             RightToLeft = RightToLeft.Yes;
             Text = "DorbeRio";
             WindowState = FormWindowState.Maximized;
-            Load += new EventHandler(Form1_Load);
+            Shown += new EventHandler(Form1_Shown);
+            FormClosing += new FormClosingEventHandler(Form1_FormClosing);
             menuStrip1.ResumeLayout(false);
             ResumeLayout(false);
             PerformLayout();

@@ -269,7 +269,7 @@ namespace DorbeRio
                 t1.Enabled = t2.Enabled = t3.Enabled = false;
                 return;
             }
-            if (noa_fatora == "صالة" && dgv.Rows.Count > 0)
+            if (dgv.Rows.Count > 0)
                 newfatora();
             OrderType("2");
             lbl_Table_no.Text = num;

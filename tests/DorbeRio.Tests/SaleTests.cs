@@ -163,6 +163,16 @@ namespace DorbeRio.Tests
             AddFromCombo(frm, "شاورما", "1");
             Assert.Equal(new[] { "27", "0", "2.7", "12", "41.7" }, Totals(frm));
             Assert.Equal(new object[] { "دليفري", 2, 2 }, TestDb.Query("select nots, delegate_cod, customer_cod from invoice_sale where invoice_number = 1").Rows[0].ItemArray);
+
+            // A free table starts a hall invoice of its own; the delivery invoice stays as it is.
+            string Delivery() => string.Join("|", TestDb.Query("select nots, invoice_total, DeliveryFee, (select count(*) from invoice where invoice_number = 1) from invoice_sale where invoice_number = 1").Rows[0].ItemArray);
+            string delivery = Delivery();
+            Ui.Call(frm, "table_Click", C<Panel>(frm, "panl1").Controls["tb3"], EventArgs.Empty);
+            Assert.Equal(("2", "2", "3"), (Text(frm, "invoice_number"), Text(frm, "lbl"), Text(frm, "lbl_Table_no")));
+            Assert.Empty(Lines(frm));
+            AddFromCombo(frm, "شاورما", "1");
+            Assert.Equal(new object[] { "صالة", true, "2" }, TestDb.Query("select nots, stat, fatora from invoice_sale, tawelh where invoice_number = 2 and num = 3").Rows[0].ItemArray);
+            Assert.Equal(delivery, Delivery());
             Close(main, frm);
         }
 

@@ -60,50 +60,65 @@ namespace DorbeRio.Tests
                 "INSERT INTO login_program VALUES (5, N'blocked', 'False', N'1', N'b', 1, 1, 1), (6, N'cashier', 'True', N'2', N'c', 1, 1, 1);" +
                 "INSERT INTO kzna VALUES (2, N'خزنة الكاشير', N'0', 1, 1)");
             Properties.Settings.Default.LastUser = "cashier";
-            var main = Ui.MainWindow();
+            Form1.username2 = null;
+            Form1.shift = 0;
             Ui ui = null;
-            using (ui = new Ui(f =>
+            Form1 main = null;
+            string title = null;
+            string[] users = null;
+            Exception failure = null;
+            // As Program.Main runs it, on a thread of its own: the login comes from the main window.
+            var thread = new Thread(() =>
             {
-                var open = (frm_shift2)f;
-                var box = Ui.Get<ComboBox>(open, "kz");
-                box.SelectedValue = 2;
-                Ui.Click(open, "button1_Click");
-                Assert.Equal("ادخل الرصيد الافتتاحي", ui.Messages.Last());
-                Ui.Get<TextBox>(open, "balance").Text = "150";
-                Ui.Click(open, "button1_Click");
-            }))
-            {
-                var login = new frmlogin();
-                login.Show();
-                var user = Ui.Get<ComboBox>(login, "cb_User");
-                var pass = Ui.Get<TextBox>(login, "txt_Pass");
-                Assert.Equal(new[] { "الفرع الرئيسي" }, Ui.Get<ComboBox>(login, "t4").Items.Cast<object>().Select(i => Ui.Get<ComboBox>(login, "t4").GetItemText(i)));
-                Assert.Equal("cashier", user.Text);
-
-                pass.Text = "wrong";
-                Ui.Click(login, "button1_Click");
-                Assert.Equal("كلمة المرور غير صحيحة", ui.Messages.Last());
-
-                user.SelectedIndex = user.FindStringExact("blocked");
-                pass.Text = "b";
-                Ui.Click(login, "button1_Click");
-                Assert.Equal("غير مسموح بدخول هذا الموظف", ui.Messages.Last());
-
-                user.SelectedIndex = user.FindStringExact("cashier");
-                pass.Text = "c";
-                Ui.Click(login, "button1_Click");
-                Assert.IsType<frm_shift2>(ui.Dialogs.Single());
-                Assert.False(login.Visible);
-                Assert.Equal("cashier", Form1.username2);
-                Assert.Equal(6, Form1.username);
-                Assert.Equal(2, Form1.kzna_code);
-                Assert.Equal(Convert.ToInt32(TestDb.Scalar("select max(id) from shift")), Form1.shift);
-                var shift = TestDb.Query("select cod, end_w, kz, Kz_Code from shift where id = " + Form1.shift).Rows[0];
-                Assert.Equal(new object[] { 6, "0", 150.0, 2 }, shift.ItemArray);
-                Properties.Settings.Default.Reload();
-                Assert.Equal("cashier", Properties.Settings.Default.LastUser);
-            }
-            main.Close();
+                try
+                {
+                    using (ui = new Ui(f =>
+                    {
+                        if (f is frm_shift2 open)
+                        {
+                            Ui.Get<ComboBox>(open, "kz").SelectedValue = 2;
+                            Ui.Click(open, "button1_Click");
+                            Assert.Equal("ادخل الرصيد الافتتاحي", ui.Messages.Last());
+                            Ui.Get<TextBox>(open, "balance").Text = "200";
+                            Ui.Click(open, "button1_Click");
+                            return;
+                        }
+                        var login = (frmlogin)f;
+                        var user = Ui.Get<ComboBox>(login, "cb_User");
+                        var pass = Ui.Get<TextBox>(login, "txt_Pass");
+                        users = new[] { Ui.Get<ComboBox>(login, "t4").Text, user.Text };
+                        pass.Text = "wrong";
+                        Ui.Click(login, "button1_Click");
+                        Assert.Equal("كلمة المرور غير صحيحة", ui.Messages.Last());
+                        user.SelectedIndex = user.FindStringExact("blocked");
+                        pass.Text = "b";
+                        Ui.Click(login, "button1_Click");
+                        Assert.Equal("غير مسموح بدخول هذا الموظف", ui.Messages.Last());
+                        user.SelectedIndex = user.FindStringExact("cashier");
+                        pass.Text = "c";
+                        Ui.Click(login, "button1_Click");
+                        main.BeginInvoke(new Action(() => { title = main.Text; main.Close(); }));
+                    }))
+                        Application.Run(main = new Form1());
+                }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(60000), "the program did not end");
+            Assert.Null(failure);
+            Assert.Equal(new[] { "الفرع الرئيسي", "cashier" }, users);
+            Assert.Equal(new[] { typeof(frmlogin), typeof(frm_shift2) }, ui.Dialogs.Select(d => d.GetType()));
+            Assert.Equal("DorbeRio - cashier", title);
+            Assert.Equal(6, Form1.username);
+            Assert.Equal(2, Form1.kzna_code);
+            Assert.Equal("خزنة الكاشير", Form1.kzna_name);
+            Assert.Equal(Convert.ToInt32(TestDb.Scalar("select max(id) from shift")), Form1.shift);
+            var shift = TestDb.Query("select cod, end_w, kz, Kz_Code from shift where id = " + Form1.shift).Rows[0];
+            Assert.Equal(new object[] { 6, "0", 200.0, 2 }, shift.ItemArray);
+            Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("select count(*) from program_actions where username = N'cashier' and action_data = N'اضافة'")));
+            Properties.Settings.Default.Reload();
+            Assert.Equal("cashier", Properties.Settings.Default.LastUser);
         }
 
         [Fact]
