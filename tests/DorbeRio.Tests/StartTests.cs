@@ -52,6 +52,31 @@ namespace DorbeRio.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the program as Program.Main does, on a thread of its own (Application.Exit ends that
+        /// thread's loops), with the Ui that <paramref name="answering"/> makes there; the program
+        /// must end within <paramref name="seconds"/> and throw nothing.
+        /// </summary>
+        private static Form1 RunProgram(Func<Ui> answering, int seconds)
+        {
+            Form1 main = null;
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    using (answering())
+                        Application.Run(main = new Form1());
+                }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(seconds * 1000), "the program did not end");
+            Assert.Null(failure);
+            return main;
+        }
+
         [Fact]
         public void Login_checks_password_permission_and_opens_a_shift_for_a_user_without_one()
         {
@@ -63,50 +88,36 @@ namespace DorbeRio.Tests
             Form1.username2 = null;
             Form1.shift = 0;
             Ui ui = null;
-            Form1 main = null;
             string title = null;
             string[] users = null;
-            Exception failure = null;
-            // As Program.Main runs it, on a thread of its own: the login comes from the main window.
-            var thread = new Thread(() =>
+            RunProgram(() => ui = new Ui(f =>
             {
-                try
+                if (f is frm_shift2 open)
                 {
-                    using (ui = new Ui(f =>
-                    {
-                        if (f is frm_shift2 open)
-                        {
-                            Ui.Get<ComboBox>(open, "kz").SelectedValue = 2;
-                            Ui.Click(open, "button1_Click");
-                            Assert.Equal("ادخل الرصيد الافتتاحي", ui.Messages.Last());
-                            Ui.Get<TextBox>(open, "balance").Text = "200";
-                            Ui.Click(open, "button1_Click");
-                            return;
-                        }
-                        var login = (frmlogin)f;
-                        var user = Ui.Get<ComboBox>(login, "cb_User");
-                        var pass = Ui.Get<TextBox>(login, "txt_Pass");
-                        users = new[] { Ui.Get<ComboBox>(login, "t4").Text, user.Text };
-                        pass.Text = "wrong";
-                        Ui.Click(login, "button1_Click");
-                        Assert.Equal("كلمة المرور غير صحيحة", ui.Messages.Last());
-                        user.SelectedIndex = user.FindStringExact("blocked");
-                        pass.Text = "b";
-                        Ui.Click(login, "button1_Click");
-                        Assert.Equal("غير مسموح بدخول هذا الموظف", ui.Messages.Last());
-                        user.SelectedIndex = user.FindStringExact("cashier");
-                        pass.Text = "c";
-                        Ui.Click(login, "button1_Click");
-                        main.BeginInvoke(new Action(() => { title = main.Text; main.Close(); }));
-                    }))
-                        Application.Run(main = new Form1());
+                    Ui.Get<ComboBox>(open, "kz").SelectedValue = 2;
+                    Ui.Click(open, "button1_Click");
+                    Assert.Equal("ادخل الرصيد الافتتاحي", ui.Messages.Last());
+                    Ui.Get<TextBox>(open, "balance").Text = "200";
+                    Ui.Click(open, "button1_Click");
+                    return;
                 }
-                catch (Exception e) { failure = e; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(60000), "the program did not end");
-            Assert.Null(failure);
+                var login = (frmlogin)f;
+                var user = Ui.Get<ComboBox>(login, "cb_User");
+                var pass = Ui.Get<TextBox>(login, "txt_Pass");
+                users = new[] { Ui.Get<ComboBox>(login, "t4").Text, user.Text };
+                pass.Text = "wrong";
+                Ui.Click(login, "button1_Click");
+                Assert.Equal("كلمة المرور غير صحيحة", ui.Messages.Last());
+                user.SelectedIndex = user.FindStringExact("blocked");
+                pass.Text = "b";
+                Ui.Click(login, "button1_Click");
+                Assert.Equal("غير مسموح بدخول هذا الموظف", ui.Messages.Last());
+                user.SelectedIndex = user.FindStringExact("cashier");
+                pass.Text = "c";
+                Ui.Click(login, "button1_Click");
+                var main = Application.OpenForms["Form1"];
+                main.BeginInvoke(new Action(() => { title = main.Text; main.Close(); }));
+            }), 60);
             Assert.Equal(new[] { "الفرع الرئيسي", "cashier" }, users);
             Assert.Equal(new[] { typeof(frmlogin), typeof(frm_shift2) }, ui.Dialogs.Select(d => d.GetType()));
             Assert.Equal("DorbeRio - cashier", title);
@@ -154,22 +165,7 @@ namespace DorbeRio.Tests
             TestDb.Fresh();
             Form1.username2 = null;
             Form1.shift = 0;
-            Exception failure = null;
-            Form1 main = null;
-            // As Program.Main runs it, on a thread of its own: Application.Exit ends that thread's loops.
-            var thread = new Thread(() =>
-            {
-                try
-                {
-                    using (new Ui(login => { if (handler != null) Ui.Click(login, handler); else login.Close(); }))
-                        Application.Run(main = new Form1());
-                }
-                catch (Exception e) { failure = e; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(30000), "the main window stayed open");
-            Assert.Null(failure);
+            var main = RunProgram(() => new Ui(login => { if (handler != null) Ui.Click(login, handler); else login.Close(); }), 30);
             Assert.True(main.IsDisposed);
             Assert.DoesNotContain(main, Application.OpenForms.Cast<Form>());
         }
