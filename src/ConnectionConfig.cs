@@ -37,13 +37,12 @@ public static class ConnectionConfig
 
     public static string BuildConnString(string initialCatalog)
     {
-        string opts = "TrustServerCertificate=False;";
-
-        return "Data Source=" + Server +
-               ";Initial Catalog=" + initialCatalog +
-               ";User ID=" + User +
-               ";Password=" + Password + ";" + opts +
-               ";Connect Timeout=5;";
+        // The builder quotes a value that holds ';', '=' or quotes, so it stays one value.
+        return new System.Data.SqlClient.SqlConnectionStringBuilder
+        {
+            DataSource = Server, InitialCatalog = initialCatalog, UserID = User, Password = Password,
+            TrustServerCertificate = false, ConnectTimeout = 5
+        }.ConnectionString;
     }
 
     private static string GetSetting(string key, string def)

@@ -269,7 +269,7 @@ namespace DorbeRio
             foreach (System.Windows.Forms.DataGridViewRow dgr in DV.Rows)
             {
 
-                if (dgr.Cells[3].Value.ToString() == c)
+                if (dgr.Cells[v].Value.ToString() == c)
                 {
                     dgr.Selected = true;
                     return;
@@ -412,6 +412,8 @@ namespace DorbeRio
                 pointnum = num.Substring(num.IndexOf(".") + 1);
                 num = num.Substring(0, num.IndexOf("."));
             }
+            // The remainders passed on below keep their leading zeros; "050" reads as 50.
+            num = Convert.ToInt32(num).ToString();
 
             //number is Mundred
             if (Convert.ToInt32(num) < 10)
@@ -556,6 +558,7 @@ namespace DorbeRio
                     int j = int.Parse(dgr.Cells[10].Value.ToString());
                     string value = dgr.Cells[3].Value.ToString().Replace("'", "''");
                     string snf = dgr.Cells[0].Value.ToString().Replace("'", "''");
+                    q = "";
                     if (j == 0)
                         q = "update snf set s1= N'" + value + "' where snf= N'" + snf + "'  ";
                     else if (j == 1)
@@ -563,7 +566,8 @@ namespace DorbeRio
                     else if (j == 2)
                         q = "update snf set s3= N'" + value + "'  where snf= N'" + snf + "'  ";
 
-                    update(q, 2, "لم يتم تعديل الصنف");
+                    if (q != "")
+                        update(q, 2, "لم يتم تعديل الصنف");
                 }
             }
         }

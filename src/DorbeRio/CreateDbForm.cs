@@ -50,7 +50,8 @@ namespace DorbeRio
             if (!Regex.IsMatch(db, @"^[A-Za-z_][A-Za-z0-9_\-]*$"))
             { MessageBox.Show("Invalid database name."); return; }
 
-            string masterCs = $"Data Source={_server};Initial Catalog=master;User ID={_user};Password={_pwd};TrustServerCertificate=True;Connect Timeout=8;";
+            var builder = new SqlConnectionStringBuilder { DataSource = _server, InitialCatalog = "master", UserID = _user, Password = _pwd, TrustServerCertificate = true, ConnectTimeout = 8 };
+            string masterCs = builder.ConnectionString;
             try
             {
                 using (var cn = new SqlConnection(masterCs))
@@ -59,14 +60,15 @@ namespace DorbeRio
                     using (var cmd = new SqlCommand(@"IF DB_ID(@n) IS NULL EXEC('CREATE DATABASE [" + db + "]');", cn))
                     { cmd.Parameters.AddWithValue("@n", db); cmd.ExecuteNonQuery(); }
                 }
-                string dbCs = $"Data Source={_server};Initial Catalog={db};User ID={_user};Password={_pwd};TrustServerCertificate=True;Connect Timeout=8;";
+                builder.InitialCatalog = db;
+                string dbCs = builder.ConnectionString;
                 using (var cn = new SqlConnection(dbCs))
                 {
                     cn.Open();
                     foreach (var b in SqlScriptRunner.SplitBatches(DefaultSchemaScript()))
                     {
-                        var cmd = new SqlCommand(b, cn);
-                        cmd.ExecuteNonQuery();
+                        using (var cmd = new SqlCommand(b, cn))
+                            cmd.ExecuteNonQuery();
                     }
                 }
                 CreatedDatabaseName = db;

@@ -24,11 +24,7 @@ namespace DorbeRio
         /// up a new server, database or login.
         /// </summary>
         public static string connectionString
-               = @"Data Source=" + serverName +
-               ";Initial Catalog=" + DB_Name + ";" +
-               "persist security info=True;" +
-               "user id=" + server_User + "; " +
-               "password=" + server_Pass + ";";
+               = new SqlConnectionStringBuilder { DataSource = serverName, InitialCatalog = DB_Name, PersistSecurityInfo = true, UserID = server_User, Password = server_Pass }.ConnectionString;
 
         /// <summary>
         /// One shared connection and one shared command serve every caller, so text and parameters
@@ -115,17 +111,16 @@ namespace DorbeRio
         public static bool prm = false;
         /// <summary>
         /// Runs a statement and, when check_Perm is true, first checks the ad, up or del permission
-        /// column for the user on the top open form. It returns silently without running when that
-        /// flag is "False" or empty; prm tells the caller whether it was refused.
+        /// column for the user on the active MDI child of Form1. It returns silently without running
+        /// when that flag is "False" or empty; prm tells the caller whether it was refused.
         /// </summary>
         public static void Run(string SQl, bool check_Perm = true)
         {
 
           string a =Form1.username2;
-            // The last entry in OpenForms is the most recently opened form, not necessarily the
-            // MDI child the user is working on; its caption is the screen name matched in the
-            // screen table.
-            Form activeForm = Application.OpenForms[Application.OpenForms.Count - 1];
+            // The screen is the MDI child the user is working on, the one addAction logs; its
+            // caption is the screen name matched in the screen table.
+            Form activeForm = Application.OpenForms["Form1"]?.ActiveMdiChild;
 
             if (check_Perm)
             {
@@ -149,9 +144,10 @@ namespace DorbeRio
                         if (c != string.Empty)
                         {
 
-                            DataTable dt2 = GetData("select ad from prmissions where screen_cod=(select screen_cod from screen where screen_name= @screen_name ) and user_cod =(select employee_cod from login_program where username= @username) ", new SqlParameter("@screen_name", c), new SqlParameter("@username", a ?? ""));
-                            // When no permission row exists for this screen and user, the
-                            // statement is allowed, unlike Check_Perm which refuses in that case.
+                            DataTable dt2 = GetData("select p.ad from screen s left join prmissions p on p.screen_cod = s.screen_cod and p.user_cod =(select employee_cod from login_program where username= @username) where s.screen_name= @screen_name ", new SqlParameter("@screen_name", c), new SqlParameter("@username", a ?? ""));
+                            // A screen listed in the screen table gives a row, empty when the
+                            // user has no permission row on it, which refuses as Check_Perm does;
+                            // a screen that is not listed gives none and is not checked.
                             if (dt2.Rows.Count > 0)
                             {
                                 string x = dt2.Rows[0][0].ToString();
@@ -170,7 +166,7 @@ namespace DorbeRio
                         if (c != string.Empty)
                         {
 
-                            DataTable dt2 = GetData("select up from prmissions where screen_cod=(select screen_cod from screen where screen_name= @screen_name ) and user_cod =(select employee_cod  from login_program where username= @username) ", new SqlParameter("@screen_name", c), new SqlParameter("@username", a ?? ""));
+                            DataTable dt2 = GetData("select p.up from screen s left join prmissions p on p.screen_cod = s.screen_cod and p.user_cod =(select employee_cod from login_program where username= @username) where s.screen_name= @screen_name ", new SqlParameter("@screen_name", c), new SqlParameter("@username", a ?? ""));
                             if (dt2.Rows.Count > 0)
                             {
 
@@ -190,7 +186,7 @@ namespace DorbeRio
                         if (c != string.Empty)
                         {
 
-                            DataTable dt2 = GetData("select del from prmissions where screen_cod=(select screen_cod from screen where screen_name= @screen_name ) and user_cod =(select employee_cod  from login_program where username= @username) ", new SqlParameter("@screen_name", c), new SqlParameter("@username", a ?? ""));
+                            DataTable dt2 = GetData("select p.del from screen s left join prmissions p on p.screen_cod = s.screen_cod and p.user_cod =(select employee_cod from login_program where username= @username) where s.screen_name= @screen_name ", new SqlParameter("@screen_name", c), new SqlParameter("@username", a ?? ""));
                             if (dt2.Rows.Count > 0)
                             {
 
@@ -272,8 +268,8 @@ namespace DorbeRio
             // The Replace turns dashes into slashes for cultures whose date separator would
             // otherwise appear, giving for example 2024/05/01.
             string dd = DateTime.Now.ToString("yyyy/MM/dd").Replace('-', '/');
-            // hh is the 12-hour clock with no AM/PM marker, so 14:05:09 is stored as 02:05:09.
-            string dt = DateTime.Now.ToString("hh:mm:ss");
+            // The 24-hour clock, so 14:05:09 is stored as 14:05:09.
+            string dt = DateTime.Now.ToString("HH:mm:ss");
             // Looks up Form1 by name; if that form is not open the indexer returns null and this
             // line throws.
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
@@ -310,11 +306,10 @@ namespace DorbeRio
 
 
         /// <summary>
-        /// Only insert statements are checked, and a missing permission row throws on Rows[0].
-        /// Setting SQl to an empty string changes only the local copy and does not reach the
-        /// caller.
+        /// Only insert statements are checked, by Run's rule for the screen; when refused, the
+        /// caller's SQl is emptied.
         /// </summary>
-        public static void prmission(string SQl)//الصلاحيات
+        public static void prmission(ref string SQl)//الصلاحيات
         {
            string a =Form1.username2;
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
@@ -326,8 +321,8 @@ namespace DorbeRio
             {
                 if (SQl.Trim().Substring(0, 6).ToLower() == "insert")
                 {
-                    DataTable dt3 = GetData("select ad from prmissions where screen_cod=(select screen_cod from screen where screen_name= @screen_name ) and user_cod =(select employee_cod from login_program where username= @username) ", new SqlParameter("@screen_name", c ?? ""), new SqlParameter("@username", a ?? ""));
-                    string x2 = dt3.Rows[0][0].ToString();
+                    DataTable dt3 = GetData("select p.ad from screen s left join prmissions p on p.screen_cod = s.screen_cod and p.user_cod =(select employee_cod from login_program where username= @username) where s.screen_name= @screen_name ", new SqlParameter("@screen_name", c ?? ""), new SqlParameter("@username", a ?? ""));
+                    string x2 = dt3.Rows.Count > 0 ? dt3.Rows[0][0].ToString() : "True";
                     if (x2 == "False" || x2 == string.Empty)
                     {
                         MessageBox.Show("لا تملك الصلاحية لفتح هذه الشاشة");
@@ -338,14 +333,15 @@ namespace DorbeRio
         }
         public static float id;
         /// <summary>
-        /// Runs whatever text is already on the shared command and sums the first column of every
-        /// row into id. Any read or parse error ends the sum early and keeps the partial total.
+        /// Runs w on the shared command and sums the first column of every row into id. A read or
+        /// parse error reaches the caller.
         /// </summary>
         public static void select(string w)
         {
            
                con.Close();con.Open();
                id = 0;
+               com.CommandText = w;
             try
             {
                 SqlDataReader dr = com.ExecuteReader();
@@ -356,7 +352,7 @@ namespace DorbeRio
                 }
 
             }
-            catch { }
+            catch { con.Close(); throw; }
             con.Close();
             
         }
@@ -428,15 +424,15 @@ namespace DorbeRio
             return dt;
         }
         /// <summary>
-        /// Uses the SQL Server command, not com2, and neither opens the connection nor applies
-        /// permission checks or logging.
+        /// Uses the SQL Server command, not com2: it opens the connection when closed and closes
+        /// its reader, and applies no permission checks or logging.
         /// </summary>
         public static void Run2(string SQl)
         {
 
-            
+            open();
             com.CommandText = SQl;
-            com.ExecuteReader();
+            com.ExecuteReader().Close();
             
 
 
@@ -471,14 +467,14 @@ namespace DorbeRio
 
 
         /// <summary>
-        /// Returns true only when the top open form has a caption, a permission row exists, and its
-        /// permType column is neither "False" nor empty.
+        /// Returns true only when Form1's active MDI child has a caption, a permission row exists,
+        /// and its permType column is neither "False" nor empty.
         /// </summary>
         public static bool Check_Perm(string permType)
         {
             string a = Form1.username2;
 
-            Form currentFrm = Application.OpenForms[Application.OpenForms.Count - 1];
+            Form currentFrm = Application.OpenForms["Form1"]?.ActiveMdiChild;
             string formName = "";
             if (currentFrm != null)
                 formName = currentFrm.Text;

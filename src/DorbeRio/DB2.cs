@@ -48,8 +48,7 @@ namespace DorbeRio
         public static void Run(string SQl)
         {
            string a = Form1.username2;
-            // The screen name comes from the active MDI child of Form1, not from the last opened
-            // form as in DB.Run.
+            // The screen name comes from the active MDI child of Form1, as in DB.Run.
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
             string c = "";
             if (activeForm != null)
@@ -107,11 +106,8 @@ namespace DorbeRio
                 }
             }
             open();
-            // Executes whatever text the command held from the previous call before setting the
-            // new text, and closes that reader.
-            com.ExecuteReader().Close();
             com.CommandText = SQl;
-            com.ExecuteReader();
+            com.ExecuteReader().Close();
             close();
             addAction(SQl);
         }
@@ -154,7 +150,7 @@ namespace DorbeRio
         {
            string a = Form1.username2;
             string dd = DateTime.Now.ToString("yyyy/MM/dd").Replace('-', '/');
-            string dt = DateTime.Now.ToString("hh:mm:ss");
+            string dt = DateTime.Now.ToString("HH:mm:ss");
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
 
             string formt = "";
@@ -185,7 +181,11 @@ namespace DorbeRio
             close();
         }
 
-        public static void prmission(string SQl)//الصلاحيات
+        /// <summary>
+        /// Only insert statements are checked, as DB.prmission does; when refused, the caller's
+        /// SQl is emptied.
+        /// </summary>
+        public static void prmission(ref string SQl)//الصلاحيات
         {
            string a = Form1.username2;
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
@@ -197,8 +197,8 @@ namespace DorbeRio
             {
                 if (SQl.Trim().Substring(0, 6).ToLower() == "insert")
                 {
-                    DataTable dt3 = DB.GetData("select ad from prmissions where screen_cod=(select screen_cod from screen where screen_name= @screen_name ) and user_cod =(select employee_cod from login_program where username= @username) ", new SqlParameter("@screen_name", c ?? ""), new SqlParameter("@username", a ?? ""));
-                    string x2 = dt3.Rows[0][0].ToString();
+                    DataTable dt3 = DB.GetData("select p.ad from screen s left join prmissions p on p.screen_cod = s.screen_cod and p.user_cod =(select employee_cod from login_program where username= @username) where s.screen_name= @screen_name ", new SqlParameter("@screen_name", c ?? ""), new SqlParameter("@username", a ?? ""));
+                    string x2 = dt3.Rows.Count > 0 ? dt3.Rows[0][0].ToString() : "True";
                     if (x2 == "False" || x2 == string.Empty)
                     {
                         MessageBox.Show("لا تملك الصلاحية لفتح هذه الشاشة");
@@ -215,6 +215,7 @@ namespace DorbeRio
             con.Close();
             con.Open();
             id = 0;
+            com.CommandText = w;
             try
             {
                 SqlDataReader dr = com.ExecuteReader();
@@ -225,7 +226,7 @@ namespace DorbeRio
                 }
 
             }
-            catch { }
+            catch { con.Close(); throw; }
             con.Close();
         }
     }

@@ -95,9 +95,7 @@ namespace DorbeRio
 
             // A five-second timeout keeps a wrong server name from holding the user for the
             // default wait.
-            string masterCs =
-                $"Data Source={server};Initial Catalog=master;User ID={user};Password={pwd};" +
-                "Connect Timeout=5;";
+            string masterCs = new SqlConnectionStringBuilder { DataSource = server, InitialCatalog = "master", UserID = user, Password = pwd, ConnectTimeout = 5 }.ConnectionString;
 
             List<string> candidates;
             try
@@ -163,9 +161,7 @@ ORDER BY name;", conn))
         /// </summary>
         private static bool IsDbCompatible(string server, string user, string pwd, string dbName)
         {
-            string connStr =
-                $"Data Source={server};Initial Catalog={dbName};User ID={user};Password={pwd};" +
-                "Connect Timeout=3;";
+            string connStr = new SqlConnectionStringBuilder { DataSource = server, InitialCatalog = dbName, UserID = user, Password = pwd, ConnectTimeout = 3 }.ConnectionString;
 
             using (var conn = new SqlConnection(connStr))
             using (var cmd = new SqlCommand(@"

@@ -36,9 +36,12 @@ namespace DorbeRio
             login = null;
             // A login closed without a user, or by its exit button, ends the program; the window
             // closes once the message loop runs, as Mono can't close it while it is being shown.
+            // After the connection dialog the login has ended the program itself (Application.Exit),
+            // which leaves no window to close.
             if (username2 == null || shift == 0)
             {
-                BeginInvoke(new Action(Close));
+                if (IsHandleCreated)
+                    BeginInvoke(new Action(Close));
                 return;
             }
             kzna_name = DB.GetKznaName(kzna_code.ToString());

@@ -129,8 +129,9 @@ namespace DorbeRio
 
             float stockId = (float)dgv.Rows.Count * 40;
 
-            float aaa = (float)dgv.Rows.Count;
-            if (dgv.Rows.Count > 21)
+            // The frame holds the header and the rows left from this page's first row, 20 at most.
+            float aaa = (float)(dgv.Rows.Count - i);
+            if (aaa > 21)
             {
                 stockId = 840;
                 aaa -= ix * 21;
@@ -141,8 +142,10 @@ namespace DorbeRio
 
             DataTable dataTable = DB.GetData("select * from mycompany");
 
-            e.Graphics.DrawImage(Image.FromStream(new MemoryStream((byte[])dataTable.Rows[0][5])), y, y, y * 5, y * 3 + 30);
-            e.Graphics.DrawImage(Image.FromStream(new MemoryStream((byte[])dataTable.Rows[0][6])), y, y * 5, e.PageBounds.Width - y * 2, 40);
+            using (Image logo = Image.FromStream(new MemoryStream((byte[])dataTable.Rows[0][5])))
+                e.Graphics.DrawImage(logo, y, y, y * 5, y * 3 + 30);
+            using (Image band = Image.FromStream(new MemoryStream((byte[])dataTable.Rows[0][6])))
+                e.Graphics.DrawImage(band, y, y * 5, e.PageBounds.Width - y * 2, 40);
 
 
 
@@ -204,9 +207,11 @@ namespace DorbeRio
                 yy += 40;
 
                 count += 1;
-                if (count > 21)
+                // After 20 rows the next page goes on from the row after this one.
+                if (count == 20 && i + 1 < dgv.Rows.Count - 1)
                 {
                     e.HasMorePages = true;
+                    i++;
                     break;
                 }
             }
@@ -228,6 +233,7 @@ namespace DorbeRio
 
             e.Graphics.DrawLine(Pens.Black, y, e.PageBounds.Height - 60, e.PageBounds.Width - y, e.PageBounds.Height - 60);
             e.Graphics.DrawString(fff, G, Brushes.Black, (e.PageBounds.Width - FFSF.Width) / 2, e.PageBounds.Height - 40);
+            printFont.Dispose(); row.Dispose(); G.Dispose();
         }
 
         private void printPreviewDialog1_Load(object sender, EventArgs e)
@@ -278,20 +284,20 @@ namespace DorbeRio
 
         private void button1_Click(object sender, EventArgs e)
         {
-            DB.Run("update invoice_sale set  debtor= (select customers_sabq from customers  where customers_cod= N'" + customer_name.SelectedValue.ToString() + "' )  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = 'رصيد سابق' ", true);
-            string sumDebtor = @"SELECT     SUM(COALESCE(         CASE             WHEN ISNUMERIC(Creditor) = 1 THEN CONVERT(float, Creditor)             ELSE 0         END, 0     ))     -     SUM(COALESCE(         CASE             WHEN ISNUMERIC(Debtor) = 1 THEN CONVERT(float, Debtor)             ELSE 0         END, 0     )) AS Balance FROM invoice_sale WHERE customer_cod=" + customer_name.SelectedValue.ToString() + "  and  ( invoice_date <  N'" + from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' or invoice_date='') and  branch_cod=" + frmlogin.branch + " ";
+            DB.Run("update invoice_sale set  debtor= (select customers_sabq from customers  where customers_cod= N'" + customer_name.SelectedValue.ToString() + "' )  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = N'رصيد سابق' ", true);
+            string sumDebtor = @"SELECT     SUM(COALESCE(         CASE             WHEN ISNUMERIC(Debtor) = 1 THEN CONVERT(float, Debtor)             ELSE 0         END, 0     ))     -     SUM(COALESCE(         CASE             WHEN ISNUMERIC(Creditor) = 1 THEN CONVERT(float, Creditor)             ELSE 0         END, 0     )) AS Balance FROM invoice_sale WHERE customer_cod=" + customer_name.SelectedValue.ToString() + "  and  ( invoice_date <  N'" + from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' or invoice_date='') and  branch_cod=" + frmlogin.branch + " ";
             string custoremum = DB.GetData(sumDebtor).Rows[0][0].ToString();
-            DB.Run("update invoice_sale set  debtor= N'" + custoremum + "'  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = 'رصيد سابق' ", true);
+            DB.Run("update invoice_sale set  debtor= N'" + custoremum + "'  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = N'رصيد سابق' ", true);
 
             string sNum = "0";
             try
             {
-                sNum = DB.GetData("select supplier_cod from supplier where supplier_name='" + customer_name.Text.Replace("'", "''") + "'").Rows[0][0].ToString();
-                DB.Run("update invoice_buy set  Creditor= (select supplier_sabq from supplier  where supplier_cod= N'" + sNum + "' )  where supplier_cod= N'" + sNum + "' and statement = 'رصيد سابق' ", true);
+                sNum = DB.GetData("select supplier_cod from supplier where supplier_name=N'" + customer_name.Text.Replace("'", "''") + "'").Rows[0][0].ToString();
+                DB.Run("update invoice_buy set  Creditor= (select supplier_sabq from supplier  where supplier_cod= N'" + sNum + "' )  where supplier_cod= N'" + sNum + "' and statement = N'رصيد سابق' ", true);
                 string supplierNum = DB.GetData("select (sum(CONVERT(float,Creditor))- sum(CONVERT(float,debtor))  ) from invoice_buy where supplier_cod=" + sNum + "  and  ( invoice_date <  N'" + from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' or invoice_date=N'') and  branch_cod=" + frmlogin.branch + " ").Rows[0][0].ToString();
                 DB.Run("update invoice_buy set  Creditor= N'" + supplierNum + "'  where supplier_cod= N'" + sNum + "' and statement = N'رصيد سابق' ", true);
 
-                DataTable dt = DB.GetData("select invoice_date,Creditor,debtor,status,time from invoice_sale where customer_cod=" + customer_name.SelectedValue.ToString() + " and (invoice_date between '" + from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' and  N'" + to_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "'  or invoice_date='' ) and branch_cod=" + frmlogin.branch + "  UNION  select invoice_date,Creditor,debtor,statement  from invoice_buy where supplier_cod= N'" + sNum + "' and  (invoice_date between  N'" + from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' and  N'" + to_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "'  or invoice_date='' ) and  branch_cod=" + frmlogin.branch + "  order by invoice_date");
+                DataTable dt = DB.GetData("select invoice_date,Creditor,debtor,status,time,(select SUM(CAST(invoice.item_quantity AS INT)) from invoice where invoice.invoice_number = invoice_sale.invoice_number) as qty from invoice_sale where customer_cod=" + customer_name.SelectedValue.ToString() + " and (invoice_date between '" + from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' and  N'" + to_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "'  or invoice_date='' ) and branch_cod=" + frmlogin.branch + "  UNION  select invoice_date,Creditor,debtor,statement,'',NULL  from invoice_buy where supplier_cod= N'" + sNum + "' and  (invoice_date between  N'" + from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' and  N'" + to_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "'  or invoice_date='' ) and  branch_cod=" + frmlogin.branch + "  order by invoice_date");
                 dgv.DataSource = dt;
             }
             catch
@@ -309,7 +315,7 @@ left JOIN invoice ON invoice.invoice_number = invoice_sale.invoice_number
 WHERE 
     invoice_sale.customer_cod = @customerCode
     AND invoice_sale.branch_cod = @branchCode
-    AND (invoice_sale.invoice_date BETWEEN @fromDate AND @toDate OR invoice_sale.invoice_date IS NULL)
+    AND (invoice_sale.invoice_date BETWEEN @fromDate AND @toDate OR invoice_sale.invoice_date = '')
 GROUP BY 
     invoice_sale.invoice_date, 
     invoice_sale.Creditor, 
@@ -353,7 +359,7 @@ ORDER BY invoice_sale.invoice_date DESC;
                 }
             }
             label2.Text = "الرصيد خلال هذه المدة   :  " + d.ToString("N0") + "";
-            DB.Run("update invoice_sale set  debtor=(select customers_sabq from customers where customers_cod= N'" + customer_name.SelectedValue.ToString() + "' )  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = 'رصيد سابق' ", true);
+            DB.Run("update invoice_sale set  debtor=(select customers_sabq from customers where customers_cod= N'" + customer_name.SelectedValue.ToString() + "' )  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = N'رصيد سابق' ", true);
             sum_total();
         }
         private void sum_total()

@@ -14,14 +14,24 @@ namespace DorbeRio
     public partial class frmFiresSale : Form
     {
         /// <summary>
-        /// Prints the customer receipt for the current order. z, plues and i are fields shared with
-        /// the kitchen ticket, so they are reset here on every page call.
+        /// Each print of a receipt or a kitchen ticket starts from the first line; its pages then go
+        /// on from line to line.
+        /// </summary>
+        private void Print_BeginPrint(object sender, PrintEventArgs e)
+        {
+            i = 0;
+        }
+
+        /// <summary>
+        /// Prints the customer receipt for the current order. z, plues and x, the lines on the page,
+        /// are fields shared with the kitchen ticket, so they are reset here on every page call; i,
+        /// the next line, goes on from the page before.
         /// </summary>
         private void CallcenterPrinter_PrintPage(object sender, PrintPageEventArgs e)
         {
             z = 5;
             plues = 20;
-            i = 0;
+            x = 0;
             Font normal = new Font("Arial", 9, FontStyle.Bold);
             Font title = new Font("Arial", 12, FontStyle.Bold);
             Font color = new Font("Arial", 10, FontStyle.Bold);
@@ -116,9 +126,9 @@ namespace DorbeRio
             e.Graphics.DrawString(gada, normal, Brushes.Black, e.PageBounds.Width - textSize3.Width - xp, margin * 32);
 
             #region Table
-            // The item table is 20 units per row plus one row for the header. For example, 3 items
-            // give a height of 80.
-            float xtable = (dgv.Rows.Count + 1) * 20;
+            // The item table is 20 units per row on this page, 41 at most, plus one row for the
+            // header. For example, 3 items give a height of 80.
+            float xtable = (Math.Min(dgv.Rows.Count - i, 41) + 1) * 20;
             string text;
             SizeF textSize11;
             float table;
@@ -149,7 +159,9 @@ namespace DorbeRio
             DataTable dt = DB.GetData("select * from mycompany");
             // The image in column 6 of mycompany is stretched across the table width at 20 units
             // high, behind the header row.
-            e.Graphics.DrawImage(Image.FromStream(new MemoryStream(((byte[])dt.Rows[0][6]))), margin, table, e.PageBounds.Width - margin * 2, 20);
+            using (MemoryStream band = new MemoryStream((byte[])dt.Rows[0][6]))
+            using (Image image = Image.FromStream(band))
+                e.Graphics.DrawImage(image, margin, table, e.PageBounds.Width - margin * 2, 20);
             e.Graphics.DrawRectangle(Pens.Black, margin, table, e.PageBounds.Width - margin * 2, xtable);
             e.Graphics.DrawString("اسم الصنف", normal, Brushes.Black, 205, table + z);
             e.Graphics.DrawString("الكمية", normal, Brushes.Black, 65, table + z);
@@ -176,12 +188,12 @@ namespace DorbeRio
                 // the one above.
                 e.Graphics.DrawLine(Pens.Black, margin, table + plues, e.PageBounds.Width - margin, table + plues);
                 plues += 20;
-                // After more than 40 rows the page is marked as having more pages and the loop
-                // stops.
+                // After 41 rows the loop stops, and another page goes on from the next row if
+                // there is one.
                 x++;
                 if (x > 40)
                 {
-                    e.HasMorePages = true;
+                    e.HasMorePages = ++i < dgv.Rows.Count;
                     break;
                 }
             }
@@ -229,6 +241,7 @@ namespace DorbeRio
                 e.Graphics.DrawString("التسليم: " + txt_DeliverTime.Text, normal, Brushes.Black, 250 - e.Graphics.MeasureString(("التسليم: " + txt_DeliverTime.Text), normal).Width, y);
             }
             #endregion
+            normal.Dispose(); title.Dispose(); color.Dispose();
         }
 
         /// <summary>
@@ -249,7 +262,7 @@ namespace DorbeRio
         {
             z = 5;
             plues = 20;
-            i = 0;
+            x = 0;
             Font normal = new Font("Arial", 9, FontStyle.Bold);
             Font title = new Font("Arial", 12, FontStyle.Bold);
             Font color = new Font("Arial", 10, FontStyle.Bold);
@@ -334,7 +347,7 @@ namespace DorbeRio
             e.Graphics.DrawString(gada, normal, Brushes.Black, e.PageBounds.Width - textSize3.Width - xp, margin * 32); 
 
             #region Table
-            float xtable = (dgv.Rows.Count + 1) * 20;
+            float xtable = (Math.Min(dgv.Rows.Count - i, 41) + 1) * 20;
             string text;
             SizeF textSize11;
             float table;
@@ -362,7 +375,9 @@ namespace DorbeRio
             e.Graphics.DrawString(text, normal, Brushes.Black, e.PageBounds.Width - textSize11.Width - xp, margin * 36); 
 
             DataTable dt = DB.GetData("select * from mycompany");
-            e.Graphics.DrawImage(Image.FromStream(new MemoryStream(((byte[])dt.Rows[0][6]))), margin, table, e.PageBounds.Width - margin * 2, 20);
+            using (MemoryStream band = new MemoryStream((byte[])dt.Rows[0][6]))
+            using (Image image = Image.FromStream(band))
+                e.Graphics.DrawImage(image, margin, table, e.PageBounds.Width - margin * 2, 20);
             e.Graphics.DrawRectangle(Pens.Black, margin, table, e.PageBounds.Width - margin * 2, xtable);
             e.Graphics.DrawString("اسم الصنف", normal, Brushes.Black, 205, table + z);
             e.Graphics.DrawString("الكمية", normal, Brushes.Black, 65, table + z);
@@ -371,8 +386,8 @@ namespace DorbeRio
             e.Graphics.DrawLine(Pens.Black, 93, table, 93, table + xtable);
             e.Graphics.DrawLine(Pens.Black, 60, table, 60, table + xtable);
 
-            // Each row advances by 20 units. After more than 40 rows the page is marked as having
-            // more pages and the loop stops.
+            // Each row advances by 20 units. After 41 rows the loop stops, and another page goes
+            // on from the next row if there is one.
             for (; i < dgv.Rows.Count; i++)
             {
                 SizeF textSize1 = e.Graphics.MeasureString(dgv.Rows[i].Cells[2].Value.ToString() + " " + dgv.Rows[i].Cells[8].Value.ToString(), normal);
@@ -387,7 +402,7 @@ namespace DorbeRio
                 x++;
                 if (x > 40)
                 {
-                    e.HasMorePages = true;
+                    e.HasMorePages = ++i < dgv.Rows.Count;
                     break;
                 }
             }
@@ -415,6 +430,7 @@ namespace DorbeRio
                 e.Graphics.DrawString("التسليم: " + txt_DeliverTime.Text, normal, Brushes.Black, 250 - e.Graphics.MeasureString(("التسليم: " + txt_DeliverTime.Text), normal).Width, y);
             }
             #endregion
+            normal.Dispose(); title.Dispose(); color.Dispose();
         }
 
         /// <summary>

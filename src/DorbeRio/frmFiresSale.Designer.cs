@@ -749,14 +749,17 @@ namespace DorbeRio
             // printStyle2
             // 
             this.printStyle2.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument4_PrintPage);
+            this.printStyle2.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.Print_BeginPrint);
             // 
             // CallcenterPrinter
             // 
             this.CallcenterPrinter.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.CallcenterPrinter_PrintPage);
+            this.CallcenterPrinter.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.Print_BeginPrint);
             // 
             // KitchenPrinter
             // 
             this.KitchenPrinter.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.KitchenPrinter_PrintPage);
+            this.KitchenPrinter.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.Print_BeginPrint);
             // 
             // frmFiresSale
             // 

@@ -22,7 +22,7 @@ namespace DorbeRio
         {
             z = 5;
             plues = 20;
-            i = 0;
+            x = 0;
             Font f1 = new Font("Arial", 9, FontStyle.Bold);
             Font f2 = new Font("Arial", 12, FontStyle.Bold);
             Font f3 = new Font("Arial", 10, FontStyle.Bold);
@@ -83,7 +83,7 @@ namespace DorbeRio
             e.Graphics.DrawString(stradress1, f1, Brushes.Black, e.PageBounds.Width - sizeFtxt_add1.Width - xp, margin * 24);
             e.Graphics.DrawString(phone2, f1, Brushes.Black, e.PageBounds.Width - sizeFphone.Width - xp, margin * 28);
 
-            float h = (dgv.Rows.Count + 1) * 20;
+            float h = (Math.Min(dgv.Rows.Count - i, 41) + 1) * 20;
             string s1 = "";
             SizeF sizeFs1 = e.Graphics.MeasureString(s1, f1);
             float y = margin * 25;
@@ -106,7 +106,9 @@ namespace DorbeRio
 
             DataTable data3 = DB.GetData("select * from mycompany");
 
-            e.Graphics.DrawImage(Image.FromStream(new MemoryStream((byte[])data3.Rows[0][6])), margin, y, e.PageBounds.Width - margin * 2, 20);
+            using (MemoryStream band = new MemoryStream((byte[])data3.Rows[0][6]))
+            using (Image image = Image.FromStream(band))
+                e.Graphics.DrawImage(image, margin, y, e.PageBounds.Width - margin * 2, 20);
             e.Graphics.DrawRectangle(Pens.Black, margin, y, e.PageBounds.Width - margin * 2, h);
             e.Graphics.DrawString("اسم الصنف", f1, Brushes.Black, 205, y + z);
             e.Graphics.DrawString("الكمية", f1, Brushes.Black, 65, y + z);
@@ -130,7 +132,7 @@ namespace DorbeRio
                 x++;
                 if (x > 40)
                 {
-                    e.HasMorePages = true;
+                    e.HasMorePages = ++i < dgv.Rows.Count;
                     break;
                 }
                 i++;
@@ -156,7 +158,7 @@ namespace DorbeRio
                 e.Graphics.DrawString("التسليم: " + txt_DeliverTime.Text, f1, Brushes.Black, 250 - e.Graphics.MeasureString("التسليم: " + txt_DeliverTime.Text, f1).Width, totalheader);
 
             }
-
+            f1.Dispose(); f2.Dispose(); f3.Dispose();
         }
 
         private void button11_Click(object sender, EventArgs e)
@@ -386,7 +388,7 @@ namespace DorbeRio
 
         private void q_ksm_Leave(object sender, EventArgs e)
         {
-            if (int.Parse(q_ksm.Text) > MaxDisc)
+            if (float.Parse(q_ksm.Text) > MaxDisc)
             {
                 MessageBox.Show("لا تستطيع تجاوز حد الخصم المسموح "+ MaxDisc);
                 q_ksm.Text = MaxDisc.ToString();
@@ -468,7 +470,9 @@ namespace DorbeRio
                 if (Settings.Default.IsPrint_Kit) BtnKitchen_Click(null,null);
                 x = 0;
             }
-            DB.Run("update invoice_sale set time='" + txt_Note.Text + "'  where invoice_number=" + invoice_number.Text + " ", true);
+            DB.com.Parameters.Clear();
+            DB.com.Parameters.AddWithValue("@time", txt_Note.Text);
+            DB.Run("update invoice_sale set time=@time  where invoice_number=" + invoice_number.Text + " ", true);
             DB.Run("update invoice_sale set  Creditor= '" + mdfo3.Text + "',invoice_total= N'" + invoice_total.Text + "' ,debtor= '" + invoice_total.Text + "' ,invoice_number2='" + invoice_number2.Text + "', DeliveryFee='" + txt_delivery_service.Text + "'  where  invoice_number=" + invoice_number.Text + " and invoice_type='sale' and branch_cod=" + frmlogin.branch + "  ", true);
            
             if (noa_fatora == "صالة")
@@ -659,7 +663,8 @@ namespace DorbeRio
                         DataRow[] invoiceRows = data2.Select("num=" + data.Rows[i]["num"].ToString());
                         if (invoiceRows.Length > 0) 
                         {
-                            DateTime invoiceDateTime = DateTime.Parse(invoiceRows[0]["Time24Hour"].ToString());
+                            // The invoice's own date with its time, so an order from before midnight counts on.
+                            DateTime invoiceDateTime = DateTime.Parse(invoiceRows[0]["invoice_date"] + " " + invoiceRows[0]["Time24Hour"]);
                             TimeSpan elapsed = DateTime.Now - invoiceDateTime;
                             string formattedTime = string.Format("{0:D2}:{1:D2}", (int)elapsed.TotalMinutes, elapsed.Seconds);
                             lbl.Text = formattedTime;
@@ -702,6 +707,7 @@ namespace DorbeRio
             Font tabFont = tabControl1.Font;
             Brush brushName = new SolidBrush(Color.Black);
             g.DrawString(tabName, tabFont, brushName, tabRect, sf);
+            brushName.Dispose(); sf.Dispose();
             e.DrawFocusRectangle();
         }
 

@@ -103,7 +103,8 @@ namespace DorbeRio
 
         /// <summary>
         /// Marks grid columns read-only once, when the form loads. Any later rebind through fill()
-        /// or the text handler reapplies its own set of flags.
+        /// or the text handler reapplies its own set of flags. Before a bind the grid has only its
+        /// nine designer columns, so a tenth is marked only when there is one.
         /// </summary>
         private void frmFromScissors_Load(object sender, EventArgs e)
         {
@@ -113,18 +114,21 @@ namespace DorbeRio
             dgv.Columns[3].ReadOnly = true;
             dgv.Columns[7].ReadOnly = true;
             dgv.Columns[8].ReadOnly = true;
-            dgv.Columns[9].ReadOnly = true;
+            if (dgv.Columns.Count > 9)
+                dgv.Columns[9].ReadOnly = true;
         }
 
         private void t6_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The item code is looked up only once a colour has been chosen. With no colour text,
-            // item_cod is left unchanged.
+            // The item code is looked up only once a colour has been chosen: a name that starts
+            // with the item's and holds the colour after it, in the chosen size. With no colour
+            // text, or no such item, item_cod is left unchanged.
             if (item_color.Text.Length > 0)
             {
-                DataTable d = db.select("select id from Items where Name like N'" + item_name.Text.Replace("'", "''") + "'%'" + item_color.Text.Replace("'", "''") + "' and Size like N'" + item_size.Text.Replace("'", "''") + "'");
+                DataTable d = db.select("select id from Items where Name like N'" + item_name.Text.Replace("'", "''") + "%" + item_color.Text.Replace("'", "''") + "' and Size like N'" + item_size.Text.Replace("'", "''") + "'");
 
-                item_cod.Text = d.Rows[0]["id"].ToString();
+                if (d.Rows.Count > 0)
+                    item_cod.Text = d.Rows[0]["id"].ToString();
             }
         }
 

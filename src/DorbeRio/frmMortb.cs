@@ -81,7 +81,7 @@ namespace DorbeRio
       {
         // The "yyyy/MM/dd" format with '-' turned into '/' keeps stored dates in the slash form
         // that fill and the report search with LIKE.
-        DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values ('" + Esc(this.cb_Employee.Text) + "' ,'" + Esc(this.mplg.Text) + "' ,'" + this.yom.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,'" + Esc(this.byan.Text) + "' ," + (object) frmlogin.branch + ",'" + (object) Form1.kzna_code + "'," + this.timeNow + " , " + (object) Form1.shift + ")", true);
+        DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values (N'" + Esc(this.cb_Employee.Text) + "' ,'" + Esc(this.mplg.Text) + "' ,'" + this.yom.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,N'" + Esc(this.byan.Text) + "' ," + (object) frmlogin.branch + ",'" + (object) Form1.kzna_code + "'," + this.timeNow + " , " + (object) Form1.shift + ")", true);
         this.fill();
       }
     }
@@ -89,7 +89,7 @@ namespace DorbeRio
     private void button1_Click(object sender, EventArgs e)
     {
       // Both totals go through float.Parse, so an empty or non-numeric t2 or t3 throws here; t3
-      // stays empty when fill could not parse the salary.
+      // is empty when fill could not parse the salary.
       if ((double) float.Parse(this.t2.Text) > (double) float.Parse(this.t3.Text))
         MessageBox.Show("لايمكن ان تكون السلفة اكبر من الباقي من المرتب");
       else if (DateTime.Now.Year * 12 + DateTime.Now.Month < this.dat.Value.Year * 12 + this.dat.Value.Month)
@@ -101,7 +101,7 @@ namespace DorbeRio
         // A zero or negative balance writes no row, but the confirmation below still shows and the
         // month picker still resets.
         if ((double) float.Parse(this.t3.Text) > 0.0)
-          DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values ('" + Esc(this.cb_Employee.Text) + "' ,'" + Esc(this.t3.Text) + "' ,'" + this.yom.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,'باقي مرتب شهر  " + this.dat.Value.ToString("yyyy/MM") + "'," + (object) frmlogin.branch + ",'" + (object) Form1.kzna_code + "'," + this.timeNow + ", " + (object) Form1.shift + ")", true);
+          DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values (N'" + Esc(this.cb_Employee.Text) + "' ,'" + Esc(this.t3.Text) + "' ,'" + this.yom.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,N'باقي مرتب شهر  " + this.dat.Value.ToString("yyyy/MM") + "'," + (object) frmlogin.branch + ",'" + (object) Form1.kzna_code + "'," + this.timeNow + ", " + (object) Form1.shift + ")", true);
         MessageBox.Show("تم صرف باقي مرتب شهر " + this.dat.Value.ToString("yyyy/MM") + " في حساب شهر " + this.yom.Value.ToString("yyyy/MM"));
         // Resetting the month raises dat_ValueChanged, which refills the grid, so the fill call
         // below repeats that work.
@@ -112,10 +112,11 @@ namespace DorbeRio
 
     private void حذفToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      // The delete goes ahead only when confirmed and the grid still has focus.
-      if (MessageBox.Show("هل انت متاكد؟ ?", "تحذير !", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes || !this.dgv.Focused)
+      // The delete goes ahead only when confirmed, the grid still has focus and a saved row is
+      // current: CurrentRow is null, or the empty new row, when the grid has no rows.
+      if (MessageBox.Show("هل انت متاكد؟ ?", "تحذير !", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes || !this.dgv.Focused || this.dgv.CurrentRow?.Cells["Column4"].Value == null)
         return;
-      // Column4 is the hidden id column; CurrentRow is null when the grid has no rows.
+      // Column4 is the hidden id column.
       string str = this.dgv.Rows[this.dgv.CurrentRow.Index].Cells["Column4"].Value.ToString();
       DB.Run("delete from solf where id=" + str + " ", true);
       MessageBox.Show("تم حذف المبلغ");
@@ -133,19 +134,20 @@ namespace DorbeRio
     {
       // Entries are matched by employee name, not code, and by a "yyyy/MM" substring of the stored
       // date, which only works while inserts keep writing dates with slashes.
-      DataTable data = DB.GetData("select mplg,dat,time,byan,id from solf where name='" + Esc(this.cb_Employee.Text) + "' and dat like'%" + this.dat.Value.ToString("yyyy/MM") + "%' and branch_cod=" + (object) frmlogin.branch + " ");
+      DataTable data = DB.GetData("select mplg,dat,time,byan,id from solf where name=N'" + Esc(this.cb_Employee.Text) + "' and dat like'%" + this.dat.Value.ToString("yyyy/MM") + "%' and branch_cod=" + (object) frmlogin.branch + " ");
       this.dgv.DataSource = (object) data;
       // sumDGV leaves its total in Class1.x, so this read must follow that call directly.
       Class1.sumDGV(this.dgv, 0);
       this.t2.Text = Class1.x.ToString();
       try
       {
-        // Salary and advances are parsed as int; a decimal advance total or an empty salary throws
-        // and is swallowed, leaving the previous balance on screen.
-        this.t3.Text = (int.Parse(this.t1.Text) - int.Parse(this.t2.Text)).ToString();
+        // An empty salary counts as 0, as the month report's SQL takes it; decimals are kept.
+        this.t3.Text = (double.Parse(this.t1.Text == "" ? "0" : this.t1.Text) - double.Parse(this.t2.Text)).ToString();
       }
       catch
       {
+        // No balance is left from the employee shown before.
+        this.t3.Text = "";
       }
     }
 

@@ -75,10 +75,17 @@ namespace DorbeRio
             return long.Parse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
 
+        /// <summary>The cash box of the shift on screen, which may be another user's.</summary>
+        private string ShiftKzCode()
+        {
+            return DB.GetData("select Kz_Code from shift where id = @id", new SqlParameter("@id", ShiftNumber(this.num.Text))).Rows[0][0].ToString();
+        }
+
         private double shift_balance()
         {
             string shift = ShiftNumber(this.num.Text);
-            DataTable data = DB.GetData(@" select isnull(CONVERT(float,Creditor),0) as c,'0' as d from invoice_sale where shift = '"+shift+@"' and branch_cod="+frmlogin.branch+@" and (invoice_type='sale' or status ='سداد نقدي') UNION ALL  select '0' as c,isnull(CONVERT(float,debtor),0) as d from invoice_sale where shift = '"+shift+@"' and branch_cod="+frmlogin.branch+@" and invoice_type='saleback'  UNION ALL  select  '0' as c,isnull(CONVERT(float,debtor),0) as d from invoice_buy where kz='" + Form1.kzna_code.ToString() + "' and branch_cod="+frmlogin.branch+@" and (invoice_type='buy' or statement ='سداد نقدي' ) and Shift_Id= '"+shift+@"' UNION ALL  select  isnull(CONVERT(float,Creditor),0) as c,'0' as d from invoice_buy where kz='" + Form1.kzna_code.ToString() + "' and branch_cod="+frmlogin.branch+@" and invoice_type='buyback' and Shift_Id= '"+shift+@"' UNION ALL  select  '0' as c,isnull(CONVERT(float,expenses2_amount),0) as d from expenses2 where Shift_Id= '"+shift+@"'UNION ALL  select '0' as c,isnull(CONVERT(float,mplg),0) as d from solf where Shift_Id= '"+shift+@"' and branch_cod="+frmlogin.branch
+            string kzCode = ShiftKzCode();
+            DataTable data = DB.GetData(@" select isnull(CONVERT(float,Creditor),0) as c,'0' as d from invoice_sale where shift = '"+shift+@"' and branch_cod="+frmlogin.branch+@" and (invoice_type='sale' or status ='سداد نقدي') UNION ALL  select '0' as c,isnull(CONVERT(float,debtor),0) as d from invoice_sale where shift = '"+shift+@"' and branch_cod="+frmlogin.branch+@" and invoice_type='saleback'  UNION ALL  select  '0' as c,isnull(CONVERT(float,debtor),0) as d from invoice_buy where kz='" + kzCode + "' and branch_cod="+frmlogin.branch+@" and (invoice_type='buy' or statement ='سداد نقدي' ) and Shift_Id= '"+shift+@"' UNION ALL  select  isnull(CONVERT(float,Creditor),0) as c,'0' as d from invoice_buy where kz='" + kzCode + "' and branch_cod="+frmlogin.branch+@" and invoice_type='buyback' and Shift_Id= '"+shift+@"' UNION ALL  select  '0' as c,isnull(CONVERT(float,expenses2_amount),0) as d from expenses2 where Shift_Id= '"+shift+@"'UNION ALL  select '0' as c,isnull(CONVERT(float,mplg),0) as d from solf where Shift_Id= '"+shift+@"' and branch_cod="+frmlogin.branch
                                         );
             Type T = data.Columns["c"].DataType;
             var sum_c = data.AsEnumerable().Sum(row => row.Field<double>("c"));
@@ -168,26 +175,29 @@ namespace DorbeRio
                         printDocument1.PrinterSettings.PrinterName = printer_name;
                         printDocument1.Print();
                         button3.Enabled = true;
-                        var notes = "مبلغ اغلاق وردية رقم "+Form1.shift+" للمستخدم "+Form1.username2+ " تم تحويله من الخزنة "+Form1.kzna_name;
+                        // The transfer and the shortfall go to the closed shift, its user and its
+                        // cash box, which may be another user's than the one logged in.
+                        string shift = ShiftNumber(num.Text), kzCode = ShiftKzCode();
+                        var notes = "مبلغ اغلاق وردية رقم "+shift+" للمستخدم "+user.Text+ " تم تحويله من الخزنة "+DB.GetKznaName(kzCode);
                         var min_balance = double.Parse(DB.GetData("select value from setting where name = 'Min_Kz_Balance' ").Rows[0][0].ToString());
                         var transfer_amount = (double)double.Parse(wared.Text) - min_balance;
                         var ReportEmail = DB.GetData("select value from setting where name = 'ReportEmail' ").Rows[0][0].ToString();
-                        string subject = $"اغلاق وردية رقم {Form1.shift} للمستخدم {Form1.username2}";
+                        string subject = $"اغلاق وردية رقم {shift} للمستخدم {user.Text}";
                         if ((bool)bool.Parse(DB.GetData("select value from setting where name = 'IsSendEmail' ").Rows[0][0].ToString()))
                         {
                             send_Email(ReportEmail, subject, report);
                         }
 
-                        if (Form1.kzna_code.ToString() != "0")
+                        if (kzCode != "0")
                         {
                             if(transfer_amount > 0)
-                            kz_tahweel(transfer_amount, Form1.kzna_code.ToString(), "0", notes, Form1.shift.ToString());
+                            kz_tahweel(transfer_amount, kzCode, "0", notes, shift);
                             var diff = double.Parse(wared.Text) - double.Parse(egmaly.Text);
                             if (diff < 0)
                             {
                                 MessageBox.Show("الرصيد الحالي أقل من الرصيد المطلوب");
-                                notes = $"خصم فرق مبلغ اغلاق وردية رقم {Form1.shift}للمستخدم {Form1.username2} تم تحويله من الخزنة  {Form1.kzna_name}";
-                                DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values ('" + Form1.username2 + "' ,'" + -diff + "' ,'" + DateTime.Now.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,'" + notes + "' ," + frmlogin.branch.ToString() + ",'" + Form1.kzna_code.ToString() + "'," + this.timeNow + " , "+Form1.shift+")", true);
+                                notes = $"خصم فرق مبلغ اغلاق وردية رقم {shift}للمستخدم {user.Text} تم تحويله من الخزنة  {DB.GetKznaName(kzCode)}";
+                                DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values ('" + user.Text + "' ,'" + -diff + "' ,'" + DateTime.Now.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,'" + notes + "' ," + frmlogin.branch.ToString() + ",'" + kzCode + "'," + this.timeNow + " , "+shift+")", true);
                             }
                         }
                         if (chk_PrintItems.Checked) {
@@ -233,7 +243,8 @@ namespace DorbeRio
             Font printFont = new Font("Arial",  8, FontStyle.Bold);
             Font printFont3 = new Font("Arial", 12, FontStyle.Bold);
             Font printFont2 = new Font("Arial", 10, FontStyle.Bold);
-            double diff = double.Parse(wared.Text) - double.Parse(kz.Text);
+            // The amount transferred: the counted balance less the cash box's minimum balance.
+            double diff = double.Parse(wared.Text) - double.Parse(DB.GetData("select value from setting where name = 'Min_Kz_Balance' ").Rows[0][0].ToString());
             if (diff < 0)
                 diff = 0;
             string name_comp = DB.GetData("select mycompany_name from mycompany").Rows[0][0].ToString();
@@ -283,6 +294,7 @@ namespace DorbeRio
                 str8 + Environment.NewLine +
                 str9 + Environment.NewLine +
                 str10;
+            printFont.Dispose(); printFont3.Dispose(); printFont2.Dispose();
         }
         private void num_KeyDown(object sender, KeyEventArgs e)
         {
@@ -290,6 +302,9 @@ namespace DorbeRio
             {
                 string shift = ShiftNumber(this.num.Text);
                 DataTable taq = DB.GetData("select * from shift where id= " + shift + " ");
+                // A shift number that does not exist leaves the screen as it is.
+                if (taq.Rows.Count == 0)
+                    return;
                 this.user.SelectedValue = taq.Rows[0][1].ToString();
                 this.start.Text = taq.Rows[0][2].ToString();
                 this.end.Text = DateTime.Now.ToString("yyyy/MM/dd hh:mm tt");
@@ -348,8 +363,8 @@ namespace DorbeRio
                 string formattedText;
                 if (hasDecimalPoint)
                 {
-                    // Preserve two decimal places if the input has a decimal point
-                    formattedText = number.ToString("N2", CultureInfo.InvariantCulture);
+                    // The whole part grouped, and the decimals as typed so far, so more can follow
+                    formattedText = Math.Floor(number).ToString("N0", CultureInfo.InvariantCulture) + cleanedInput.Substring(decimalPointIndex);
                 }
                 else
                 {
@@ -360,6 +375,8 @@ namespace DorbeRio
                 textBox.Text = formattedText;
                 textBox.SelectionStart = textBox.Text.Length;
             }
+            else
+                textBox.Text = cleanedInput;
         }
         private void button2_Click(object sender, EventArgs e)
         {

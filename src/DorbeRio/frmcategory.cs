@@ -97,9 +97,11 @@ namespace DorbeRio
                 }
                 else // modify
                 {
-                    // These built-in names are matched exactly against the name box; any other
-                    // spelling passes as an ordinary category.
-                    if (categorey_name.Text == "خدمة" || categorey_name.Text == "خدمةتوصيل" || categorey_name.Text == "مواد اولية")
+                    // These built-in names are matched exactly against the saved name of the loaded
+                    // code, not the name box, which the user may have edited; any other spelling
+                    // passes as an ordinary category.
+                    string saved = StoredName();
+                    if (saved == "خدمة" || saved == "خدمةتوصيل" || saved == "مواد اولية")
                     {
                         MessageBox.Show("لايمكن تعديل هذا التصنيف التصنيف"); 
                         return;
@@ -162,10 +164,18 @@ namespace DorbeRio
             }
         }
 
+        /// <summary>The name saved for the code in the code box, empty when there is none.</summary>
+        private string StoredName()
+        {
+            System.Data.DataTable dt = DB.GetData("select categorey_name from categorey where categorey_cod = @cod", new System.Data.SqlClient.SqlParameter("@cod", categorey_cod.Text));
+            return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
+        }
+
         private void button2_Click(object sender, EventArgs e)
         {
 
-            if (categorey_name.Text == "خدمة" || categorey_name.Text == "خدمةتوصيل" || categorey_name.Text == "مواد اولية")
+            string saved = StoredName();
+            if (saved == "خدمة" || saved == "خدمةتوصيل" || saved == "مواد اولية")
             {
                 MessageBox.Show("لايمكن حذف هذا التصنيف التصنيف");
             }
@@ -178,6 +188,8 @@ namespace DorbeRio
                     System.Data.DataTable sql3 = DB.GetData("SELECT categorey_cod, categorey_name,categorey_detail, categorey_Main.Name FROM categorey INNER JOIN categorey_Main ON categorey.Main_Cat_ID = categorey_Main.Cat_ID");                
                     dgv.DataSource = sql3;                
                     autonum();
+                    // Back to adding, as after a save.
+                    button1.Text = "حفظ";
                     button2.Enabled = false;
             }
         }

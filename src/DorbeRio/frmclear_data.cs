@@ -32,6 +32,7 @@ namespace DorbeRio
         {
 
             DB.Run("delete from list",true );
+            DB.Run("delete from item",true );
             DB.Run("delete from item_image",true)    ;
             DB.Run("delete from item_barcod",true);
             DB.Run("delete from item_color",true);
@@ -93,7 +94,7 @@ namespace DorbeRio
             img(5);
 
 
-            DB.Run("insert into item_color values (1, 'بدون' )", true);
+            DB.Run("insert into item_color values (1, N'بدون' )", true);
             DB.Run("insert into item_size values (1, '0' )", true);
             DB.Run("insert into item (item_cod,item_barcod,item_name,item_categorey,item_had,item_unit,type_n,n1,n2,n3,item_w1,item_t12,item_t13,item_t14,item_t15,item_t16,item_w2,item_t18,item_t19,item_t20,item_t21,item_t22,item_w3,item_t24,item_t25,item_t26,item_t27,item_t28,hot,categorey2) values (1, N'1', N'خدمة ', N'خدمة', N'0', N'قطعة', N'هامش الربح بالنسبة المئوية', N'0', N'0', N'0', N'قطعة', N'1', N'0', N'0', N'0', N'0', N'', N'0', N'0', N'0', N'0', N'0', N'', N'0', N'0', N'0', N'0', N'0','False' ,'')", true);
             DB.com.Parameters.Clear();
@@ -102,7 +103,7 @@ namespace DorbeRio
             DB.com.Parameters.AddWithValue("@img", ms.ToArray());
             DB.Run("insert into item_image values(1,@img)", true);
 
-            DB.Run("insert into item_color values (2, 'بدون' )", true);
+            DB.Run("insert into item_color values (2, N'بدون' )", true);
             DB.Run("insert into item_size values (2, '0' )", true);
             DB.Run("insert into item (item_cod,item_barcod,item_name,item_categorey,item_had,item_unit,type_n,n1,n2,n3,item_w1,item_t12,item_t13,item_t14,item_t15,item_t16,item_w2,item_t18,item_t19,item_t20,item_t21,item_t22,item_w3,item_t24,item_t25,item_t26,item_t27,item_t28,hot,categorey2) values (2, N'2', N'خدمة توصيل', N'خدمة', N'0', N'قطعة', N'هامش الربح بالنسبة المئوية', N'0', N'0', N'0', N'قطعة', N'1', N'0', N'0', N'0', N'0', N'', N'0', N'0', N'0', N'0', N'0', N'', N'0', N'0', N'0', N'0', N'0','False' ,'')", true);
             DB.com.Parameters.Clear();
@@ -139,7 +140,8 @@ namespace DorbeRio
 
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
-            if (textBox1.Text == "00000")
+            // The code is a setting, so each installation can have its own.
+            if (textBox1.Text == Properties.Settings.Default.ClearDataCode)
             {
                 button1.Enabled = true;
                 button2.Enabled = true;
@@ -166,7 +168,7 @@ namespace DorbeRio
             MessageBox.Show("تم  ضبط البيع", "حساباتى", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             }
-            catch { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
         }
 
         private void button3_Click(object sender, EventArgs e)
@@ -214,7 +216,7 @@ namespace DorbeRio
 
 
             }
-            catch { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
 
 
             try
@@ -227,11 +229,11 @@ namespace DorbeRio
                     string tot_price = tbl.Rows[i][5].ToString();
                     string invoice_id = DB.GetData("select IsNull( max(invoice_id)+1,1) from invoice_sale").Rows[0][0].ToString();
                     AddInvoiceParameters(tbl.Rows[i], "  فاتورة مرتجع بيع رقم  ");
-                    DB.Run("insert into invoice_sale values(" + invoice_id + ",@number, @date,@store,'1',@partner,@delegate, N'" + tot_price + "' , '0', N'" + tot_price + "', N'" + tot_price + "', @statement ,'saleback'," + frmlogin.branch + " ,'','',@user,'1')", true);
+                    DB.Run("insert into invoice_sale values(" + invoice_id + ",@number, @date,@store,'1',@partner,@delegate, N'" + tot_price + "' , '0', N'" + tot_price + "', N'" + tot_price + "', @statement ,'saleback'," + frmlogin.branch + " ,'','',@user,'1', @date,'True')", true);
                 }
                 MessageBox.Show("تم  ضبط  م البيع", "حساباتى", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            catch { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
 
             try
             {
@@ -253,8 +255,8 @@ namespace DorbeRio
 
                 MessageBox.Show("تم  ضبط الشراء", "حساباتى", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            catch
-            { }
+            catch (Exception ex)
+            { MessageBox.Show(ex.Message); }
 
             try
             {
@@ -267,7 +269,7 @@ namespace DorbeRio
                     string tot_price = tbl.Rows[i][5].ToString();
                     string invoice_id = DB.GetData("select IsNull( max(invoice_id)+1,1) from invoice_buy").Rows[0][0].ToString();
 
-                    AddInvoiceParameters(tbl.Rows[i], "  فاتورة شراء رقم  ");
+                    AddInvoiceParameters(tbl.Rows[i], "  فاتورة مرتجع شراء رقم  ");
 
                     DB.Run("insert into invoice_buy values(" + invoice_id + ",@number" +
                         ", @date,@partner,'" + tot_price + "',"
@@ -276,8 +278,8 @@ namespace DorbeRio
                 }
                 MessageBox.Show("تم  ضبط م الشراء", "حساباتى", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            catch
-            { }
+            catch (Exception ex)
+            { MessageBox.Show(ex.Message); }
 
 
         }
@@ -302,6 +304,9 @@ namespace DorbeRio
             DB.Run("delete from  employee_image", true);
             DB.Run("delete from  login_program where employee_cod<> 1", true);
             DB.Run("delete from  prmissions where user_cod<> 1", true);
+
+            DB.Run("delete from  color", true);
+            DB.Run("delete from  size", true);
 
             DB.Run("insert into kzna values(1, N'الخزنه الرئيسية', N'0',  1 ,  1)", true);
             DB.Run("insert into store values(1, N'المخزن الرئيسي', N'1', N'1', N'1',2,1)", true);

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SqlClient;
 using System.Drawing;
 using System.Linq;
 using System.Management;
@@ -64,7 +65,10 @@ namespace DorbeRio
                 int num;
                 if (userName.Rows.Count > 0)
                 {
-                    if (userName.Rows[0][3].ToString() != "1")
+                    // A user exempt from the check who has never had a shift opens one as well, and a
+                    // user who may not log in is refused below before any shift is opened.
+                    if ((userName.Rows[0][3].ToString() != "1" || DB.GetData("select count(*) from shift where cod = @cod", new SqlParameter("@cod", userName.Rows[0][0].ToString())).Rows[0][0].ToString() == "0")
+                        && userName.Rows[0][2].ToString() != "False")
                     {
                         DataTable dataTable = DB.GetData("select end_w from shift where end_w='0' and cod =(select employee_cod from login_program where username='" + cb_User.Text.Replace("'", "''") + "' )");
                         if (dataTable.Rows.Count == 0)
@@ -110,7 +114,7 @@ namespace DorbeRio
 			try
 			{
 				DB.fillcomp("select branch_cod,branch_name from branch", t4, 1);
-				DB.fillcomp("select password,username from login_program", cb_User, 1);
+				DB.fillcomp("select employee_cod,username from login_program", cb_User, 1);
 				if (Settings.Default.LastUser != null)
 				{
 					int num = -1;
@@ -126,7 +130,7 @@ namespace DorbeRio
 				MessageBox.Show("لا يمكن الاتصال بقاعدة البيانات");
 				new DbLoginForm().ShowDialog();
 				Application.Exit();
-				throw;
+				return;
 			}
 		}
 

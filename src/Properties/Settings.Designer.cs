@@ -189,5 +189,17 @@ namespace DorbeRio.Properties {
                 this["LicenseKey"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("00000")]
+        public string ClearDataCode {
+            get {
+                return ((string)(this["ClearDataCode"]));
+            }
+            set {
+                this["ClearDataCode"] = value;
+            }
+        }
     }
 }

@@ -72,6 +72,10 @@ namespace DorbeRio.Tests
                 Ui.Call(frm, "dataGridView1_CellDoubleClick", null, null);
                 Ui.Click(frm, "button2_Click");
                 Assert.Equal(new[] { "1|خدمة|None|بدون مطبخ" }, Rows(dgv));
+                // After a delete the screen adds again.
+                name.Text = "حلويات";
+                Ui.Click(frm, "button1_Click");
+                Assert.Equal(new[] { "1|خدمة|None|بدون مطبخ", "2|حلويات|None|بدون مطبخ" }, Rows(dgv));
             }
             main.Close();
         }
@@ -80,24 +84,29 @@ namespace DorbeRio.Tests
         public void Protected_categories_and_refused_permissions_leave_the_screen_as_it_was()
         {
             string db = TestDb.Fresh();
+            TestDb.Exec(db, "INSERT INTO categorey VALUES (2, N'مشويات', N'None', N'1')");
             var main = Ui.MainWindow();
             var frm = Open<frmcategory>(main);
             var dgv = Ui.Get<DataGridView>(frm, "dgv");
             using (var ui = new Ui())
             {
+                // A built-in category stays protected when its name is edited first.
                 dgv.CurrentCell = dgv.Rows[0].Cells[0];
                 Ui.Call(frm, "dataGridView1_CellDoubleClick", null, null);
+                Ui.Get<TextBox>(frm, "categorey_name").Text = "خدمات";
                 Ui.Click(frm, "button1_Click");
                 Ui.Click(frm, "button2_Click");
                 Assert.Equal(new[] { "لايمكن تعديل هذا التصنيف التصنيف", "لايمكن حذف هذا التصنيف التصنيف" }, ui.Messages);
 
                 TestDb.Exec(db, "INSERT INTO screen VALUES (3, N'التصنيفات'); INSERT INTO prmissions VALUES (1, 3, 'False', 'False', 'False')");
+                dgv.CurrentCell = dgv.Rows[1].Cells[0];
+                Ui.Call(frm, "dataGridView1_CellDoubleClick", null, null);
                 Ui.Get<TextBox>(frm, "categorey_name").Text = "حلويات";
                 Ui.Click(frm, "button1_Click");
                 Assert.Equal("لا تملك الصلاحية للتعديل على هذه الشاشة", ui.Messages.Last());
                 Assert.Equal("تعديل", Ui.Get<Button>(frm, "button1").Text);
                 Assert.Equal("حلويات", Ui.Get<TextBox>(frm, "categorey_name").Text);
-                Assert.Equal("خدمة", TestDb.Scalar("select categorey_name from categorey where categorey_cod = 1"));
+                Assert.Equal("خدمة|مشويات", string.Join("|", TestDb.Query("select categorey_name from categorey order by categorey_cod").Rows.Cast<DataRow>().Select(r => r[0])));
             }
             main.Close();
         }
@@ -114,7 +123,12 @@ namespace DorbeRio.Tests
             Assert.All(buttons, b => Assert.False(b.Enabled));
             Ui.Get<TextBox>(frm, "textBox1").Text = "0000";
             Assert.All(buttons, b => Assert.False(b.Enabled));
+            // The code is a setting: an installation's own code opens the buttons, and then the
+            // built-in one does not.
+            Properties.Settings.Default.ClearDataCode = "7391";
             Ui.Get<TextBox>(frm, "textBox1").Text = "00000";
+            Assert.All(buttons, b => Assert.False(b.Enabled));
+            Ui.Get<TextBox>(frm, "textBox1").Text = "7391";
             Assert.All(buttons, b => Assert.True(b.Enabled));
             using (var ui = new Ui())
             {
@@ -123,6 +137,7 @@ namespace DorbeRio.Tests
             }
             Assert.Equal(0, TestDb.Scalar("select count(*) from list"));
             Assert.Equal(0, TestDb.Scalar("select count(*) from solf"));
+            Assert.Equal("1|خدمة |2|خدمة توصيل", string.Join("|", TestDb.Query("select item_cod, item_name from item order by item_cod").Rows.Cast<DataRow>().SelectMany(r => r.ItemArray)));
             Assert.Equal("admin", TestDb.Scalar("select username from login_program"));
             Assert.Equal(new[] { "مدير فرع", "مندوب", "مدير مخزن", "دليفري", "كاشير" },
                 TestDb.Query("select employee_name from employee order by employee_cod").Rows.Cast<DataRow>().Select(r => r[0]));
@@ -160,6 +175,21 @@ namespace DorbeRio.Tests
                 Assert.Equal(new[] { "تم مسح الداتا", "تم التعديل", "ربما تكون الخانة موجوده من قبل", "تم اضافة المستطيل الابيض" }, ui.Messages);
             }
             Assert.Equal(0xFF, ((byte[])TestDb.Scalar("select White_rectangle from mycompany"))[0]);
+            main.Close();
+        }
+
+        [Fact]
+        public void The_scissors_form_opens_and_a_chosen_colour_finds_the_items_code()
+        {
+            string db = TestDb.Fresh();
+            TestDb.Exec(db, "CREATE TABLE Items (id int, Name nvarchar(100), Size nvarchar(50)); INSERT INTO Items VALUES (4, N'قميص احمر', N'L'), (5, N'قميص ازرق', N'L')");
+            var main = Ui.MainWindow();
+            var frm = Open<frmFromScissors>(main);
+            Ui.Get<ComboBox>(frm, "item_name").Text = "قميص";
+            Ui.Get<ComboBox>(frm, "item_size").Text = "L";
+            Ui.Get<ComboBox>(frm, "item_color").Text = "ازرق";
+            Ui.Call(frm, "t6_SelectedIndexChanged", null, EventArgs.Empty);
+            Assert.Equal("5", Ui.Get<TextBox>(frm, "item_cod").Text);
             main.Close();
         }
     }

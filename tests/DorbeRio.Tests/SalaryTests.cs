@@ -65,6 +65,18 @@ namespace DorbeRio.Tests
             Assert.Equal(2, Ui.Get<DataGridView>(frm, "dgv").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
             var row = TestDb.Query("select mplg, byan, kz, Shift_Id from solf where byan = N'سلفة ثانية'").Rows[0];
             Assert.Equal(new object[] { 250.0, "سلفة ثانية", "1", 1 }, row.ItemArray);
+
+            // Advances with decimals, then no salary at all: each employee shows a balance of its own.
+            string db = Properties.Settings.Default.DB_Name;
+            TestDb.Exec(db, $"INSERT INTO solf (name, mplg, dat, branch_cod) VALUES (N'دليفري', 0.5, '{ThisMonth}/04', 1)");
+            var employee = Ui.Get<ComboBox>(frm, "cb_Employee");
+            Ui.Focus(employee);
+            employee.SelectedIndex = employee.FindStringExact("دليفري");
+            Assert.Equal(new[] { "2000", "300.5", "1699.5" }, Totals(frm));
+            TestDb.Exec(db, "UPDATE employee SET mortp = '' WHERE employee_cod = 2");
+            employee.SelectedIndex = employee.FindStringExact("مدير فرع");
+            employee.SelectedIndex = employee.FindStringExact("دليفري");
+            Assert.Equal(new[] { "", "300.5", "-300.5" }, Totals(frm));
             main.Close();
         }
 
@@ -97,6 +109,14 @@ namespace DorbeRio.Tests
             var (main, frm) = Open();
             Choose(frm, "مدير فرع");
             var dgv = Ui.Get<DataGridView>(frm, "dgv");
+            // A month with no advances has nothing to delete.
+            Ui.Get<DateTimePicker>(frm, "dat").Value = DateTime.Now.AddMonths(-3);
+            using (var ui = new Ui(answer: text => { KeepFocused(dgv); return DialogResult.Yes; }))
+            {
+                Ui.Focus(dgv);
+                Ui.Click(frm, "حذفToolStripMenuItem_Click");
+            }
+            Ui.Get<DateTimePicker>(frm, "dat").Value = DateTime.Now;
             using (var ui = new Ui(answer: text => DialogResult.No))
             {
                 Ui.Focus(dgv);

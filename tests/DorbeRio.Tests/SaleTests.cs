@@ -126,6 +126,9 @@ namespace DorbeRio.Tests
                 discount.Text = "5";
                 Assert.Equal(new[] { "55", "5", "5", "0", "55" }, Totals(frm));
                 Assert.Equal(new object[] { "5", "55" }, TestDb.Query("select invoice_discount, invoice_total from invoice_sale where invoice_number = 1").Rows[0].ItemArray);
+                discount.Text = "5.5";
+                Ui.Click(frm, "q_ksm_Leave");
+                Assert.Equal(new[] { "55", "5.5", "4.95", "0", "54.45" }, Totals(frm));
                 discount.Text = "20";
                 Ui.Click(frm, "q_ksm_Leave");
                 Assert.Equal("لا تستطيع تجاوز حد الخصم المسموح 15", ui.Messages.Last());
@@ -222,6 +225,40 @@ namespace DorbeRio.Tests
             Ui.Call(frm, "table_Click", tables.Controls["tb2"], EventArgs.Empty);
             Assert.Equal(("1", 2), (Text(frm, "invoice_number"), Lines(frm).Length));
             Assert.Equal(totals, Totals(frm));
+            Close(main, frm);
+        }
+
+        [Fact]
+        public void A_long_order_prints_each_line_once_over_its_pages()
+        {
+            var (main, frm) = Open();
+            Ui.Call(frm, "table_Click", C<Panel>(frm, "panl1").Controls["tb2"], EventArgs.Empty);
+            var quantities = Enumerable.Range(101, 45).Select(n => n.ToString()).ToArray();
+            foreach (string quantity in quantities)
+                AddFromCombo(frm, "شاورما", quantity);
+            // A print that would not end is stopped after six pages.
+            foreach (string name in new[] { "KitchenPrinter", "printStyle2" })
+            {
+                var doc = C<System.Drawing.Printing.PrintDocument>(frm, name);
+                int pages = 0;
+                doc.BeginPrint += (s, e) => pages = 0;
+                doc.PrintPage += (s, e) => { if (++pages == 6) e.HasMorePages = false; };
+            }
+            using (new Ui())
+            {
+                foreach (string print in new[] { "BtnKitchen_Click", "btn_PrintRcpt_Click" })
+                {
+                    var before = Printed.Before();
+                    Ui.Click(frm, print);
+                    // 41 lines to a page (under Mono the last of them fall below the PDF's edge, see
+                    // the README): the second page goes on from the 42nd line, and no line is printed twice.
+                    var pages = Printed.Since(before, 1).Single().Split('\f');
+                    Assert.Equal(3, pages.Length);
+                    Assert.Equal(quantities.Skip(41), Quantities(pages[1]));
+                    var printed = Quantities(pages[0]).Concat(Quantities(pages[1])).ToList();
+                    Assert.Equal(printed.Distinct(), printed);
+                }
+            }
             Close(main, frm);
         }
 

@@ -30,6 +30,8 @@ namespace DorbeRio.Tests
                 var login = (frmlogin)f;
                 var user = Ui.Get<ComboBox>(login, "cb_User");
                 user.SelectedIndex = user.FindStringExact("admin");
+                // The list holds each user's code, not the password.
+                Assert.Equal("1", user.SelectedValue.ToString());
                 Ui.Get<TextBox>(login, "txt_Pass").Text = "1234";
                 Ui.Click(login, "button1_Click");
             }))
@@ -133,6 +135,36 @@ namespace DorbeRio.Tests
         }
 
         [Fact]
+        public void A_user_exempt_from_the_shift_check_who_never_had_a_shift_opens_one_to_log_in()
+        {
+            TestDb.Fresh();
+            TestDb.Exec(Properties.Settings.Default.DB_Name, "INSERT INTO login_program VALUES (7, N'manager', 'True', N'1', N'm', 1, 1, 1)");
+            Form1.username2 = null;
+            Form1.shift = 0;
+            using (var ui = new Ui(f =>
+            {
+                if (f is frm_shift2 open)
+                {
+                    Ui.Get<TextBox>(open, "balance").Text = "50";
+                    Ui.Click(open, "button1_Click");
+                    return;
+                }
+                var user = Ui.Get<ComboBox>(f, "cb_User");
+                user.SelectedIndex = user.FindStringExact("manager");
+                Ui.Get<TextBox>(f, "txt_Pass").Text = "m";
+                Ui.Click(f, "button1_Click");
+            }))
+            {
+                var main = new Form1();
+                main.Show();
+                Assert.Equal(new[] { typeof(frmlogin), typeof(frm_shift2) }, ui.Dialogs.Select(d => d.GetType()));
+                Assert.Equal(("manager", 7), (Form1.username2, Form1.username));
+                Assert.Equal(new object[] { 7, "0", 50.0 }, TestDb.Query("select cod, end_w, kz from shift where id = " + Form1.shift).Rows[0].ItemArray);
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void Login_without_a_reachable_database_server_opens_the_connection_dialog()
         {
             TestDb.Fresh();
@@ -209,10 +241,8 @@ namespace DorbeRio.Tests
                     }
                 }))
                 {
-                    // The first start ends in the exception that frmlogin_Load throws again after the
-                    // connection dialog.
-                    try { AppDomain.CurrentDomain.ExecuteAssembly(typeof(Form1).Assembly.Location); }
-                    catch (Exception) when (server != null) { }
+                    // The first start ends once the connection dialog has saved the server.
+                    AppDomain.CurrentDomain.ExecuteAssembly(typeof(Form1).Assembly.Location);
                     closeMain.Stop();
                     return ui.Messages.Concat(new[] { user, Properties.Settings.Default.KitchenPr }).ToArray();
                 }

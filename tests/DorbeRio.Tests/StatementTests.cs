@@ -48,9 +48,10 @@ namespace DorbeRio.Tests
         {
             var (main, frm) = Open();
             Show(frm);
+            // The previous balance, the sale before the range, closes the list as a debt.
             Assert.Equal(new[] { $"15|{Day(-3)}|15|0|فاتورة مرتجع بيع رقم 3|3", $"-15|{Day(-5)}|20|50|فاتورة بيع رقم 9|",
-                                 $"-115|{Day(-10)}|0|100|فاتورة بيع رقم 8|4" }, Lines(frm));
-            Assert.Equal("الرصيد خلال هذه المدة   :  -115", Ui.Get<Label>(frm, "label2").Text);
+                                 $"-115|{Day(-10)}|0|100|فاتورة بيع رقم 8|4", "-145||0|30|رصيد سابق|" }, Lines(frm));
+            Assert.Equal("الرصيد خلال هذه المدة   :  -145", Ui.Get<Label>(frm, "label2").Text);
             Assert.Equal("الرصيد النهائي   :  -145", Ui.Get<Label>(frm, "label7").Text);
 
             using (var ui = new Ui(f =>
@@ -69,6 +70,13 @@ namespace DorbeRio.Tests
             Show(frm);
             Assert.Equal($"60|{DateTime.Today:yyyy/MM/dd}|60|0|سداد نقدي|", Lines(frm)[0]);
             Assert.Equal("الرصيد النهائي   :  -85", Ui.Get<Label>(frm, "label7").Text);
+
+            // A customer who is also a supplier has the purchases in the same statement.
+            TestDb.Exec(Properties.Settings.Default.DB_Name, "INSERT INTO supplier VALUES (3, N'سامي', N'', N'', N'', N'3', N'0', N'', N'', 1);" +
+                $"INSERT INTO invoice_buy (supplier_cod, invoice_number, invoice_date, Creditor, debtor, statement, invoice_type, branch_cod) VALUES (3, 5, '{Day(-2)}', N'40', N'0', N'فاتورة شراء رقم 5', N'buy', 1)");
+            Show(frm);
+            Assert.Contains(Lines(frm), l => l.EndsWith($"|{Day(-2)}|40|0|فاتورة شراء رقم 5|"));
+            Assert.Contains(Lines(frm), l => l.EndsWith($"|{Day(-10)}|0|100|فاتورة بيع رقم 8|4"));
             main.Close();
         }
 
@@ -76,10 +84,19 @@ namespace DorbeRio.Tests
         public void The_statement_prints_and_opens_as_a_report()
         {
             var (main, frm) = Open();
+            // 22 more sales make 26 lines, 20 to a page: each line is printed once.
+            TestDb.Exec(Properties.Settings.Default.DB_Name, "INSERT INTO invoice_sale (invoice_number, invoice_date, customer_cod, Creditor, debtor, status, invoice_type, branch_cod) VALUES " +
+                string.Join(", ", Enumerable.Range(101, 22).Select(n => $"({n}, '{Day(-15)}', 2, N'0', N'1', N'فاتورة بيع رقم {n}', N'sale', 1)")));
             Show(frm);
             var before = Printed.Before();
             Ui.Click(frm, "button3_Click");
-            Assert.Contains("DorbeRio", Printed.Since(before, 1).Single());
+            var pages = Printed.Since(before, 1).Single().Split('\f').Select(p => p.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).ToArray();
+            Assert.Contains("DorbeRio", pages[0]);
+            // The second page goes on from the 21st line (under Mono the last lines of a full page
+            // fall below the PDF's edge, see the README), and no line is printed twice.
+            Assert.Equal(3, pages.Length);
+            Assert.Contains("-133", pages[1]);
+            Assert.All(Enumerable.Range(116, 22), n => Assert.True(pages.SelectMany(p => p).Count(t => t == "-" + n) <= 1));
 
             Ui.Click(frm, "button6_Click");
             var report = Application.OpenForms.OfType<frmPrintCustomerReport>().Single();

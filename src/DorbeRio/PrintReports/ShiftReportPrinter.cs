@@ -10,8 +10,9 @@ namespace DorbeRio.PrintReports
 
 {
     /// <summary>
-    /// Lays out one flowing receipt page for a shift's item sales. Widths come from millimetres
-    /// converted at the printer's real DPI, so the layout is the same at any printer resolution.
+    /// Lays out a flowing receipt page for a shift's item sales, going on to another page when its
+    /// rows do not fit on one. Widths come from millimetres converted at the printer's real DPI, so
+    /// the layout is the same at any printer resolution.
     /// </summary>
     public class ShiftReportPrinter
     {
@@ -33,6 +34,10 @@ namespace DorbeRio.PrintReports
         private readonly string _cashAccount;
         private readonly string _shiftStart;
         private readonly string _shiftEnd;
+
+        // The row that the next page starts from, and the totals of the rows printed so far.
+        private int _nextRow;
+        private decimal[] _totals;
 
         /// <summary>
         /// A column of the report's table: its heading, its share of the printable width, and the
@@ -104,6 +109,8 @@ namespace DorbeRio.PrintReports
                 pd.PrintController = new StandardPrintController();
 
             pd.PrintPage += OnPrintPage;
+            // Each print, and each print from the preview, starts from the first row.
+            pd.BeginPrint += (s, e) => { _nextRow = 0; _totals = null; };
 
             if (_preview)
             {
@@ -114,11 +121,13 @@ namespace DorbeRio.PrintReports
                     Height = 800
                 };
                 preview.ShowDialog();
+                preview.Dispose();
             }
             else
             {
                 pd.Print();
             }
+            pd.Dispose();
         }
 
         private void OnPrintPage(object sender, PrintPageEventArgs e)
@@ -207,9 +216,9 @@ namespace DorbeRio.PrintReports
             // صفوف الجدول
             float rowGap = 3f;
 
-            decimal[] totals = new decimal[columns.Length];
+            decimal[] totals = _totals = _totals ?? new decimal[columns.Length];
 
-            for (int i = 0; i < _data.Rows.Count; i++)
+            for (int i = _nextRow; i < _data.Rows.Count; i++)
             {
                 var r = _data.Rows[i];
 
@@ -219,8 +228,6 @@ namespace DorbeRio.PrintReports
 
                 // نحاول أسماء الأعمدة الظاهرة في الاستعلام
                 decimal[] values = columns.Select(c => TryDec(r, c.Names)).ToArray();
-                for (int c = 1; c < columns.Length; c++)
-                    totals[c] += values[c];
 
                 // The measurement uses the same width as the drawing rectangle (column minus 8 px
                 // padding), so a wrapped name gets enough row height.
@@ -228,9 +235,11 @@ namespace DorbeRio.PrintReports
                 float rowH = Math.Max(nameSize.Height + 6f, cellFont.GetHeight(g) + 6f);
 
                 // Space for the totals line plus 24 px is reserved below each row. When the next
-                // row would cut into it, drawing stops and another page is requested.
-                if (y + rowH + totalFont.GetHeight(g) + 24f > e.MarginBounds.Bottom)
+                // row would cut into it, drawing stops and another page goes on from this row. The
+                // page's bottom, in hundredths of an inch, is turned into pixels first.
+                if (y + rowH + totalFont.GetHeight(g) + 24f > e.MarginBounds.Bottom / 100f * g.DpiY)
                 {
+                    _nextRow = i;
                     e.HasMorePages = true;
                     return;
                 }
@@ -244,6 +253,8 @@ namespace DorbeRio.PrintReports
                         new RectangleF(xs[c] + (c == 0 ? 4f : 2f), y + 2f, widths[c] - (c == 0 ? 8f : 4f), rowH - 4f), Align(c));
                 }
 
+                for (int c = 1; c < columns.Length; c++)
+                    totals[c] += values[c];
                 y += rowH + rowGap;
             }
 
@@ -253,7 +264,7 @@ namespace DorbeRio.PrintReports
                 g.DrawString(c == 0 ? "الإجمالي" : totals[c].ToString("0.###"), totalFont, Brushes.Black,
                     new RectangleF(xs[c] + (c == 0 ? 4f : 2f), y, widths[c] - (c == 0 ? 8f : 4f), totalFont.GetHeight(g) + 4f), Align(c));
 
-            // صفحة واحدة
+            // آخر صفحة
             e.HasMorePages = false;
         }
 

@@ -31,6 +31,7 @@ namespace MetroFramework.Controls
             base.OnPaint(pevent);
             // Restores the saved transform so later painting is not rotated.
             g.Transform = savedTransform;
+            savedTransform.Dispose();
         }
     }
 }
