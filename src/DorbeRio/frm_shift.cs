@@ -177,8 +177,8 @@ namespace DorbeRio
                         button3.Enabled = true;
                         // The transfer and the shortfall go to the closed shift, its user and its
                         // cash box, which may be another user's than the one logged in.
-                        string shift = ShiftNumber(num.Text), kzCode = ShiftKzCode();
-                        var notes = "مبلغ اغلاق وردية رقم "+shift+" للمستخدم "+user.Text+ " تم تحويله من الخزنة "+DB.GetKznaName(kzCode);
+                        string shift = ShiftNumber(num.Text), kzCode = ShiftKzCode(), kzName = DB.GetKznaName(kzCode);
+                        var notes = "مبلغ اغلاق وردية رقم "+shift+" للمستخدم "+user.Text+ " تم تحويله من الخزنة "+kzName;
                         var min_balance = double.Parse(DB.GetData("select value from setting where name = 'Min_Kz_Balance' ").Rows[0][0].ToString());
                         var transfer_amount = (double)double.Parse(wared.Text) - min_balance;
                         var ReportEmail = DB.GetData("select value from setting where name = 'ReportEmail' ").Rows[0][0].ToString();
@@ -196,7 +196,7 @@ namespace DorbeRio
                             if (diff < 0)
                             {
                                 MessageBox.Show("الرصيد الحالي أقل من الرصيد المطلوب");
-                                notes = $"خصم فرق مبلغ اغلاق وردية رقم {shift}للمستخدم {user.Text} تم تحويله من الخزنة  {DB.GetKznaName(kzCode)}";
+                                notes = $"خصم فرق مبلغ اغلاق وردية رقم {shift}للمستخدم {user.Text} تم تحويله من الخزنة  {kzName}";
                                 DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values ('" + user.Text + "' ,'" + -diff + "' ,'" + DateTime.Now.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,'" + notes + "' ," + frmlogin.branch.ToString() + ",'" + kzCode + "'," + this.timeNow + " , "+shift+")", true);
                             }
                         }
