@@ -10,7 +10,8 @@ using DorbeRio.Properties;
 namespace DorbeRio
 {
     /// <summary>
-    /// The sale screen: its constructor, state, Load and the methods the other two parts call.
+    /// The sale screen's invoice: its constructor, state, Load, order type, new and closed invoices,
+    /// lines, hall tables and item buttons, which the other two parts call.
     /// </summary>
     public partial class frmFiresSale : Form
     {

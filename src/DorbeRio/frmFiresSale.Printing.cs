@@ -11,6 +11,9 @@ using System.Drawing.Printing;
 
 namespace DorbeRio
 {
+    /// <summary>
+    /// The sale screen's receipt and kitchen ticket, and the dragging of the hall tables' panel.
+    /// </summary>
     public partial class frmFiresSale : Form
     {
         /// <summary>
