@@ -127,10 +127,10 @@ namespace DorbeRio
 
 
 
-            float stockId = (float)dgv.Rows.Count * 40;
+            float stockId = dgv.Rows.Count * 40;
 
             // The frame holds the header and the rows left from this page's first row, 20 at most.
-            float aaa = (float)(dgv.Rows.Count - i);
+            float aaa = dgv.Rows.Count - i;
             if (aaa > 21)
             {
                 stockId = 840;

@@ -27,7 +27,7 @@ namespace DorbeRio
             Font f2 = new Font("Arial", 12, FontStyle.Bold);
             Font f3 = new Font("Arial", 10, FontStyle.Bold);
             string mycompany = DB.GetData("select mycompany_name from mycompany").Rows[0][0].ToString();
-            string myinvoice = " رقم الفاتورة : " + invoice_number2.Text.ToString();
+            string myinvoice = " رقم الفاتورة : " + invoice_number2.Text;
             string cus = "اسم العميل : " + customer_cod.Text;
             string cashier = " الكاشير:  " + Form1.username2;
             string invoice2 = invoice_date.Value.ToString("ddd   yyyy/MM/dd") + " _ " + lbltime.Text;
@@ -42,12 +42,12 @@ namespace DorbeRio
             stradress1 = "";
             countWord = 0;
 
-            if (phone.ToList<char>().Count > 1)
+            if (phone.ToList().Count > 1)
             {
 
-                if (phone.ToList<char>().Count > 30)
+                if (phone.ToList().Count > 30)
                 {
-                    this.stradress2 = phone.Split(new char[1]{ ' ' });
+                    this.stradress2 = phone.Split(' ');
                     foreach (string s in this.stradress2)
                     {
 
@@ -64,7 +64,7 @@ namespace DorbeRio
 
             string phone2 = "";
 
-            if (phone.ToList<char>().Count > 1) phone2 = "هاتف العميل : " + txtFon.Text;
+            if (phone.ToList().Count > 1) phone2 = "هاتف العميل : " + txtFon.Text;
 
             SizeF sizeFcompany = e.Graphics.MeasureString(mycompany, f1);
             SizeF sizeFmyinvoice = e.Graphics.MeasureString(myinvoice, f1);
@@ -90,7 +90,7 @@ namespace DorbeRio
 
             if (lbl.Text == "1")
             {
-                if (cb_Delivery.Text.ToList<char>().Count > 1)
+                if (cb_Delivery.Text.ToList().Count > 1)
                 {
                     s1 = "الديلفري :" + cb_Delivery.Text + "     " + cashier; y = margin * 36;
                 }
@@ -274,7 +274,7 @@ namespace DorbeRio
             }
 
             Profit = (float.Parse(price) - float.Parse(price_buy)).ToString();
-            float totla = float.Parse(price) * float.Parse((frmSize.item_add));
+            float totla = float.Parse(price) * float.Parse(frmSize.item_add);
 
         }
 
@@ -329,7 +329,7 @@ namespace DorbeRio
                 }
 
                 Profit = (float.Parse(price) - float.Parse(price_buy)).ToString();
-                float totla = float.Parse(price) * float.Parse((frmSize.item_add));
+                float totla = float.Parse(price) * float.Parse(frmSize.item_add);
                 InsertItem(totla);
                 txt_item_notes.Text = "";
             }
@@ -485,7 +485,7 @@ namespace DorbeRio
                 bool stat = false;
                 try
                 {
-                    stat = bool.Parse(DB.GetData("select stat,fatora from tawelh where num=" + lbl_Table_no.Text.ToString() + " ").Rows[0][0].ToString());
+                    stat = bool.Parse(DB.GetData("select stat,fatora from tawelh where num=" + lbl_Table_no.Text + " ").Rows[0][0].ToString());
                 }
                 catch (Exception)
                 {

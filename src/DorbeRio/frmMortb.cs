@@ -9,7 +9,7 @@ namespace DorbeRio
 {
   public class frmMortb : Form
   {
-    private IContainer components = (IContainer) null;
+    private IContainer components = null;
     private PictureBox pictureBox5;
     private DataGridView dgv;
     private Label label5;
@@ -55,7 +55,7 @@ namespace DorbeRio
     private void frmMortb_Load(object sender, EventArgs e)
     {
       DB.fillcomp("select kz_cod,kz_name from kzna", this.kz, 1);
-      DB.fillcomp("select employee_cod,employee_name from employee where branch_cod= " + (object) frmlogin.branch + "  ", this.cb_Employee, 1);
+      DB.fillcomp("select employee_cod,employee_name from employee where branch_cod= " + frmlogin.branch + "  ", this.cb_Employee, 1);
     }
 
     private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
@@ -65,7 +65,7 @@ namespace DorbeRio
       if (!this.cb_Employee.Focused)
         return;
       // Rows[0] assumes the employee exists in this branch; an empty result throws.
-      this.t1.Text = DB.GetData("select mortp from employee where employee_cod=" + this.cb_Employee.SelectedValue?.ToString() + " and branch_cod= " + (object) frmlogin.branch + "").Rows[0][0].ToString();
+      this.t1.Text = DB.GetData("select mortp from employee where employee_cod=" + this.cb_Employee.SelectedValue?.ToString() + " and branch_cod= " + frmlogin.branch + "").Rows[0][0].ToString();
       this.fill();
     }
 
@@ -81,7 +81,7 @@ namespace DorbeRio
       {
         // The "yyyy/MM/dd" format with '-' turned into '/' keeps stored dates in the slash form
         // that fill and the report search with LIKE.
-        DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values (N'" + Esc(this.cb_Employee.Text) + "' ,'" + Esc(this.mplg.Text) + "' ,'" + this.yom.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,N'" + Esc(this.byan.Text) + "' ," + (object) frmlogin.branch + ",'" + (object) Form1.kzna_code + "'," + this.timeNow + " , " + (object) Form1.shift + ")", true);
+        DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values (N'" + Esc(this.cb_Employee.Text) + "' ,'" + Esc(this.mplg.Text) + "' ,'" + this.yom.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,N'" + Esc(this.byan.Text) + "' ," + frmlogin.branch + ",'" + Form1.kzna_code + "'," + this.timeNow + " , " + Form1.shift + ")", true);
         this.fill();
       }
     }
@@ -90,7 +90,7 @@ namespace DorbeRio
     {
       // Both totals go through float.Parse, so an empty or non-numeric t2 or t3 throws here; t3
       // is empty when fill could not parse the salary.
-      if ((double) float.Parse(this.t2.Text) > (double) float.Parse(this.t3.Text))
+      if (float.Parse(this.t2.Text) > float.Parse(this.t3.Text))
         MessageBox.Show("لايمكن ان تكون السلفة اكبر من الباقي من المرتب");
       else if (DateTime.Now.Year * 12 + DateTime.Now.Month < this.dat.Value.Year * 12 + this.dat.Value.Month)
       {
@@ -100,8 +100,8 @@ namespace DorbeRio
       {
         // A zero or negative balance writes no row, but the confirmation below still shows and the
         // month picker still resets.
-        if ((double) float.Parse(this.t3.Text) > 0.0)
-          DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values (N'" + Esc(this.cb_Employee.Text) + "' ,'" + Esc(this.t3.Text) + "' ,'" + this.yom.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,N'باقي مرتب شهر  " + this.dat.Value.ToString("yyyy/MM") + "'," + (object) frmlogin.branch + ",'" + (object) Form1.kzna_code + "'," + this.timeNow + ", " + (object) Form1.shift + ")", true);
+        if (float.Parse(this.t3.Text) > 0)
+          DB.Run("insert into solf (name,mplg,dat,byan,branch_cod,kz,time,Shift_Id) values (N'" + Esc(this.cb_Employee.Text) + "' ,'" + Esc(this.t3.Text) + "' ,'" + this.yom.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' ,N'باقي مرتب شهر  " + this.dat.Value.ToString("yyyy/MM") + "'," + frmlogin.branch + ",'" + Form1.kzna_code + "'," + this.timeNow + ", " + Form1.shift + ")", true);
         MessageBox.Show("تم صرف باقي مرتب شهر " + this.dat.Value.ToString("yyyy/MM") + " في حساب شهر " + this.yom.Value.ToString("yyyy/MM"));
         // Resetting the month raises dat_ValueChanged, which refills the grid, so the fill call
         // below repeats that work.
@@ -134,8 +134,8 @@ namespace DorbeRio
     {
       // Entries are matched by employee name, not code, and by a "yyyy/MM" substring of the stored
       // date, which only works while inserts keep writing dates with slashes.
-      DataTable data = DB.GetData("select mplg,dat,time,byan,id from solf where name=N'" + Esc(this.cb_Employee.Text) + "' and dat like'%" + this.dat.Value.ToString("yyyy/MM") + "%' and branch_cod=" + (object) frmlogin.branch + " ");
-      this.dgv.DataSource = (object) data;
+      DataTable data = DB.GetData("select mplg,dat,time,byan,id from solf where name=N'" + Esc(this.cb_Employee.Text) + "' and dat like'%" + this.dat.Value.ToString("yyyy/MM") + "%' and branch_cod=" + frmlogin.branch + " ");
+      this.dgv.DataSource = data;
       // sumDGV leaves its total in Class1.x, so this read must follow that call directly.
       Class1.sumDGV(this.dgv, 0);
       this.t2.Text = Class1.x.ToString();
@@ -171,7 +171,7 @@ namespace DorbeRio
     {
       // Salaries are looked up by employee name, and the month filter uses the same "yyyy/MM"
       // substring as fill.
-      DataTable data = DB.GetData("select  name,(select mortp from employee where employee_name=solf.name)as mortp ,sum(mplg)as mplg ,((select mortp from employee where employee_name=solf.name) - sum(mplg)) as baqy,'" + this.dat.Value.ToString("yyyy/MM") + "' as dat from solf where  dat like'%" + this.dat.Value.ToString("yyyy/MM") + "%' and branch_cod=" + (object) frmlogin.branch + " group by name");
+      DataTable data = DB.GetData("select  name,(select mortp from employee where employee_name=solf.name)as mortp ,sum(mplg)as mplg ,((select mortp from employee where employee_name=solf.name) - sum(mplg)) as baqy,'" + this.dat.Value.ToString("yyyy/MM") + "' as dat from solf where  dat like'%" + this.dat.Value.ToString("yyyy/MM") + "%' and branch_cod=" + frmlogin.branch + " group by name");
       ReportDataSource dataSource = new ReportDataSource("DataSet1", data);
       frmRep_print frmRepPrint = new frmRep_print();
       frmRepPrint.reportViewer1.LocalReport.DataSources.Clear();
@@ -191,7 +191,7 @@ namespace DorbeRio
 
     private void InitializeComponent()
     {
-      this.components = (IContainer) new System.ComponentModel.Container();
+      this.components = new System.ComponentModel.Container();
       ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof (frmMortb));
       this.dgv = new DataGridView();
       this.label5 = new Label();
@@ -232,7 +232,7 @@ namespace DorbeRio
       this.SuspendLayout();
       this.dgv.BackgroundColor = Color.LightSteelBlue;
       this.dgv.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-      this.dgv.Columns.AddRange((DataGridViewColumn) this.Column1, (DataGridViewColumn) this.Column2, (DataGridViewColumn) this.Column5, (DataGridViewColumn) this.Column3, (DataGridViewColumn) this.Column4);
+      this.dgv.Columns.AddRange(this.Column1, this.Column2, this.Column5, this.Column3, this.Column4);
       this.dgv.Location = new Point(12, 135);
       this.dgv.Name = nameof (dgv);
       this.dgv.RightToLeft = RightToLeft.Yes;
@@ -372,9 +372,9 @@ namespace DorbeRio
       this.button1.Text = "صرف باقي المرتب";
       this.button1.UseVisualStyleBackColor = false;
       this.button1.Click += new EventHandler(this.button1_Click);
-      this.contextMenuStrip3.Items.AddRange(new ToolStripItem[1]
+      this.contextMenuStrip3.Items.AddRange(new ToolStripItem[]
       {
-        (ToolStripItem) this.حذفToolStripMenuItem
+        this.حذفToolStripMenuItem
       });
       this.contextMenuStrip3.Name = "contextMenuStrip1";
       this.contextMenuStrip3.Size = new Size(102, 28);
@@ -424,7 +424,7 @@ namespace DorbeRio
       this.kz.Size = new Size(44, 27);
       this.kz.TabIndex = 499;
       this.button2.BackColor = Color.Purple;
-      this.button2.ForeColor = Color.FromArgb((int) byte.MaxValue, (int) byte.MaxValue, 192);
+      this.button2.ForeColor = Color.FromArgb(255, 255, 192);
       this.button2.Location = new Point(493, 463);
       this.button2.Name = nameof (button2);
       this.button2.Size = new Size(230, 36);
@@ -463,31 +463,31 @@ namespace DorbeRio
       this.BackColor = Color.White;
       this.BackgroundImageLayout = ImageLayout.Stretch;
       this.ClientSize = new Size(735, 511);
-      this.Controls.Add((Control) this.pictureBox2);
-      this.Controls.Add((Control) this.label40);
-      this.Controls.Add((Control) this.kz);
-      this.Controls.Add((Control) this.label17);
-      this.Controls.Add((Control) this.button2);
-      this.Controls.Add((Control) this.button1);
-      this.Controls.Add((Control) this.button12);
-      this.Controls.Add((Control) this.pictureBox5);
-      this.Controls.Add((Control) this.dgv);
-      this.Controls.Add((Control) this.label5);
-      this.Controls.Add((Control) this.label20);
-      this.Controls.Add((Control) this.byan);
-      this.Controls.Add((Control) this.mplg);
-      this.Controls.Add((Control) this.cb_Employee);
-      this.Controls.Add((Control) this.t2);
-      this.Controls.Add((Control) this.t3);
-      this.Controls.Add((Control) this.t1);
-      this.Controls.Add((Control) this.yom);
-      this.Controls.Add((Control) this.dat);
-      this.Controls.Add((Control) this.label2);
-      this.Controls.Add((Control) this.label4);
-      this.Controls.Add((Control) this.label6);
-      this.Controls.Add((Control) this.label3);
-      this.Controls.Add((Control) this.label7);
-      this.Controls.Add((Control) this.label1);
+      this.Controls.Add(this.pictureBox2);
+      this.Controls.Add(this.label40);
+      this.Controls.Add(this.kz);
+      this.Controls.Add(this.label17);
+      this.Controls.Add(this.button2);
+      this.Controls.Add(this.button1);
+      this.Controls.Add(this.button12);
+      this.Controls.Add(this.pictureBox5);
+      this.Controls.Add(this.dgv);
+      this.Controls.Add(this.label5);
+      this.Controls.Add(this.label20);
+      this.Controls.Add(this.byan);
+      this.Controls.Add(this.mplg);
+      this.Controls.Add(this.cb_Employee);
+      this.Controls.Add(this.t2);
+      this.Controls.Add(this.t3);
+      this.Controls.Add(this.t1);
+      this.Controls.Add(this.yom);
+      this.Controls.Add(this.dat);
+      this.Controls.Add(this.label2);
+      this.Controls.Add(this.label4);
+      this.Controls.Add(this.label6);
+      this.Controls.Add(this.label3);
+      this.Controls.Add(this.label7);
+      this.Controls.Add(this.label1);
       this.DoubleBuffered = true;
       this.Font = new Font("Arial", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte) 0);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;

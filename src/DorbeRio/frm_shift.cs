@@ -180,10 +180,10 @@ namespace DorbeRio
                         string shift = ShiftNumber(num.Text), kzCode = ShiftKzCode(), kzName = DB.GetKznaName(kzCode);
                         var notes = "مبلغ اغلاق وردية رقم "+shift+" للمستخدم "+user.Text+ " تم تحويله من الخزنة "+kzName;
                         var min_balance = double.Parse(DB.GetData("select value from setting where name = 'Min_Kz_Balance' ").Rows[0][0].ToString());
-                        var transfer_amount = (double)double.Parse(wared.Text) - min_balance;
+                        var transfer_amount = double.Parse(wared.Text) - min_balance;
                         var ReportEmail = DB.GetData("select value from setting where name = 'ReportEmail' ").Rows[0][0].ToString();
                         string subject = $"اغلاق وردية رقم {shift} للمستخدم {user.Text}";
-                        if ((bool)bool.Parse(DB.GetData("select value from setting where name = 'IsSendEmail' ").Rows[0][0].ToString()))
+                        if (bool.Parse(DB.GetData("select value from setting where name = 'IsSendEmail' ").Rows[0][0].ToString()))
                         {
                             send_Email(ReportEmail, subject, report);
                         }
@@ -272,17 +272,17 @@ namespace DorbeRio
             SizeF size11 = e.Graphics.MeasureString(str10, printFont);
             float size_right = 5;
 
-            e.Graphics.DrawString(name_comp, printFont3, Brushes.Black, ((float)e.PageBounds.Width - size1.Width + 120) / 2, leftMargin * 4); //header
-            e.Graphics.DrawString(str1, printFont3, Brushes.Black, ((float)e.PageBounds.Width - size2.Width + 120) / 2, leftMargin * 8); //header
+            e.Graphics.DrawString(name_comp, printFont3, Brushes.Black, (e.PageBounds.Width - size1.Width + 120) / 2, leftMargin * 4); //header
+            e.Graphics.DrawString(str1, printFont3, Brushes.Black, (e.PageBounds.Width - size2.Width + 120) / 2, leftMargin * 8); //header
 
-            e.Graphics.DrawString(str2, printFont, Brushes.Black, (float)e.PageBounds.Width - size3.Width - size_right, leftMargin * 12); //header
-            e.Graphics.DrawString(str3, printFont, Brushes.Black, (float)e.PageBounds.Width - size4.Width - size_right, leftMargin * 16); //header
-            e.Graphics.DrawString(str4, printFont, Brushes.Black, (float)e.PageBounds.Width - size5.Width - size_right, leftMargin * 20); //header
-            e.Graphics.DrawString(str5, printFont, Brushes.Black, (float)e.PageBounds.Width - size6.Width - size_right, leftMargin * 24); //header
-            e.Graphics.DrawString(str6, printFont, Brushes.Black, (float)e.PageBounds.Width - size7.Width - size_right, leftMargin * 28); //header
-            e.Graphics.DrawString(str8, printFont, Brushes.Black, (float)e.PageBounds.Width - size9.Width - size_right, leftMargin * 32); //header
-            e.Graphics.DrawString(str9, printFont, Brushes.Black, (float)e.PageBounds.Width - size10.Width - size_right, leftMargin * 36); //header
-            e.Graphics.DrawString(str10, printFont, Brushes.Black, (float)e.PageBounds.Width - size11.Width - size_right, leftMargin * 40); //header
+            e.Graphics.DrawString(str2, printFont, Brushes.Black, e.PageBounds.Width - size3.Width - size_right, leftMargin * 12); //header
+            e.Graphics.DrawString(str3, printFont, Brushes.Black, e.PageBounds.Width - size4.Width - size_right, leftMargin * 16); //header
+            e.Graphics.DrawString(str4, printFont, Brushes.Black, e.PageBounds.Width - size5.Width - size_right, leftMargin * 20); //header
+            e.Graphics.DrawString(str5, printFont, Brushes.Black, e.PageBounds.Width - size6.Width - size_right, leftMargin * 24); //header
+            e.Graphics.DrawString(str6, printFont, Brushes.Black, e.PageBounds.Width - size7.Width - size_right, leftMargin * 28); //header
+            e.Graphics.DrawString(str8, printFont, Brushes.Black, e.PageBounds.Width - size9.Width - size_right, leftMargin * 32); //header
+            e.Graphics.DrawString(str9, printFont, Brushes.Black, e.PageBounds.Width - size10.Width - size_right, leftMargin * 36); //header
+            e.Graphics.DrawString(str10, printFont, Brushes.Black, e.PageBounds.Width - size11.Width - size_right, leftMargin * 40); //header
 
             report = name_comp + Environment.NewLine +
                 str1 + Environment.NewLine +
