@@ -177,8 +177,7 @@ END", conn))
                 cmd.Parameters.AddWithValue("@app", "DorbeRio");
                 cmd.Parameters.AddWithValue("@min", 1);
                 conn.Open();
-                int res = Convert.ToInt32(cmd.ExecuteScalar());
-                return res == 1;
+                return Convert.ToInt32(cmd.ExecuteScalar()) == 1;
             }
         }
 

@@ -351,7 +351,6 @@ ORDER BY invoice_sale.invoice_date DESC;
                         d += double.Parse(row.Cells[2].Value.ToString()) - double.Parse(row.Cells[3].Value.ToString());
 
                         row.Cells[0].Value = d.ToString();
-                        row.Cells[0].Value = d.ToString();
                     }
                 }
                 catch

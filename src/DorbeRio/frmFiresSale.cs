@@ -416,7 +416,7 @@ namespace DorbeRio
 
             List<string> jopList = new List<string>();
             jopList.Add("مدير فرع");
-            jopList.Add("كاشير"); ;
+            jopList.Add("كاشير");
 
 
             if (!jopList.Contains(userJop))

@@ -87,7 +87,6 @@ namespace DorbeRio
             string kzCode = ShiftKzCode();
             DataTable data = DB.GetData(@" select isnull(CONVERT(float,Creditor),0) as c,'0' as d from invoice_sale where shift = '"+shift+@"' and branch_cod="+frmlogin.branch+@" and (invoice_type='sale' or status ='سداد نقدي') UNION ALL  select '0' as c,isnull(CONVERT(float,debtor),0) as d from invoice_sale where shift = '"+shift+@"' and branch_cod="+frmlogin.branch+@" and invoice_type='saleback'  UNION ALL  select  '0' as c,isnull(CONVERT(float,debtor),0) as d from invoice_buy where kz='" + kzCode + "' and branch_cod="+frmlogin.branch+@" and (invoice_type='buy' or statement ='سداد نقدي' ) and Shift_Id= '"+shift+@"' UNION ALL  select  isnull(CONVERT(float,Creditor),0) as c,'0' as d from invoice_buy where kz='" + kzCode + "' and branch_cod="+frmlogin.branch+@" and invoice_type='buyback' and Shift_Id= '"+shift+@"' UNION ALL  select  '0' as c,isnull(CONVERT(float,expenses2_amount),0) as d from expenses2 where Shift_Id= '"+shift+@"'UNION ALL  select '0' as c,isnull(CONVERT(float,mplg),0) as d from solf where Shift_Id= '"+shift+@"' and branch_cod="+frmlogin.branch
                                         );
-            Type T = data.Columns["c"].DataType;
             var sum_c = data.AsEnumerable().Sum(row => row.Field<double>("c"));
             var sum_d = data.AsEnumerable().Sum(row => row.Field<double>("d"));
             return sum_c - sum_d;
@@ -227,8 +226,7 @@ namespace DorbeRio
         {
             get
             {
-                DB db = new DB();
-                return db.timeNow;
+                return new DB().timeNow;
             }
         }
         private void kz_tahweel(double mplg, string men, string ela, string byan, string shiftID)
@@ -251,8 +249,8 @@ namespace DorbeRio
             string str1 = "حساب الوردية رقم:  " + num.Text;
             string str2 = "اسم المستخدم  :  " + user.Text;
             string str3 = "البداية: " + start.Text;
-            string str4 = "الرصيد الافتتاحي:" + double.Parse(kz.Text).ToString("N2"); ;
-            string str5 = "النهاية: " + end.Text; ;
+            string str4 = "الرصيد الافتتاحي:" + double.Parse(kz.Text).ToString("N2");
+            string str5 = "النهاية: " + end.Text;
             string str6 = "الرصيد الفعلي: " + double.Parse(wared.Text).ToString("N2");
             string str7 = "وارد شحن: " + mkn2.Text;
             string str8 = "المبلغ المطلوب: " + double.Parse(egmaly.Text).ToString("N2");

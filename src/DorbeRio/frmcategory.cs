@@ -61,8 +61,7 @@ namespace DorbeRio
             autonum();
             DB.close();
             DB.open();
-            System.Data.DataTable sql3 = DB.GetData("SELECT categorey_cod, categorey_name,categorey_detail, categorey_Main.Name FROM categorey INNER JOIN categorey_Main ON categorey.Main_Cat_ID = categorey_Main.Cat_ID");
-            dgv.DataSource = sql3;
+            dgv.DataSource = DB.GetData("SELECT categorey_cod, categorey_name,categorey_detail, categorey_Main.Name FROM categorey INNER JOIN categorey_Main ON categorey.Main_Cat_ID = categorey_Main.Cat_ID");
 
             foreach (string s in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
             {
@@ -120,8 +119,7 @@ namespace DorbeRio
                 button1.Text = "حفظ";
                 DB.close();                
                 DB.open();
-                System.Data.DataTable sql3 = DB.GetData("SELECT categorey_cod, categorey_name,categorey_detail, categorey_Main.Name FROM categorey INNER JOIN categorey_Main ON categorey.Main_Cat_ID = categorey_Main.Cat_ID");                
-                dgv.DataSource = sql3;                
+                dgv.DataSource = DB.GetData("SELECT categorey_cod, categorey_name,categorey_detail, categorey_Main.Name FROM categorey INNER JOIN categorey_Main ON categorey.Main_Cat_ID = categorey_Main.Cat_ID");
                 autonum();
                 button2.Enabled = false;
             }
@@ -185,8 +183,7 @@ namespace DorbeRio
                 DB.Run("delete from categorey   where categorey_cod=" + categorey_cod.Text + " ", true);
                 if (!DB.prm)
                     return;                
-                    System.Data.DataTable sql3 = DB.GetData("SELECT categorey_cod, categorey_name,categorey_detail, categorey_Main.Name FROM categorey INNER JOIN categorey_Main ON categorey.Main_Cat_ID = categorey_Main.Cat_ID");                
-                    dgv.DataSource = sql3;                
+                    dgv.DataSource = DB.GetData("SELECT categorey_cod, categorey_name,categorey_detail, categorey_Main.Name FROM categorey INNER JOIN categorey_Main ON categorey.Main_Cat_ID = categorey_Main.Cat_ID");
                     autonum();
                     // Back to adding, as after a save.
                     button1.Text = "حفظ";

@@ -119,8 +119,7 @@ namespace DorbeRio
         private void img(int cod)
         {
             DB.com.Parameters.Clear();
-            System.IO.MemoryStream ms;
-            ms = new System.IO.MemoryStream();
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
             pictureBox1.Image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
             DB.com.Parameters.AddWithValue("@img",ms.ToArray());
             DB.Run("insert into employee_image values(" + cod + ",@img)", true);
@@ -185,8 +184,7 @@ namespace DorbeRio
             }
 
             DB.com.Parameters.Clear();
-            System.IO.MemoryStream ms;
-            ms = new System.IO.MemoryStream();
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
             pictureBox1.Image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
             DB.com.Parameters.AddWithValue("@img", ms.ToArray());
             DB.Run("update mycompany set White_rectangle = @img ", true);

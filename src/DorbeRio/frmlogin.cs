@@ -117,8 +117,7 @@ namespace DorbeRio
 				DB.fillcomp("select employee_cod,username from login_program", cb_User, 1);
 				if (Settings.Default.LastUser != null)
 				{
-					int num = -1;
-					num = cb_User.FindString(Settings.Default.LastUser);
+					int num = cb_User.FindString(Settings.Default.LastUser);
 					if (num >= 0)
 					{
 						cb_User.SelectedIndex = num;
