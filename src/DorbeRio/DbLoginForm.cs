@@ -174,8 +174,8 @@ BEGIN
     IF EXISTS (SELECT 1 FROM sys.tables WHERE name='invoice_sale') SELECT 1 ELSE SELECT 0
 END", conn))
             {
-                cmd.Parameters.AddWithValue("@app", "DorbeRio");
-                cmd.Parameters.AddWithValue("@min", 1);
+                cmd.Parameters.AddWithValue("@app", ConnectionConfig.APP_NAME);
+                cmd.Parameters.AddWithValue("@min", ConnectionConfig.MIN_SCHEMA);
                 conn.Open();
                 return Convert.ToInt32(cmd.ExecuteScalar()) == 1;
             }

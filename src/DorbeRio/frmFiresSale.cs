@@ -374,7 +374,7 @@ namespace DorbeRio
         private void ad_KeyPress(object sender, KeyPressEventArgs e)
         {
 
-            if ((e.KeyChar >= 48 && e.KeyChar <= 57) || e.KeyChar == 8)
+            if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == (char)Keys.Back)
             {
                 e.Handled = false;
             }

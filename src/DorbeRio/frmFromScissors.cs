@@ -200,11 +200,11 @@ namespace DorbeRio
         }
 
         /// <summary>
-        /// Only the Enter key (char 13) starts a lookup. Other keys just type into the barcode box.
+        /// Only the Enter key starts a lookup. Other keys just type into the barcode box.
         /// </summary>
         private void t12_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar == (char)13))
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 // Resolves the item's Code from the scanned barcode first. The next query can then
                 // match either by code, colour and size together, or by barcode alone. Apostrophes
