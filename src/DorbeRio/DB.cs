@@ -117,7 +117,7 @@ namespace DorbeRio
         public static void Run(string SQl, bool check_Perm = true)
         {
 
-          string a =Form1.username2;
+          string a =Form1.username;
             // The screen is the MDI child the user is working on, the one addAction logs; its
             // caption is the screen name matched in the screen table.
             Form activeForm = Application.OpenForms["Form1"]?.ActiveMdiChild;
@@ -264,7 +264,7 @@ namespace DorbeRio
 
         public static void addAction(string sql)
         {
-           string a =Form1.username2;
+           string a =Form1.username;
             // The Replace turns dashes into slashes for cultures whose date separator would
             // otherwise appear, giving for example 2024/05/01.
             string dd = DateTime.Now.ToString("yyyy/MM/dd").Replace('-', '/');
@@ -311,7 +311,7 @@ namespace DorbeRio
         /// </summary>
         public static void prmission(ref string SQl)//الصلاحيات
         {
-           string a =Form1.username2;
+           string a =Form1.username;
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
             string c = "";
             if (activeForm != null)
@@ -472,7 +472,7 @@ namespace DorbeRio
         /// </summary>
         public static bool Check_Perm(string permType)
         {
-            string a = Form1.username2;
+            string a = Form1.username;
 
             Form currentFrm = Application.OpenForms["Form1"]?.ActiveMdiChild;
             string formName = "";

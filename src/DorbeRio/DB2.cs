@@ -47,7 +47,7 @@ namespace DorbeRio
         /// </summary>
         public static void Run(string SQl)
         {
-           string a = Form1.username2;
+           string a = Form1.username;
             // The screen name comes from the active MDI child of Form1, as in DB.Run.
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
             string c = "";
@@ -148,7 +148,7 @@ namespace DorbeRio
 
         public static void addAction(string sql)
         {
-           string a = Form1.username2;
+           string a = Form1.username;
             string dd = DateTime.Now.ToString("yyyy/MM/dd").Replace('-', '/');
             string dt = DateTime.Now.ToString("HH:mm:ss");
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
@@ -187,7 +187,7 @@ namespace DorbeRio
         /// </summary>
         public static void prmission(ref string SQl)//الصلاحيات
         {
-           string a = Form1.username2;
+           string a = Form1.username;
             Form activeForm = Application.OpenForms["Form1"].ActiveMdiChild;
             string c = "";
             if (activeForm != null)

@@ -10,8 +10,8 @@ namespace DorbeRio
     /// </summary>
     public class Form1 : Form
     {
-        public static string username2;
-        public static int username;
+        public static string username;
+        public static int user_code;
         public static int shift;
         public static int kzna_code;
         public static string kzna_name;
@@ -38,7 +38,7 @@ namespace DorbeRio
             // closes once the message loop runs, as Mono can't close it while it is being shown.
             // After the connection dialog the login has ended the program itself (Application.Exit),
             // which leaves no window to close.
-            if (username2 == null || shift == 0)
+            if (username == null || shift == 0)
             {
                 if (IsHandleCreated)
                     BeginInvoke(new Action(Close));
@@ -46,7 +46,7 @@ namespace DorbeRio
             }
             kzna_name = DB.GetKznaName(kzna_code.ToString());
             DB.Do_DB_Changes("v2.3");
-            Text = "DorbeRio - " + username2;
+            Text = "DorbeRio - " + username;
         }
 
         /// <summary>

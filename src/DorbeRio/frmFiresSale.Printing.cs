@@ -41,7 +41,7 @@ namespace DorbeRio
             string company = DB.GetData("select mycompany_name from mycompany").Rows[0][0].ToString();
             string type = " رقم الفاتورة : " + invoice_number2.Text;
             string customer = "اسم العميل : " + customer_cod.Text;
-            string casher = " الكاشير:  " + Form1.username2;
+            string casher = " الكاشير:  " + Form1.username;
             string date = invoice_date.Value.ToString("ddd   yyyy/MM/dd") + " _ " + lbltime.Text;
 
             string gada = "";
@@ -272,7 +272,7 @@ namespace DorbeRio
             string company = DB.GetData("select mycompany_name from mycompany").Rows[0][0].ToString();
             string type = " رقم الفاتورة : " + invoice_number2.Text;
             string customer = "اسم العميل : " + customer_cod.Text;
-            string casher = " الكاشير:  " + Form1.username2;
+            string casher = " الكاشير:  " + Form1.username;
             string date = invoice_date.Value.ToString("ddd   yyyy/MM/dd") + " _ " + lbltime.Text;
 
             string gada = "";

@@ -29,7 +29,7 @@ namespace DorbeRio
             string mycompany = DB.GetData("select mycompany_name from mycompany").Rows[0][0].ToString();
             string myinvoice = " رقم الفاتورة : " + invoice_number2.Text;
             string cus = "اسم العميل : " + customer_cod.Text;
-            string cashier = " الكاشير:  " + Form1.username2;
+            string cashier = " الكاشير:  " + Form1.username;
             string invoice2 = invoice_date.Value.ToString("ddd   yyyy/MM/dd") + " _ " + lbltime.Text;
             string myType = "";
             if (lbl.Text == "0") { myType = "تيك اواى"; cus = ""; }
@@ -235,7 +235,7 @@ namespace DorbeRio
         private void button14_Click(object sender, EventArgs e)
         {
 
-            if (Form1.username == 1)
+            if (Form1.user_code == 1)
                 new frm_chekd().ShowDialog();
 
         }
@@ -412,7 +412,7 @@ namespace DorbeRio
                 newfatora(); return;
             }
             x = 0;
-            string userJop = DB.GetData("select jop from employee where employee_cod = " + Form1.username.ToString()).Rows[0][0].ToString();
+            string userJop = DB.GetData("select jop from employee where employee_cod = " + Form1.user_code.ToString()).Rows[0][0].ToString();
 
             List<string> jopList = new List<string>();
             jopList.Add("مدير فرع");

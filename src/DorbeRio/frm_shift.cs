@@ -59,13 +59,13 @@ namespace DorbeRio
         }
         private void frm_shift_Load(object sender, EventArgs e)
         {
-            if (Form1.username == 1)
+            if (Form1.user_code == 1)
             {
                 DB.fillcomp("select employee_cod,username from login_program where branch_cod='1' and employee_cod in (select cod from shift where end_w ='0')", user, 1);
             }
             else
             {
-                DB.fillcomp("select employee_cod,username from login_program where branch_cod='1' and employee_cod in (select cod from shift where end_w ='0') and employee_cod = '" + Form1.username.ToString() + "' ", user, 1);
+                DB.fillcomp("select employee_cod,username from login_program where branch_cod='1' and employee_cod in (select cod from shift where end_w ='0') and employee_cod = '" + Form1.user_code.ToString() + "' ", user, 1);
             }
             this.user.SelectedIndex = -1;
         }

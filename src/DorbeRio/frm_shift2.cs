@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace DorbeRio
 {
     /// <summary>
-    /// Opens a shift for Form1.username2 with a cash box and an opening balance; frmlogin shows it
+    /// Opens a shift for Form1.username with a cash box and an opening balance; frmlogin shows it
     /// when that user has no open shift.
     /// </summary>
     public class frm_shift2 : Form
@@ -37,7 +37,7 @@ namespace DorbeRio
                 MessageBox.Show("ادخل الرصيد الافتتاحي");
                 return;
             }
-            string cod = DB.GetData("select employee_cod from login_program where username = @username", new SqlParameter("@username", Form1.username2)).Rows[0][0].ToString();
+            string cod = DB.GetData("select employee_cod from login_program where username = @username", new SqlParameter("@username", Form1.username)).Rows[0][0].ToString();
             DB.com.Parameters.Clear();
             DB.com.Parameters.AddWithValue("@cod", cod);
             DB.com.Parameters.AddWithValue("@start", DateTime.Now.ToString("yyyy/MM/dd hh:mm tt"));

@@ -134,7 +134,7 @@ namespace DorbeRio
             DB.com.Parameters.AddWithValue("@partner", row[3]);
             DB.com.Parameters.AddWithValue("@delegate", row[4]);
             DB.com.Parameters.AddWithValue("@statement", statement + row[0].ToString());
-            DB.com.Parameters.AddWithValue("@user", Form1.username);
+            DB.com.Parameters.AddWithValue("@user", Form1.user_code);
         }
 
         private void textBox1_TextChanged(object sender, EventArgs e)

@@ -74,7 +74,7 @@ namespace DorbeRio
                         if (dataTable.Rows.Count == 0)
                         {
                             MessageBox.Show("لا توجد وردية مفتوحة لهذا المستخدم..افتح وردية اولاً");
-                            Form1.username2 = cb_User.Text;
+                            Form1.username = cb_User.Text;
                             new frm_shift2().ShowDialog();
                             if (!frm_shift2.isUser)
                             {
@@ -88,12 +88,12 @@ namespace DorbeRio
                     MessageBox.Show("غير مسموح بدخول هذا الموظف");
                     return;
                 }
-                Form1.username2 = cb_User.Text;
+                Form1.username = cb_User.Text;
                 Settings.Default.LastUser = cb_User.Text;
                 Settings.Default.Save();
                 branch = int.Parse(t4.SelectedValue.ToString());
-                num = int.Parse(DB.GetData("select employee_cod from login_program where username = '" + Form1.username2.Replace("'", "''") + "' ").Rows[0][0].ToString());
-                Form1.username = num;
+                num = int.Parse(DB.GetData("select employee_cod from login_program where username = '" + Form1.username.Replace("'", "''") + "' ").Rows[0][0].ToString());
+                Form1.user_code = num;
                 Form1.shift = int.Parse(DB.GetData("select max(id) from shift where cod = '" + num + "' ").Rows[0][0].ToString());
                 Form1.kzna_code = int.Parse(DB.GetData("select Kz_Code from shift where id = '" + Form1.shift + "' ").Rows[0][0].ToString());
                 Close();
@@ -104,7 +104,7 @@ namespace DorbeRio
 
 		private void button2_Click(object sender, EventArgs e)
 		{
-			Form1.username2 = cb_User.Text;
+			Form1.username = cb_User.Text;
 			branch = int.Parse(t4.SelectedValue.ToString());
 			Application.Exit();
 		}

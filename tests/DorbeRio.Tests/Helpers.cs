@@ -163,7 +163,7 @@ namespace DorbeRio.Tests
             s.Reset();
             s.ServerName = Server; s.DB_Name = name; s.Server_User = User; s.Server_Pass = Password;
             frmlogin.branch = 1;
-            Form1.username2 = "admin"; Form1.username = 1; Form1.shift = 1; Form1.kzna_code = 1;
+            Form1.username = "admin"; Form1.user_code = 1; Form1.shift = 1; Form1.kzna_code = 1;
             return name;
         }
 

@@ -71,7 +71,7 @@ namespace DorbeRio.Tests
             Assert.Equal("1,234.56", counted.Text);
             main.Close();
 
-            Form1.username = 2;
+            Form1.user_code = 2;
             main = Ui.MainWindow();
             frm = new frm_shift { MdiParent = main };
             frm.Show();

@@ -23,7 +23,7 @@ namespace DorbeRio.Tests
         public void Start_opens_the_MDI_window_Form1_which_shows_the_login_and_sets_the_session()
         {
             TestDb.Fresh();
-            Form1.username2 = null;
+            Form1.username = null;
             Form1.shift = 0;
             using (var ui = new Ui(f =>
             {
@@ -41,8 +41,8 @@ namespace DorbeRio.Tests
                 Assert.IsType<frmlogin>(ui.Dialogs.Single());
                 Assert.Same(main, Application.OpenForms["Form1"]);
                 Assert.True(main.IsMdiContainer);
-                Assert.Equal("admin", Form1.username2);
-                Assert.Equal(1, Form1.username);
+                Assert.Equal("admin", Form1.username);
+                Assert.Equal(1, Form1.user_code);
                 Assert.Equal(1, Form1.shift);
                 Assert.Equal("الخزنه الرئيسية", Form1.kzna_name);
 
@@ -87,7 +87,7 @@ namespace DorbeRio.Tests
                 "INSERT INTO login_program VALUES (5, N'blocked', 'False', N'1', N'b', 1, 1, 1), (6, N'cashier', 'True', N'2', N'c', 1, 1, 1);" +
                 "INSERT INTO kzna VALUES (2, N'خزنة الكاشير', N'0', 1, 1)");
             Properties.Settings.Default.LastUser = "cashier";
-            Form1.username2 = null;
+            Form1.username = null;
             Form1.shift = 0;
             Ui ui = null;
             string title = null;
@@ -123,7 +123,7 @@ namespace DorbeRio.Tests
             Assert.Equal(new[] { "الفرع الرئيسي", "cashier" }, users);
             Assert.Equal(new[] { typeof(frmlogin), typeof(frm_shift2) }, ui.Dialogs.Select(d => d.GetType()));
             Assert.Equal("DorbeRio - cashier", title);
-            Assert.Equal(6, Form1.username);
+            Assert.Equal(6, Form1.user_code);
             Assert.Equal(2, Form1.kzna_code);
             Assert.Equal("خزنة الكاشير", Form1.kzna_name);
             Assert.Equal(Convert.ToInt32(TestDb.Scalar("select max(id) from shift")), Form1.shift);
@@ -139,7 +139,7 @@ namespace DorbeRio.Tests
         {
             TestDb.Fresh();
             TestDb.Exec(Properties.Settings.Default.DB_Name, "INSERT INTO login_program VALUES (7, N'manager', 'True', N'1', N'm', 1, 1, 1)");
-            Form1.username2 = null;
+            Form1.username = null;
             Form1.shift = 0;
             using (var ui = new Ui(f =>
             {
@@ -158,7 +158,7 @@ namespace DorbeRio.Tests
                 var main = new Form1();
                 main.Show();
                 Assert.Equal(new[] { typeof(frmlogin), typeof(frm_shift2) }, ui.Dialogs.Select(d => d.GetType()));
-                Assert.Equal(("manager", 7), (Form1.username2, Form1.username));
+                Assert.Equal(("manager", 7), (Form1.username, Form1.user_code));
                 Assert.Equal(new object[] { 7, "0", 50.0 }, TestDb.Query("select cod, end_w, kz from shift where id = " + Form1.shift).Rows[0].ItemArray);
                 main.Close();
             }
@@ -195,7 +195,7 @@ namespace DorbeRio.Tests
         public void The_login_exit_button_or_a_login_closed_without_a_user_ends_the_program(string handler)
         {
             TestDb.Fresh();
-            Form1.username2 = null;
+            Form1.username = null;
             Form1.shift = 0;
             var main = RunProgram(() => new Ui(login => { if (handler != null) Ui.Click(login, handler); else login.Close(); }), 30);
             Assert.True(main.IsDisposed);
