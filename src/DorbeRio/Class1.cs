@@ -393,15 +393,15 @@ namespace DorbeRio
 
         internal static string NumberToArWord(string num)
         {
-            string[] Mundred =
+            string[] Ones =
             {"", "واحد", "إثنان", "ثلاثة", "اربعة", "خمسة", "ستة", "سبعة", "ثمانية", "تسعة", "عشرة" };
-            string[] Mundreds =
+            string[] Teens =
             {"عشرة","إحدى عشر","إثنا عشر","ثلاثة عشر","أربعة عشر","خمسة عشر","ستة عشر","سبعة عشر","ثمانية عشر","تسعة عشر"};
-            string[] Tenths =
+            string[] Tens =
             {"","","عشرون","ثلاثون","أربعون","خمسون","ستون","سبعون","ثمانون","تسعون"};
-            string[] Houndreds =
+            string[] Hundreds =
             {"" ,"مائة" ,"مائتان" ,"ثلاث مائة","اربع مائة","خمس مائة","ست مائة","سبع مائة","ثمان مائة","تسع مائة"};
-            string[] PartOfThausand =
+            string[] Thousands =
             {"","ألف", "الفان","ثلاثة ألف","اربعة ألف","خمسة ألف","ستة ألف","سبعة ألف","ثمانية ألف","تسعة ألف"};
 
 
@@ -415,33 +415,33 @@ namespace DorbeRio
             // The remainders passed on below keep their leading zeros; "050" reads as 50.
             num = Convert.ToInt32(num).ToString();
 
-            //number is Mundred
+            //number is one digit
             if (Convert.ToInt32(num) < 10)
             {
-                strNum = strNum + (Mundred[Convert.ToInt32(num)]);
+                strNum = strNum + (Ones[Convert.ToInt32(num)]);
             }
 
-            //number is Mundreds
+            //number is 10 to 19
             else if (Convert.ToInt32(num) < 20)
             {
-                strNum = strNum + (Mundreds[Convert.ToInt32(num) - 10]);
+                strNum = strNum + (Teens[Convert.ToInt32(num) - 10]);
             }
 
-            //number is Tenths
+            //number is tens
             else if (Convert.ToInt32(num) < 100)
             {
                 //when ended by 0
                 if (num.Substring(1) != "0")
                 {
-                    strNum = strNum + Mundred[Convert.ToInt32(num.Substring(1))] + " و ";
+                    strNum = strNum + Ones[Convert.ToInt32(num.Substring(1))] + " و ";
                 }
-                strNum = strNum + Tenths[Convert.ToInt32(num.Substring(0, 1))];
+                strNum = strNum + Tens[Convert.ToInt32(num.Substring(0, 1))];
             }
 
-            //number is Houndreds
+            //number is hundreds
             else if (Convert.ToInt32(num) < 1000)
             {
-                strNum = strNum + Houndreds[Convert.ToInt32(num.Substring(0, 1))];
+                strNum = strNum + Hundreds[Convert.ToInt32(num.Substring(0, 1))];
                 if (num.Substring(1) != "00")
                 {
                     strNum = strNum + " و ";
@@ -451,7 +451,7 @@ namespace DorbeRio
 
             else if (Convert.ToInt32(num) < 10000)
             {
-                strNum = strNum + (PartOfThausand[Convert.ToInt32(num.Substring(0, 1))]);
+                strNum = strNum + (Thousands[Convert.ToInt32(num.Substring(0, 1))]);
                 if (num.Substring(1) != "000")
                 {
                     strNum = strNum + " و ";

@@ -114,7 +114,7 @@ namespace DorbeRio
             SizeF size2 = e.Graphics.MeasureString(reportTitle, printFont);
             SizeF size1 = e.Graphics.MeasureString(companyName, printFont);
 
-            SizeF ssss = e.Graphics.MeasureString(customerName, printFont);
+            SizeF customerNameSize = e.Graphics.MeasureString(customerName, printFont);
             SizeF dateSize = e.Graphics.MeasureString(dateRange, printFont);
 
 
@@ -123,20 +123,20 @@ namespace DorbeRio
             e.Graphics.DrawString(reportTitle, printFont, Brushes.Black, (e.PageBounds.Width - size2.Width) / 2, y * 2);
 
             e.Graphics.DrawString(dateRange, printFont, Brushes.Black, e.PageBounds.Width - dateSize.Width - y, y * 3);
-            e.Graphics.DrawString(customerName, printFont, Brushes.Black, e.PageBounds.Width - ssss.Width - y, y * 4);
+            e.Graphics.DrawString(customerName, printFont, Brushes.Black, e.PageBounds.Width - customerNameSize.Width - y, y * 4);
 
 
 
-            float stockId = dgv.Rows.Count * 40;
+            float tableHeight = dgv.Rows.Count * 40;
 
             // The frame holds the header and the rows left from this page's first row, 20 at most.
-            float aaa = dgv.Rows.Count - i;
-            if (aaa > 21)
+            float rowsLeft = dgv.Rows.Count - i;
+            if (rowsLeft > 21)
             {
-                stockId = 840;
-                aaa -= ix * 21;
+                tableHeight = 840;
+                rowsLeft -= ix * 21;
             }
-            else stockId = aaa * 40; ix += 1;
+            else tableHeight = rowsLeft * 40; ix += 1;
 
             float tablegv = y * 5;
 
@@ -149,7 +149,7 @@ namespace DorbeRio
 
 
 
-            e.Graphics.DrawRectangle(Pens.Black, y, y * 5, e.PageBounds.Width - y * 2, stockId);
+            e.Graphics.DrawRectangle(Pens.Black, y, y * 5, e.PageBounds.Width - y * 2, tableHeight);
 
 
             e.Graphics.DrawString("التاريخ", printFont, Brushes.Black, 690, 205);
@@ -160,11 +160,11 @@ namespace DorbeRio
             e.Graphics.DrawString("رصيد", printFont, Brushes.Black, 70, 205);
 
 
-            e.Graphics.DrawLine(Pens.Black, 630, tablegv, 630, tablegv + stockId);
-            e.Graphics.DrawLine(Pens.Black, 530, tablegv, 530, tablegv + stockId);
-            e.Graphics.DrawLine(Pens.Black, 420, tablegv, 420, tablegv + stockId);
-            e.Graphics.DrawLine(Pens.Black, 250, tablegv, 250, tablegv + stockId);
-            e.Graphics.DrawLine(Pens.Black, 150, tablegv, 150, tablegv + stockId);
+            e.Graphics.DrawLine(Pens.Black, 630, tablegv, 630, tablegv + tableHeight);
+            e.Graphics.DrawLine(Pens.Black, 530, tablegv, 530, tablegv + tableHeight);
+            e.Graphics.DrawLine(Pens.Black, 420, tablegv, 420, tablegv + tableHeight);
+            e.Graphics.DrawLine(Pens.Black, 250, tablegv, 250, tablegv + tableHeight);
+            e.Graphics.DrawLine(Pens.Black, 150, tablegv, 150, tablegv + tableHeight);
             
 
 
@@ -216,7 +216,7 @@ namespace DorbeRio
                 }
             }
             string a = label2.Text;
-            float y2 = stockId + tablegv + 60;
+            float y2 = tableHeight + tablegv + 60;
 
             e.Graphics.DrawString(a, printFont, Brushes.Black, 780 - (e.Graphics.MeasureString(a, printFont).Width), y2);
 
@@ -226,14 +226,14 @@ namespace DorbeRio
             string f = b.Rows[0][3].ToString();
             string g = b.Rows[0][4].ToString();
 
-            Font G = new Font("Arial", 12, FontStyle.Bold);
+            Font footerFont = new Font("Arial", 12, FontStyle.Bold);
 
-            string fff = c + " - " + d + " - " + f + " - " + g;
-            SizeF FFSF = e.Graphics.MeasureString(fff, G);
+            string footer = c + " - " + d + " - " + f + " - " + g;
+            SizeF footerSize = e.Graphics.MeasureString(footer, footerFont);
 
             e.Graphics.DrawLine(Pens.Black, y, e.PageBounds.Height - 60, e.PageBounds.Width - y, e.PageBounds.Height - 60);
-            e.Graphics.DrawString(fff, G, Brushes.Black, (e.PageBounds.Width - FFSF.Width) / 2, e.PageBounds.Height - 40);
-            printFont.Dispose(); row.Dispose(); G.Dispose();
+            e.Graphics.DrawString(footer, footerFont, Brushes.Black, (e.PageBounds.Width - footerSize.Width) / 2, e.PageBounds.Height - 40);
+            printFont.Dispose(); row.Dispose(); footerFont.Dispose();
         }
 
         private void printPreviewDialog1_Load(object sender, EventArgs e)
@@ -286,8 +286,8 @@ namespace DorbeRio
         {
             DB.Run("update invoice_sale set  debtor= (select customers_sabq from customers  where customers_cod= N'" + customer_name.SelectedValue.ToString() + "' )  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = N'رصيد سابق' ", true);
             string sumDebtor = @"SELECT     SUM(COALESCE(         CASE             WHEN ISNUMERIC(Debtor) = 1 THEN CONVERT(float, Debtor)             ELSE 0         END, 0     ))     -     SUM(COALESCE(         CASE             WHEN ISNUMERIC(Creditor) = 1 THEN CONVERT(float, Creditor)             ELSE 0         END, 0     )) AS Balance FROM invoice_sale WHERE customer_cod=" + customer_name.SelectedValue.ToString() + "  and  ( invoice_date <  N'" + from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/') + "' or invoice_date='') and  branch_cod=" + frmlogin.branch + " ";
-            string custoremum = DB.GetData(sumDebtor).Rows[0][0].ToString();
-            DB.Run("update invoice_sale set  debtor= N'" + custoremum + "'  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = N'رصيد سابق' ", true);
+            string customerBalance = DB.GetData(sumDebtor).Rows[0][0].ToString();
+            DB.Run("update invoice_sale set  debtor= N'" + customerBalance + "'  where customer_cod= N'" + customer_name.SelectedValue.ToString() + "' and status = N'رصيد سابق' ", true);
 
             string sNum = "0";
             try
@@ -333,10 +333,10 @@ ORDER BY invoice_sale.invoice_date DESC;
                         commandCustomer.Parameters.AddWithValue("@fromDate", from_date.Value.ToString("yyyy/MM/dd").Replace('-', '/'));
                         commandCustomer.Parameters.AddWithValue("@toDate", to_date.Value.ToString("yyyy/MM/dd").Replace('-', '/'));
 
-                        System.Data.SqlClient.SqlDataAdapter dtCustomer = new System.Data.SqlClient.SqlDataAdapter(commandCustomer);
-                        DataTable Le = new DataTable();
-                        dtCustomer.Fill(Le);
-                        dgv.DataSource = Le;
+                        System.Data.SqlClient.SqlDataAdapter adapter = new System.Data.SqlClient.SqlDataAdapter(commandCustomer);
+                        DataTable customerData = new DataTable();
+                        adapter.Fill(customerData);
+                        dgv.DataSource = customerData;
                     }
                 }
             }
@@ -382,9 +382,9 @@ ORDER BY invoice_sale.invoice_date DESC;
                             label7.Text = "الرصيد النهائي   :  " + d.ToString("#,0") + "";
                         }
                     }
-                    catch (Exception eedd)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Error processing row: " + eedd.Message);
+                        MessageBox.Show("Error processing row: " + ex.Message);
                     }
                 }
             }

@@ -39,53 +39,53 @@ namespace DorbeRio
             Font title = new Font("Arial", 12, FontStyle.Bold);
             Font color = new Font("Arial", 10, FontStyle.Bold);
             string company = DB.GetData("select mycompany_name from mycompany").Rows[0][0].ToString();
-            string type = " رقم الفاتورة : " + invoice_number2.Text;
+            string invoice = " رقم الفاتورة : " + invoice_number2.Text;
             string customer = "اسم العميل : " + customer_cod.Text;
-            string casher = " الكاشير:  " + Form1.username;
+            string cashier = " الكاشير:  " + Form1.username;
             string date = invoice_date.Value.ToString("ddd   yyyy/MM/dd") + " _ " + lbltime.Text;
 
-            string gada = "";
+            string orderType = "";
             // lbl.Text holds the order type: "0" takeaway, "1" delivery, "2" dine-in. Takeaway
             // prints no customer line, and dine-in prints the table number in its place.
             if (lbl.Text == "0")
             {
-                gada = "فاتورة: سفري";
+                orderType = "فاتورة: سفري";
                 customer = "";
             }
             else if (lbl.Text == "1")
             {
-                gada = "فاتورة: دليفيري";
+                orderType = "فاتورة: دليفيري";
             }
             else if (lbl.Text == "2")
             {
-                gada = "فاتورة: صالة";
+                orderType = "فاتورة: صالة";
                 customer = "رقم الطاولة : " + lbl_Table_no.Text;
             }
 
-            string Adress = t5.Text;
+            string address = t5.Text;
             stradress = "";
             stradress1 = "";
             countWord = 0;
             // An address of 0 or 1 characters counts as no address, so both address lines stay
             // empty.
-            if (Adress.ToList().Count > 1)
+            if (address.ToList().Count > 1)
             {
                 // An address over 30 characters is split on spaces. The first 10 words go on one
                 // line and the rest on the next. For example, a 12-word address prints 10 words,
                 // then 2.
-                if (Adress.ToList().Count > 30)
+                if (address.ToList().Count > 30)
                 {
-                    stradress2 = Adress.Split(' ');
-                    foreach (string readerStr in stradress2)
+                    stradress2 = address.Split(' ');
+                    foreach (string word in stradress2)
                     {
                         if (countWord < 10)
                         {
-                            stradress += readerStr;
+                            stradress += word;
                             stradress += " ";
                         }
                         else
                         {
-                            stradress1 += readerStr;
+                            stradress1 += word;
                             stradress1 += " ";
                         }
                         countWord++;
@@ -97,44 +97,44 @@ namespace DorbeRio
                 }
             }
 
-            string Tel = "";
+            string phone = "";
             // The phone line uses the same address test, so a phone number with no address is not
             // printed.
-            if (Adress.ToList().Count > 1)
+            if (address.ToList().Count > 1)
             {
-                Tel = "هاتف العميل : " + txtFon.Text;
+                phone = "هاتف العميل : " + txtFon.Text;
             }
 
             SizeF textSize = e.Graphics.MeasureString(company, normal);
-            SizeF textSize2 = e.Graphics.MeasureString(type, normal);
-            SizeF textSize3 = e.Graphics.MeasureString(gada, normal);
+            SizeF textSize2 = e.Graphics.MeasureString(invoice, normal);
+            SizeF textSize3 = e.Graphics.MeasureString(orderType, normal);
             SizeF textSize4 = e.Graphics.MeasureString(customer, normal);
             SizeF textSize5 = e.Graphics.MeasureString(stradress, normal);
             SizeF textSize6 = e.Graphics.MeasureString(stradress1, normal);
-            SizeF textSize7 = e.Graphics.MeasureString(Tel, normal);
+            SizeF textSize7 = e.Graphics.MeasureString(phone, normal);
             SizeF textSize8 = e.Graphics.MeasureString(date, normal);
 
             // Subtracting the text width and adding 90 before halving centres the text 45 units
             // right of the page centre. For example, a page width of 280 and a text width of 100
             // give x = 135.
             e.Graphics.DrawString(company, normal, Brushes.Black, (e.PageBounds.Width - textSize.Width + 90) / 2, margin * 4);
-            e.Graphics.DrawString(type, normal, Brushes.Black, (e.PageBounds.Width - textSize2.Width + 90) / 2, margin * 8);
+            e.Graphics.DrawString(invoice, normal, Brushes.Black, (e.PageBounds.Width - textSize2.Width + 90) / 2, margin * 8);
             // These lines are right-aligned to the page width minus xp, and each sits 4 margins
             // below the one before.
             e.Graphics.DrawString(date, normal, Brushes.Black, e.PageBounds.Width - textSize8.Width - xp, margin * 12);
             e.Graphics.DrawString(customer, normal, Brushes.Black, e.PageBounds.Width - textSize4.Width - xp, margin * 16);
             e.Graphics.DrawString(stradress, normal, Brushes.Black, e.PageBounds.Width - textSize5.Width - xp, margin * 20);
             e.Graphics.DrawString(stradress1, normal, Brushes.Black, e.PageBounds.Width - textSize6.Width - xp, margin * 24);
-            e.Graphics.DrawString(Tel, normal, Brushes.Black, e.PageBounds.Width - textSize7.Width - xp, margin * 28);
-            e.Graphics.DrawString(gada, normal, Brushes.Black, e.PageBounds.Width - textSize3.Width - xp, margin * 32);
+            e.Graphics.DrawString(phone, normal, Brushes.Black, e.PageBounds.Width - textSize7.Width - xp, margin * 28);
+            e.Graphics.DrawString(orderType, normal, Brushes.Black, e.PageBounds.Width - textSize3.Width - xp, margin * 32);
 
             #region Table
             // The item table is 20 units per row on this page, 41 at most, plus one row for the
             // header. For example, 3 items give a height of 80.
-            float xtable = (Math.Min(dgv.Rows.Count - i, 41) + 1) * 20;
+            float tableHeight = (Math.Min(dgv.Rows.Count - i, 41) + 1) * 20;
             string text;
             SizeF textSize11;
-            float table;
+            float tableTop;
             // A delivery order with no driver name prints an empty line and moves the table up to
             // 36 margins. Otherwise the table starts at 40 margins, leaving room for the driver or
             // cashier line at 36.
@@ -142,19 +142,19 @@ namespace DorbeRio
             {
                 if (cb_Delivery.Text.ToList().Count > 1)
                 {
-                    text = "الديلفري: " + cb_Delivery.Text + "    " + casher;
-                    table = margin * 40;
+                    text = "الديلفري: " + cb_Delivery.Text + "    " + cashier;
+                    tableTop = margin * 40;
                 }
                 else
                 {
                     text = "";
-                    table = 36 * margin;
+                    tableTop = 36 * margin;
                 }
             }
             else
             {
-                text = casher;
-                table = margin * 40;
+                text = cashier;
+                tableTop = margin * 40;
             }
             textSize11 = e.Graphics.MeasureString(text, normal);
             e.Graphics.DrawString(text, normal, Brushes.Black, e.PageBounds.Width - textSize11.Width - xp, margin * 36); 
@@ -164,16 +164,16 @@ namespace DorbeRio
             // high, behind the header row.
             using (MemoryStream band = new MemoryStream((byte[])dt.Rows[0][6]))
             using (Image image = Image.FromStream(band))
-                e.Graphics.DrawImage(image, margin, table, e.PageBounds.Width - margin * 2, 20);
-            e.Graphics.DrawRectangle(Pens.Black, margin, table, e.PageBounds.Width - margin * 2, xtable);
-            e.Graphics.DrawString("اسم الصنف", normal, Brushes.Black, 205, table + z);
-            e.Graphics.DrawString("الكمية", normal, Brushes.Black, 65, table + z);
-            e.Graphics.DrawString("الحجم", normal, Brushes.Black, 28, table + z);
+                e.Graphics.DrawImage(image, margin, tableTop, e.PageBounds.Width - margin * 2, 20);
+            e.Graphics.DrawRectangle(Pens.Black, margin, tableTop, e.PageBounds.Width - margin * 2, tableHeight);
+            e.Graphics.DrawString("اسم الصنف", normal, Brushes.Black, 205, tableTop + z);
+            e.Graphics.DrawString("الكمية", normal, Brushes.Black, 65, tableTop + z);
+            e.Graphics.DrawString("الحجم", normal, Brushes.Black, 28, tableTop + z);
 
             // The vertical lines at 93 and 60 separate the name, quantity and size columns. They
             // must match the x positions of the header and cell text.
-            e.Graphics.DrawLine(Pens.Black, 93, table, 93, table + xtable);
-            e.Graphics.DrawLine(Pens.Black, 60, table, 60, table + xtable);
+            e.Graphics.DrawLine(Pens.Black, 93, tableTop, 93, tableTop + tableHeight);
+            e.Graphics.DrawLine(Pens.Black, 60, tableTop, 60, tableTop + tableHeight);
 
             for (; i < dgv.Rows.Count; i++)
             {
@@ -184,12 +184,12 @@ namespace DorbeRio
                 // Item names are right-aligned to x = 275. Quantity and size are centred near
                 // their column lines. Because plues starts at 20, the first item sits under the
                 // header.
-                e.Graphics.DrawString(dgv.Rows[i].Cells[2].Value.ToString() + " " + dgv.Rows[i].Cells[8].Value.ToString(), normal, Brushes.Black, 275 - textSize1.Width, table + z + plues);
-                e.Graphics.DrawString(dgv.Rows[i].Cells[4].Value.ToString(), normal, Brushes.Black, 93 - (textSize33.Width + 33) / 2, table + z + plues);
-                e.Graphics.DrawString(dgv.Rows[i].Cells[3].Value.ToString(), normal, Brushes.Black, 45 - (textSize22.Width + 25) / 2, table + z + plues);
+                e.Graphics.DrawString(dgv.Rows[i].Cells[2].Value.ToString() + " " + dgv.Rows[i].Cells[8].Value.ToString(), normal, Brushes.Black, 275 - textSize1.Width, tableTop + z + plues);
+                e.Graphics.DrawString(dgv.Rows[i].Cells[4].Value.ToString(), normal, Brushes.Black, 93 - (textSize33.Width + 33) / 2, tableTop + z + plues);
+                e.Graphics.DrawString(dgv.Rows[i].Cells[3].Value.ToString(), normal, Brushes.Black, 45 - (textSize22.Width + 25) / 2, tableTop + z + plues);
                 // This line is drawn at the top of the current row, so it separates the row from
                 // the one above.
-                e.Graphics.DrawLine(Pens.Black, margin, table + plues, e.PageBounds.Width - margin, table + plues);
+                e.Graphics.DrawLine(Pens.Black, margin, tableTop + plues, e.PageBounds.Width - margin, tableTop + plues);
                 plues += 20;
                 // After 41 rows the loop stops, and another page goes on from the next row if
                 // there is one.
@@ -216,7 +216,7 @@ namespace DorbeRio
             }
             // The totals start 10 units below the table. Past 35 units from the page bottom,
             // another page is requested.
-            float y = xtable + table + 10;
+            float y = tableHeight + tableTop + 10;
             if (y > e.PageBounds.Height - 35)
                 e.HasMorePages = true;
 
@@ -270,50 +270,50 @@ namespace DorbeRio
             Font title = new Font("Arial", 12, FontStyle.Bold);
             Font color = new Font("Arial", 10, FontStyle.Bold);
             string company = DB.GetData("select mycompany_name from mycompany").Rows[0][0].ToString();
-            string type = " رقم الفاتورة : " + invoice_number2.Text;
+            string invoice = " رقم الفاتورة : " + invoice_number2.Text;
             string customer = "اسم العميل : " + customer_cod.Text;
-            string casher = " الكاشير:  " + Form1.username;
+            string cashier = " الكاشير:  " + Form1.username;
             string date = invoice_date.Value.ToString("ddd   yyyy/MM/dd") + " _ " + lbltime.Text;
 
-            string gada = "";
+            string orderType = "";
             // lbl.Text holds the order type: "0" takeaway, "1" delivery, "2" dine-in. Takeaway
             // prints no customer line, and dine-in prints the table number instead.
             if (lbl.Text == "0")
             {
-                gada = "فاتورة: سفري";
+                orderType = "فاتورة: سفري";
                 customer = "";
             }
             else if (lbl.Text == "1")
             {
-                gada = "فاتورة: دليفيري";
+                orderType = "فاتورة: دليفيري";
             }
             else if (lbl.Text == "2")
             {
-                gada = "فاتورة: صالة";
+                orderType = "فاتورة: صالة";
                 customer = "رقم الطاولة : " + lbl_Table_no.Text;
             }
 
-            string Adress = t5.Text;
+            string address = t5.Text;
             stradress = "";
             stradress1 = "";
             countWord = 0;
-            if (Adress.ToList().Count > 1)
+            if (address.ToList().Count > 1)
             {
                 // An address over 30 characters is split after its first 10 words onto a second
                 // line.
-                if (Adress.ToList().Count > 30)
+                if (address.ToList().Count > 30)
                 {
-                    stradress2 = Adress.Split(' ');
-                    foreach (string readerStr in stradress2)
+                    stradress2 = address.Split(' ');
+                    foreach (string word in stradress2)
                     {
                         if (countWord < 10)
                         {
-                            stradress += readerStr;
+                            stradress += word;
                             stradress += " ";
                         }
                         else
                         {
-                            stradress1 += readerStr;
+                            stradress1 += word;
                             stradress1 += " ";
                         }
                         countWord++;
@@ -325,54 +325,54 @@ namespace DorbeRio
                 }
             }
 
-            string Tel = "";
-            if (Adress.ToList().Count > 1)
+            string phone = "";
+            if (address.ToList().Count > 1)
             {
-                Tel = "هاتف العميل : " + txtFon.Text;
+                phone = "هاتف العميل : " + txtFon.Text;
             }
 
             SizeF textSize = e.Graphics.MeasureString(company, normal);
-            SizeF textSize2 = e.Graphics.MeasureString(type, normal);
-            SizeF textSize3 = e.Graphics.MeasureString(gada, normal);
+            SizeF textSize2 = e.Graphics.MeasureString(invoice, normal);
+            SizeF textSize3 = e.Graphics.MeasureString(orderType, normal);
             SizeF textSize4 = e.Graphics.MeasureString(customer, normal);
             SizeF textSize5 = e.Graphics.MeasureString(stradress, normal);
             SizeF textSize6 = e.Graphics.MeasureString(stradress1, normal);
-            SizeF textSize7 = e.Graphics.MeasureString(Tel, normal);
+            SizeF textSize7 = e.Graphics.MeasureString(phone, normal);
             SizeF textSize8 = e.Graphics.MeasureString(date, normal);
 
             e.Graphics.DrawString(company, normal, Brushes.Black, (e.PageBounds.Width - textSize.Width + 90) / 2, margin * 4);
-            e.Graphics.DrawString(type, normal, Brushes.Black, (e.PageBounds.Width - textSize2.Width + 90) / 2, margin * 8);
+            e.Graphics.DrawString(invoice, normal, Brushes.Black, (e.PageBounds.Width - textSize2.Width + 90) / 2, margin * 8);
             e.Graphics.DrawString(date, normal, Brushes.Black, e.PageBounds.Width - textSize8.Width - xp, margin * 12);
             e.Graphics.DrawString(customer, normal, Brushes.Black, e.PageBounds.Width - textSize4.Width - xp, margin * 16);
             e.Graphics.DrawString(stradress, normal, Brushes.Black, e.PageBounds.Width - textSize5.Width - xp, margin * 20);
             e.Graphics.DrawString(stradress1, normal, Brushes.Black, e.PageBounds.Width - textSize6.Width - xp, margin * 24);
-            e.Graphics.DrawString(Tel, normal, Brushes.Black, e.PageBounds.Width - textSize7.Width - xp, margin * 28);
-            e.Graphics.DrawString(gada, normal, Brushes.Black, e.PageBounds.Width - textSize3.Width - xp, margin * 32); 
+            e.Graphics.DrawString(phone, normal, Brushes.Black, e.PageBounds.Width - textSize7.Width - xp, margin * 28);
+            e.Graphics.DrawString(orderType, normal, Brushes.Black, e.PageBounds.Width - textSize3.Width - xp, margin * 32); 
 
             #region Table
-            float xtable = (Math.Min(dgv.Rows.Count - i, 41) + 1) * 20;
+            float tableHeight = (Math.Min(dgv.Rows.Count - i, 41) + 1) * 20;
             string text;
             SizeF textSize11;
-            float table;
+            float tableTop;
             // A delivery order with no driver name starts the table at 36 margins. All other
             // orders start it at 40, below the driver or cashier line.
             if (lbl.Text == "1")
             {
                 if (cb_Delivery.Text.ToList().Count > 1)
                 {
-                    text = "الديلفري: " + cb_Delivery.Text + "     " + casher;
-                    table = margin * 40;
+                    text = "الديلفري: " + cb_Delivery.Text + "     " + cashier;
+                    tableTop = margin * 40;
                 }
                 else
                 {
                     text = "";
-                    table = 36 * margin;
+                    tableTop = 36 * margin;
                 }
             }
             else
             {
-                text = casher;
-                table = margin * 40;
+                text = cashier;
+                tableTop = margin * 40;
             }
             textSize11 = e.Graphics.MeasureString(text, normal);
             e.Graphics.DrawString(text, normal, Brushes.Black, e.PageBounds.Width - textSize11.Width - xp, margin * 36); 
@@ -380,14 +380,14 @@ namespace DorbeRio
             DataTable dt = DB.GetData("select * from mycompany");
             using (MemoryStream band = new MemoryStream((byte[])dt.Rows[0][6]))
             using (Image image = Image.FromStream(band))
-                e.Graphics.DrawImage(image, margin, table, e.PageBounds.Width - margin * 2, 20);
-            e.Graphics.DrawRectangle(Pens.Black, margin, table, e.PageBounds.Width - margin * 2, xtable);
-            e.Graphics.DrawString("اسم الصنف", normal, Brushes.Black, 205, table + z);
-            e.Graphics.DrawString("الكمية", normal, Brushes.Black, 65, table + z);
-            e.Graphics.DrawString("الحجم", normal, Brushes.Black, 28, table + z);
+                e.Graphics.DrawImage(image, margin, tableTop, e.PageBounds.Width - margin * 2, 20);
+            e.Graphics.DrawRectangle(Pens.Black, margin, tableTop, e.PageBounds.Width - margin * 2, tableHeight);
+            e.Graphics.DrawString("اسم الصنف", normal, Brushes.Black, 205, tableTop + z);
+            e.Graphics.DrawString("الكمية", normal, Brushes.Black, 65, tableTop + z);
+            e.Graphics.DrawString("الحجم", normal, Brushes.Black, 28, tableTop + z);
 
-            e.Graphics.DrawLine(Pens.Black, 93, table, 93, table + xtable);
-            e.Graphics.DrawLine(Pens.Black, 60, table, 60, table + xtable);
+            e.Graphics.DrawLine(Pens.Black, 93, tableTop, 93, tableTop + tableHeight);
+            e.Graphics.DrawLine(Pens.Black, 60, tableTop, 60, tableTop + tableHeight);
 
             // Each row advances by 20 units. After 41 rows the loop stops, and another page goes
             // on from the next row if there is one.
@@ -397,10 +397,10 @@ namespace DorbeRio
                 SizeF textSize22 = e.Graphics.MeasureString(dgv.Rows[i].Cells[3].Value.ToString(), normal);
                 SizeF textSize33 = e.Graphics.MeasureString(dgv.Rows[i].Cells[4].Value.ToString(), normal);
 
-                e.Graphics.DrawString(dgv.Rows[i].Cells[2].Value.ToString() + " " + dgv.Rows[i].Cells[8].Value.ToString(), normal, Brushes.Black, 275 - textSize1.Width, table + z + plues);
-                e.Graphics.DrawString(dgv.Rows[i].Cells[4].Value.ToString(), normal, Brushes.Black, 93 - (textSize33.Width + 33) / 2, table + z + plues);
-                e.Graphics.DrawString(dgv.Rows[i].Cells[3].Value.ToString(), normal, Brushes.Black, 45 - (textSize22.Width + 25) / 2, table + z + plues);
-                e.Graphics.DrawLine(Pens.Black, margin, table + plues, e.PageBounds.Width - margin, table + plues);
+                e.Graphics.DrawString(dgv.Rows[i].Cells[2].Value.ToString() + " " + dgv.Rows[i].Cells[8].Value.ToString(), normal, Brushes.Black, 275 - textSize1.Width, tableTop + z + plues);
+                e.Graphics.DrawString(dgv.Rows[i].Cells[4].Value.ToString(), normal, Brushes.Black, 93 - (textSize33.Width + 33) / 2, tableTop + z + plues);
+                e.Graphics.DrawString(dgv.Rows[i].Cells[3].Value.ToString(), normal, Brushes.Black, 45 - (textSize22.Width + 25) / 2, tableTop + z + plues);
+                e.Graphics.DrawLine(Pens.Black, margin, tableTop + plues, e.PageBounds.Width - margin, tableTop + plues);
                 plues += 20;
                 x++;
                 if (x > 40)
@@ -414,7 +414,7 @@ namespace DorbeRio
             #region Calc
             // The note and delivery time follow 10 units below the table, with the same
             // page-height check as the receipt.
-            float y = xtable + table + 10;
+            float y = tableHeight + tableTop + 10;
             if (y > e.PageBounds.Height - 35)
                 e.HasMorePages = true;
 

@@ -37,17 +37,17 @@ namespace DorbeRio
             else if (lbl.Text == "2") { myType = "صالة"; cus = "رقم الطاولة : " + lbl_Table_no.Text; }
 
 
-            string phone = t5.Text;
+            string address = t5.Text;
             stradress = "";
             stradress1 = "";
             countWord = 0;
 
-            if (phone.ToList().Count > 1)
+            if (address.ToList().Count > 1)
             {
 
-                if (phone.ToList().Count > 30)
+                if (address.ToList().Count > 30)
                 {
-                    this.stradress2 = phone.Split(' ');
+                    this.stradress2 = address.Split(' ');
                     foreach (string s in this.stradress2)
                     {
 
@@ -62,9 +62,9 @@ namespace DorbeRio
                 else { stradress = t5.Text; }
             }
 
-            string phone2 = "";
+            string phone = "";
 
-            if (phone.ToList().Count > 1) phone2 = "هاتف العميل : " + txtFon.Text;
+            if (address.ToList().Count > 1) phone = "هاتف العميل : " + txtFon.Text;
 
             SizeF sizeFcompany = e.Graphics.MeasureString(mycompany, f1);
             SizeF sizeFmyinvoice = e.Graphics.MeasureString(myinvoice, f1);
@@ -72,7 +72,7 @@ namespace DorbeRio
             SizeF sizeFcus = e.Graphics.MeasureString(cus, f1);
             SizeF sizeFtxt_add = e.Graphics.MeasureString(stradress, f1);
             SizeF sizeFtxt_add1 = e.Graphics.MeasureString(stradress1, f1);
-            SizeF sizeFphone = e.Graphics.MeasureString(phone2, f1);
+            SizeF sizeFphone = e.Graphics.MeasureString(phone, f1);
             SizeF sizeFinvoice_date = e.Graphics.MeasureString(invoice2, f1);
 
             e.Graphics.DrawString(mycompany, f1, Brushes.Black, (e.PageBounds.Width - sizeFcompany.Width + 90) / 2, margin * 4);
@@ -81,7 +81,7 @@ namespace DorbeRio
             e.Graphics.DrawString(cus, f1, Brushes.Black, e.PageBounds.Width - sizeFcus.Width - xp, margin * 16);
             e.Graphics.DrawString(stradress, f1, Brushes.Black, e.PageBounds.Width - sizeFtxt_add.Width - xp, margin * 20);
             e.Graphics.DrawString(stradress1, f1, Brushes.Black, e.PageBounds.Width - sizeFtxt_add1.Width - xp, margin * 24);
-            e.Graphics.DrawString(phone2, f1, Brushes.Black, e.PageBounds.Width - sizeFphone.Width - xp, margin * 28);
+            e.Graphics.DrawString(phone, f1, Brushes.Black, e.PageBounds.Width - sizeFphone.Width - xp, margin * 28);
 
             float h = (Math.Min(dgv.Rows.Count - i, 41) + 1) * 20;
             string s1 = "";
@@ -120,12 +120,12 @@ namespace DorbeRio
 
 
                 SizeF sizeFname = e.Graphics.MeasureString(dgv.Rows[i].Cells[2].Value.ToString() + " " + dgv.Rows[i].Cells[8].Value.ToString(), f1);
-                SizeF sizeFquntity = e.Graphics.MeasureString(dgv.Rows[i].Cells[3].Value.ToString(), f1);
+                SizeF sizeFquantity = e.Graphics.MeasureString(dgv.Rows[i].Cells[3].Value.ToString(), f1);
                 SizeF sizeFprice = e.Graphics.MeasureString(dgv.Rows[i].Cells[4].Value.ToString(), f1);
 
                 e.Graphics.DrawString(dgv.Rows[i].Cells[2].Value.ToString() + " " + dgv.Rows[i].Cells[8].Value.ToString(), f1, Brushes.Black, 275 - sizeFname.Width, y + z + plues);
                 e.Graphics.DrawString(dgv.Rows[i].Cells[4].Value.ToString(), f1, Brushes.Black, 93 - (sizeFprice.Width + 33) / 2, y + z + plues);
-                e.Graphics.DrawString(dgv.Rows[i].Cells[3].Value.ToString(), f1, Brushes.Black, 45 - (sizeFquntity.Width + 25) / 2, y + z + plues);
+                e.Graphics.DrawString(dgv.Rows[i].Cells[3].Value.ToString(), f1, Brushes.Black, 45 - (sizeFquantity.Width + 25) / 2, y + z + plues);
                 e.Graphics.DrawLine(Pens.Black, margin, y + plues, e.PageBounds.Width - margin, y + plues);
 
                 plues += 20;
@@ -274,7 +274,7 @@ namespace DorbeRio
             }
 
             Profit = (float.Parse(price) - float.Parse(price_buy)).ToString();
-            float totla = float.Parse(price) * float.Parse(frmSize.item_add);
+            float total = float.Parse(price) * float.Parse(frmSize.item_add);
 
         }
 
@@ -329,8 +329,8 @@ namespace DorbeRio
                 }
 
                 Profit = (float.Parse(price) - float.Parse(price_buy)).ToString();
-                float totla = float.Parse(price) * float.Parse(frmSize.item_add);
-                InsertItem(totla);
+                float total = float.Parse(price) * float.Parse(frmSize.item_add);
+                InsertItem(total);
                 txt_item_notes.Text = "";
             }
             else

@@ -313,7 +313,7 @@ namespace DorbeRio
                 this.ad.Text = DB.GetData("select count(invoice_id) from invoice_sale where shift='" + shift + "'   ").Rows[0][0].ToString();
             }
         }
-        private bool IsValiddouble(string input)
+        private bool IsValidDouble(string input)
         {
             // allow empty as a valid input
             if (string.IsNullOrEmpty(input)) return true;
@@ -343,7 +343,7 @@ namespace DorbeRio
                                 new string(cleanedInput.Substring(decimalPointIndex + 1).Where(char.IsDigit).ToArray());
             }
 
-            if (!IsValiddouble(cleanedInput))
+            if (!IsValidDouble(cleanedInput))
             {
                 MessageBox.Show("Invalid input! Only numbers and a single decimal point are allowed.", "Validation Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 textBox.Text = cleanedInput.Remove(cleanedInput.Length - 1);

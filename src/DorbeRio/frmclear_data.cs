@@ -152,9 +152,9 @@ namespace DorbeRio
         private void button2_Click(object sender, EventArgs e)
         {
             try { 
-            string MysSQL = "select distinct(invoice_number),invoice_date,store_cod,customer_cod,delegate_cod,(select sum(CONVERT(float,t.item_total)) from invoice t where t.invoice_number=invoice.invoice_number and t.invoice_type='sale') from invoice where invoice_type='sale' and branch_cod=" + frmlogin.branch + "   and  invoice_number not in (select  invoice_number  from invoice_sale  where invoice_type='sale' and branch_cod=" + frmlogin.branch + " )    ";
+            string query = "select distinct(invoice_number),invoice_date,store_cod,customer_cod,delegate_cod,(select sum(CONVERT(float,t.item_total)) from invoice t where t.invoice_number=invoice.invoice_number and t.invoice_type='sale') from invoice where invoice_type='sale' and branch_cod=" + frmlogin.branch + "   and  invoice_number not in (select  invoice_number  from invoice_sale  where invoice_type='sale' and branch_cod=" + frmlogin.branch + " )    ";
 
-            DataTable tbl = DB.GetData(MysSQL);
+            DataTable tbl = DB.GetData(query);
 
             for (int i = 0; i < tbl.Rows.Count; i++)
             {
@@ -197,9 +197,9 @@ namespace DorbeRio
             try
             {
 
-                string MysSQL = @"select distinct(invoice_number),invoice_date,store_cod,customer_cod,delegate_cod,(select sum(CONVERT(float,t.item_total)) from invoice t where t.invoice_number=invoice.invoice_number and t.invoice_type='sale') from invoice where invoice_type='sale' and branch_cod="+frmlogin.branch+" and (invoice_number not in (select invoice_number from invoice_sale)) ";
+                string query = @"select distinct(invoice_number),invoice_date,store_cod,customer_cod,delegate_cod,(select sum(CONVERT(float,t.item_total)) from invoice t where t.invoice_number=invoice.invoice_number and t.invoice_type='sale') from invoice where invoice_type='sale' and branch_cod="+frmlogin.branch+" and (invoice_number not in (select invoice_number from invoice_sale)) ";
 
-                DataTable tbl = DB.GetData(MysSQL);
+                DataTable tbl = DB.GetData(query);
 
                 for (int i = 0; i < tbl.Rows.Count; i++)
             {

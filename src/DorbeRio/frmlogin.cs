@@ -59,16 +59,16 @@ namespace DorbeRio
                 return;
 			}
 			DB.open();
-			DataTable userName = DB.GetData("select * from login_program where username = N'" + cb_User.Text.Replace("'", "''") + "' and password= N'" + txt_Pass.Text.Replace("'", "''") + "' and branch_cod=" + t4.SelectedValue.ToString());
-			if (userName.Rows.Count > 0)
+			DataTable users = DB.GetData("select * from login_program where username = N'" + cb_User.Text.Replace("'", "''") + "' and password= N'" + txt_Pass.Text.Replace("'", "''") + "' and branch_cod=" + t4.SelectedValue.ToString());
+			if (users.Rows.Count > 0)
             {
                 int num;
-                if (userName.Rows.Count > 0)
+                if (users.Rows.Count > 0)
                 {
                     // A user exempt from the check who has never had a shift opens one as well, and a
                     // user who may not log in is refused below before any shift is opened.
-                    if ((userName.Rows[0][3].ToString() != "1" || DB.GetData("select count(*) from shift where cod = @cod", new SqlParameter("@cod", userName.Rows[0][0].ToString())).Rows[0][0].ToString() == "0")
-                        && userName.Rows[0][2].ToString() != "False")
+                    if ((users.Rows[0][3].ToString() != "1" || DB.GetData("select count(*) from shift where cod = @cod", new SqlParameter("@cod", users.Rows[0][0].ToString())).Rows[0][0].ToString() == "0")
+                        && users.Rows[0][2].ToString() != "False")
                     {
                         DataTable dataTable = DB.GetData("select end_w from shift where end_w='0' and cod =(select employee_cod from login_program where username='" + cb_User.Text.Replace("'", "''") + "' )");
                         if (dataTable.Rows.Count == 0)
@@ -83,7 +83,7 @@ namespace DorbeRio
                         }
                     }
                 }
-                if (userName.Rows[0][2].ToString() == "False")
+                if (users.Rows[0][2].ToString() == "False")
                 {
                     MessageBox.Show("غير مسموح بدخول هذا الموظف");
                     return;
