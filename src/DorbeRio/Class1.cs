@@ -4,7 +4,6 @@ using System.Text;
 using System.Data.OleDb;
 using System.Data;
 using System.Windows.Forms;
-using static System.Net.Mime.MediaTypeNames;
 using System.Management;
 using System.Security.Cryptography;
 using System.Data.SqlClient;
