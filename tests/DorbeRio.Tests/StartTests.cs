@@ -214,7 +214,9 @@ namespace DorbeRio.Tests
             {
                 string user = null;
                 var closeMain = new System.Windows.Forms.Timer { Interval = 100 };
-                closeMain.Tick += (s, e) => { if (Application.OpenForms["Form1"] is Form1 main && main.Visible) main.Close(); };
+                // The main window is closed once a user is in (its title names him): closed while the
+                // login is still open, it would leave the program's loop waiting.
+                closeMain.Tick += (s, e) => { if (Application.OpenForms["Form1"] is Form1 main && main.Text != "DorbeRio") main.Close(); };
                 closeMain.Start();
                 using (var ui = new Ui(f =>
                 {
